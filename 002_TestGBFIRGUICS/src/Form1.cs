@@ -442,11 +442,19 @@ namespace TestGBFIR_GUI_CS
                         {
                             // CONVERT RAW FORMAT TO BITMAP TO EASILY MANAGE
                             imagePath = Path.GetDirectoryName(OFD.FileName) + @"/" + Path.GetFileNameWithoutExtension(OFD.FileName) + "_" + i;
-                            // The bitmap wraps img without copying, with image_width as stride
-                            // (one byte per pixel). It must be saved before img is freed at the
-                            // end of the loop body.
-                            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(image_width, image_height, image_width,
-                                    System.Drawing.Imaging.PixelFormat.Format8bppIndexed, img);
+                            // GDI+ needs a stride that is a multiple of 4, so the rows are copied
+                            // one at a time into the bitmap's own padded buffer.
+                            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(image_width, image_height,
+                                    System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+                            System.Drawing.Imaging.BitmapData bmpData = bmp.LockBits(new System.Drawing.Rectangle(0, 0, image_width, image_height),
+                                    System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+                            Byte[] pixels = new Byte[fingerImageSize];
+                            Marshal.Copy(img, pixels, 0, fingerImageSize);
+                            for (int row = 0; row < image_height; row++)
+                            {
+                                Marshal.Copy(pixels, row * image_width, IntPtr.Add(bmpData.Scan0, row * bmpData.Stride), image_width);
+                            }
+                            bmp.UnlockBits(bmpData);
                             // Palette returns a copy, so edits take effect only when it is
                             // assigned back below.
                             System.Drawing.Imaging.ColorPalette cp = bmp.Palette;

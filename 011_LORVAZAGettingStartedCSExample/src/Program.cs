@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using JALBELIX;
 using JALBELIX.JALBELIX_Defines;
+using JALBELIX_Defines = JALBELIX.JALBELIX_Defines;
 using JALBELIX.JALBELIX_Defines.JALBELIX_DeviceCharacteristicsDefines;
 using JALBELIX.JALBELIX_Defines.JALBELIX_AcquisitionProcessDefines;
 
