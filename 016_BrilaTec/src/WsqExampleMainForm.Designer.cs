@@ -48,7 +48,7 @@ namespace BrilaTec
             int i = 0;
             int j = 0;
 
-            while (((i + bmpS) < ImgBuffer.Length))
+            while (((i + bmpS) <= ImgBuffer.Length))
             {
                 System.Array.Copy(ImgBuffer, i, ImgBuffer, j, newWidth);
                 i += bmpS;
@@ -126,7 +126,7 @@ namespace BrilaTec
                             System.Runtime.InteropServices.Marshal.Copy(rgbValues, 0, ptr, (bitmap.Height * newWidth));
                             bitmap.UnlockBits(bitmapData);
 
-                            bitmap = new Bitmap(newWidth, bitmap.Height, newWidth, System.Drawing.Imaging.PixelFormat.Format8bppIndexed, ptr);
+                            bitmap = LoadBmpFromByteArray(rgbValues, newWidth, bitmap.Height);
                         }
                         else {
                             bitmap.UnlockBits(bitmapData);
@@ -393,14 +393,20 @@ namespace BrilaTec
                     return; 
                 }
 
-                WSQPACK_NET_WRAPPER.NW_WSQPACK_Uncompress U = new WSQPACK_NET_WRAPPER.NW_WSQPACK_Uncompress(wsqBuffer);
+                try {
+                    WSQPACK_NET_WRAPPER.NW_WSQPACK_Uncompress U = new WSQPACK_NET_WRAPPER.NW_WSQPACK_Uncompress(wsqBuffer);
 
-                byte[] bmpBuffer = U.ImageDecoded.RawImage;
+                    byte[] bmpBuffer = U.ImageDecoded.RawImage;
 
-                Bitmap bmp = LoadBmpFromByteArray(bmpBuffer, U.ImageDecoded.ImageWidth, U.ImageDecoded.ImageHeight);
-                SetupImagePbFromBitmap(bmp);
+                    Bitmap bmp = LoadBmpFromByteArray(bmpBuffer, U.ImageDecoded.ImageWidth, U.ImageDecoded.ImageHeight);
+                    SetupImagePbFromBitmap(bmp);
 
-                this.saveUncompressedImageToolStripMenuItem.Enabled = true;
+                    this.saveUncompressedImageToolStripMenuItem.Enabled = true;
+                } catch (Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show("bUncompress_Click: Exception " + ex.Message);
+                    this.lbLog.Items.Add("bUncompress_Click: Exception " + ex.Message);
+                }
             } else {
                 System.Windows.Forms.MessageBox.Show("bUncompress_Click: operation cancelled");
                 return;             
