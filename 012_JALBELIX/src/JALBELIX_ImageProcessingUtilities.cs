@@ -35,19 +35,8 @@ namespace JALBELIX
                         return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
                     }
 
-                    // The cast to int overflows for sizes above int.MaxValue, and AllocHGlobal
-                    // then throws rather than returning Zero.
-                    IntPtr Scanned = Marshal.AllocHGlobal((int)(InputSizeX * InputSizeY));
-                    if (Scanned == IntPtr.Zero)
-                    {
-                        JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "Cannot alloc memory";
-                        Output500DPIFrame = null;
-                        return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
-                    }
-
-                    // Only the original, unpadded size is copied, before the dimensions are
-                    // rounded up to even values.
-                    Marshal.Copy(Input1000DPIFrame, 0, Scanned, (int)(InputSizeX * InputSizeY));
+                    UInt32 CopiedSizeX = InputSizeX;
+                    UInt32 CopiedSizeY = InputSizeY;
 
                     // Should be even
                     if ((InputSizeX & 1) != 0)
@@ -63,6 +52,29 @@ namespace JALBELIX
                         InputSizeY++;
                     }
 
+                    // The cast to int overflows for sizes above int.MaxValue, and AllocHGlobal
+                    // then throws rather than returning Zero.
+                    IntPtr Scanned = Marshal.AllocHGlobal((int)(InputSizeX * InputSizeY));
+                    if (Scanned == IntPtr.Zero)
+                    {
+                        JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "Cannot alloc memory";
+                        Output500DPIFrame = null;
+                        return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    }
+
+                    // The rows are copied at the padded width, and the padding repeats the last
+                    // column and the last row, so the native call reads only copied pixels.
+                    for (UInt32 Row = 0; Row < InputSizeY; Row++)
+                    {
+                        int From = (int)(Math.Min(Row, CopiedSizeY - 1) * CopiedSizeX);
+                        IntPtr To = IntPtr.Add(Scanned, (int)(Row * InputSizeX));
+                        Marshal.Copy(Input1000DPIFrame, From, To, (int)CopiedSizeX);
+                        if (InputSizeX != CopiedSizeX)
+                        {
+                            Marshal.WriteByte(To, (int)CopiedSizeX, Input1000DPIFrame[From + CopiedSizeX - 1]);
+                        }
+                    }
+
                     // The output buffer is sized for the padded full-resolution frame, larger than
                     // the 1/4-size result, which leaves room for whatever the native side writes.
                     IntPtr OutFrame = Marshal.AllocHGlobal((int)(InputSizeX * InputSizeY));
@@ -73,8 +85,6 @@ namespace JALBELIX
                         Marshal.FreeHGlobal(Scanned);
                         return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
                     }
-                    // The padded dimensions are passed while Scanned holds only the unpadded
-                    // bytes. The native call may read past the copied data at the padded edge.
                     int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_ConvertImageFrom1000to500DPI(Scanned, OutFrame, InputSizeX, InputSizeY);
 
                     if (RetVal == 0)

@@ -444,7 +444,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         [DllImport("LORVAZA.dll")]
         public static extern int LORVAZA_VUI_LCD_SetContrastIntermediateLimitOnStopScreen(byte ContrastIntermediateLimit);
 
-        [DllImport("LORVAZA.dll", EntryPoint = "LORVAZA_VUI_LCD_SetContrastIntermediateLimitOnStopScreen")]
+        [DllImport("LORVAZA.dll", EntryPoint = "LORVAZA_VUI_LCD_SetCompletenessIntermediateLimitOnStopScreen")]
         public static extern int LORVAZA_VUI_LCD_SetCompletenessIntermediateLimitOnStopScreen(byte CompletenessIntermediateLimit);
 
         [DllImport("LORVAZA.dll")]
