@@ -339,21 +339,47 @@ static int setFrameRate(uint32_t area, uint32_t options, double rate)
 
 /* ---------- images ---------- */
 
-/* Draws one finger (or palm) of ridges in the ellipse (cx, cy, a, b), dark ridges on white. */
-static void drawRidges(uint8_t *img, int w, int h, double cx, double cy, double a, double b,
-                       double period, double coreShift)
+/* A small deterministic generator, so that an object is drawn the same way each time. */
+static double nextRandom(uint32_t *seed)
 {
-    double kx = cx + coreShift * a, ky = cy - 0.15 * b;
+    *seed = *seed * 1103515245u + 12345u;
+    return (*seed >> 8) / 16777216.0;
+}
+
+#define VORTICES 40
+
+/* Draws one finger (or palm) of ridges in the ellipse (cx, cy, a, b), dark ridges on white. The
+ * ridges circle a core; each vortex, a point where the ridge phase turns once around, makes a
+ * ridge ending or a bifurcation, as minutiae do. */
+static void drawRidges(uint8_t *img, int w, int h, double cx, double cy, double a, double b,
+                       double period, uint32_t seed)
+{
+    double kx = cx + (nextRandom(&seed) - 0.5) * 0.2 * a, ky = cy - 0.15 * b;
+    double vx[VORTICES], vy[VORTICES], vs[VORTICES];
+    int n = 0;
+    for (int tries = 0; n < VORTICES && tries < 2000; tries++)
+    {
+        double x = cx + (nextRandom(&seed) - 0.5) * 1.4 * a, y = cy + (nextRandom(&seed) - 0.5) * 1.4 * b;
+        double ex = (x - cx) / a, ey = (y - cy) / b;
+        int apart = ex * ex + ey * ey < 0.6 && hypot(x - kx, y - ky) > 30;
+        for (int i = 0; i < n && apart; i++)
+            apart = hypot(x - vx[i], y - vy[i]) > 28;
+        if (!apart)
+            continue;
+        vx[n] = x;
+        vy[n] = y;
+        vs[n++] = nextRandom(&seed) < 0.5 ? -1 : 1;
+    }
     for (int y = (int)(cy - b) < 0 ? 0 : (int)(cy - b); y < h && y <= cy + b; y++)
         for (int x = (int)(cx - a) < 0 ? 0 : (int)(cx - a); x < w && x <= cx + a; x++)
         {
             double ex = (x - cx) / a, ey = (y - cy) / b, e = ex * ex + ey * ey;
             if (e >= 1)
                 continue;
-            double dx = x - kx, dy = (y - ky) * 1.25, r = sqrt(dx * dx + dy * dy);
-            /* ridges curve around the core and flatten out below it, as in a loop pattern */
-            double flow = y > ky ? (y - ky) * 0.35 : 0;
-            double v = 128 - 110 * cos(2 * M_PI * (r + flow + 3 * sin(atan2(dy, dx) * 2)) / period);
+            double phase = 2 * M_PI * hypot(x - kx, (y - ky) * 1.25) / period;
+            for (int i = 0; i < n; i++)
+                phase += vs[i] * atan2(y - vy[i], x - vx[i]);
+            double v = 128 - 110 * cos(phase);
             double edge = e > 0.85 ? (1 - e) / 0.15 : 1; /* the pressure fades at the border */
             img[(size_t)y * w + x] = (uint8_t)(255 - (255 - v) * edge);
         }
@@ -374,8 +400,7 @@ static void renderObject(uint8_t *img, int w, int h, uint32_t object, uint32_t t
         /* the middle fingers of a slap stand higher than the outer ones */
         double cy = h * 0.5 - (fingers == 4 && (i == 1 || i == 2) ? h * 0.08 : 0);
         double period = palm ? 11 : 8.5 + ((object * 7 + i * 3) % 5) * 0.5;
-        double shift = ((int)((object + i) % 5) - 2) * 0.06;
-        drawRidges(img, w, h, slot * (i + 0.5), cy, a, b, period, shift);
+        drawRidges(img, w, h, slot * (i + 0.5), cy, a, b, period, object * 16 + i + 1);
     }
 }
 

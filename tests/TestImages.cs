@@ -19,6 +19,48 @@ namespace FingerprintTests
             return pixels;
         }
 
+        /// <summary>
+        /// A fingerprint-like image: ridges circling a core inside an ellipse, and 40 vortices
+        /// (points where the ridge phase turns once around), each of which makes a ridge ending or
+        /// a bifurcation. The seed decides the finger.
+        /// </summary>
+        public static byte[] Finger(int width, int height, int seed)
+        {
+            Random random = new Random(seed);
+            double cx = width / 2.0, cy = height / 2.0, a = width * 0.4, b = height * 0.45;
+            double kx = cx + (random.NextDouble() - 0.5) * 0.2 * a, ky = cy - 0.15 * b;
+            var vortices = new System.Collections.Generic.List<(double x, double y, int turn)>();
+            for (int tries = 0; vortices.Count < 40 && tries < 5000; tries++)
+            {
+                double x = cx + (random.NextDouble() - 0.5) * 1.4 * a, y = cy + (random.NextDouble() - 0.5) * 1.4 * b;
+                double ex = (x - cx) / a, ey = (y - cy) / b;
+                if (ex * ex + ey * ey < 0.6 && Distance(x - kx, y - ky) > 30 && vortices.TrueForAll(v => Distance(x - v.x, y - v.y) > 28))
+                    vortices.Add((x, y, random.Next(2) * 2 - 1));
+            }
+            byte[] pixels = new byte[width * height];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    double ex = (x - cx) / a, ey = (y - cy) / b, e = ex * ex + ey * ey;
+                    if (e >= 1)
+                    {
+                        pixels[y * width + x] = 255;
+                        continue;
+                    }
+                    double phase = 2 * Math.PI * Distance(x - kx, (y - ky) * 1.25) / 9;
+                    foreach (var v in vortices)
+                        phase += v.turn * Math.Atan2(y - v.y, x - v.x);
+                    double value = 128 - 110 * Math.Cos(phase), edge = e > 0.85 ? (1 - e) / 0.15 : 1;
+                    pixels[y * width + x] = (byte)(255 - (255 - value) * edge);
+                }
+            return pixels;
+        }
+
+        static double Distance(double dx, double dy)
+        {
+            return Math.Sqrt(dx * dx + dy * dy);
+        }
+
         /// <summary>Writes pixels (width * height, no padding) as an 8-bit BMP with a grey palette.</summary>
         public static void WriteBmp(string path, byte[] pixels, int width, int height)
         {

@@ -57,7 +57,7 @@ namespace GBNFIQ_Console_Cs
             }
             else if (ErrorCode == 2)
             {
-                Console.WriteLine("An exception was detected in " + FunctionName + ": " + Gbnfiq2_Net.ExceptionText);
+                Console.WriteLine("An exception was detected in " + FunctionName + ": " + Lanbevo_Net.ExceptionText);
             }
             else Console.WriteLine("Function " + FunctionName + " returned " + ErrorCode);
 
@@ -100,7 +100,7 @@ namespace GBNFIQ_Console_Cs
             // The NFIQ2 library is loaded before anything else, and every later exit path after a
             // failure returns without calling GBNFIQ2_NET_Unload; only the success path reaches
             // the unload.
-            int errCode = Gbnfiq2_Net.GBNFIQ2_NET_Load();
+            int errCode = Lanbevo_Net.LANBEVO_NET_Load();
             if (errCode != 0)
             {
                 ManageErrorNfiq2(errCode, "GBNFIQ2_NET_Load");
@@ -143,7 +143,7 @@ namespace GBNFIQ_Console_Cs
             int nfiq2Quality;
             // The same managed buffer feeds both analyzers, so both see identical pixels; the
             // dimensions passed here must match the 500x500 layout assumed for the raw file.
-            errCode = Gbnfiq2_Net.GBNFIQ2_NET_GetImageQuality(rawBuffer,
+            errCode = Lanbevo_Net.LANBEVO_NET_GetImageQuality(rawBuffer,
                                                               GBNFIQ_NET_ApplicationGlobals.RawImageSizeX,
                                                               GBNFIQ_NET_ApplicationGlobals.RawImageSizeY,
                                                               out nfiq2Quality);
@@ -161,7 +161,7 @@ namespace GBNFIQ_Console_Cs
             PrintSection("SHOW RESULTS NFIQ2");
             Console.WriteLine("nfiq2Quality = " + nfiq2Quality);
           
-            errCode = Gbnfiq2_Net.GBNFIQ2_NET_Unload();
+            errCode = Lanbevo_Net.LANBEVO_NET_Unload();
             if (errCode != 0)
             {
                 ManageErrorNfiq2(errCode, "GBNFIQ2_NET_Unload");
