@@ -56,6 +56,33 @@ namespace FingerprintTests
             return pixels;
         }
 
+        /// <summary>
+        /// A white image with the given fingers drawn into it at their centres, darker pixel
+        /// winning where they meet.
+        /// </summary>
+        public static byte[] Slap(int width, int height, params (byte[] pixels, int w, int h, int cx, int cy)[] fingers)
+        {
+            byte[] slap = new byte[width * height];
+            for (int i = 0; i < slap.Length; i++)
+                slap[i] = 255;
+            foreach (var f in fingers)
+                for (int y = 0; y < f.h; y++)
+                    for (int x = 0; x < f.w; x++)
+                    {
+                        int sx = f.cx - f.w / 2 + x, sy = f.cy - f.h / 2 + y;
+                        if (sx >= 0 && sy >= 0 && sx < width && sy < height)
+                            slap[sy * width + sx] = Math.Min(slap[sy * width + sx], f.pixels[y * f.w + x]);
+                    }
+            return slap;
+        }
+
+        /// <summary>A four-finger slap, 1600 x 1200, fingers drawn from seeds seed..seed+3.</summary>
+        public static byte[] FourFingers(int seed)
+        {
+            return Slap(1600, 1200, (Finger(300, 420, seed), 300, 420, 250, 700), (Finger(300, 420, seed + 1), 300, 420, 620, 560),
+                (Finger(300, 420, seed + 2), 300, 420, 980, 560), (Finger(300, 420, seed + 3), 300, 420, 1340, 700));
+        }
+
         static double Distance(double dx, double dy)
         {
             return Math.Sqrt(dx * dx + dy * dy);

@@ -604,7 +604,7 @@ namespace IxmeZaExample_Cs
             if (bmpW <= bmpS)
             {
                 int j = 0, i = 0;
-                while (j + bmpS < ImgBuffer.Length)
+                while (j + bmpS <= ImgBuffer.Length)
                 {
                     Array.Copy(ImgBuffer, j, ImgBuffer, i, newWidth);
                     j += bmpS; i += newWidth;
@@ -1346,7 +1346,7 @@ namespace IxmeZaExample_Cs
                         Marshal.Copy(BImage, 0, ImgImg, SizeY * newWidth);
                         bmp.UnlockBits(bmd);
 
-                        Bitmap tmpBitmap = new Bitmap(newWidth, SizeY, newWidth, PixelFormat.Format8bppIndexed, ImgImg);
+                        Bitmap tmpBitmap = get8BitBitmapFromArray(BImage, newWidth, SizeY);
 
                         bmp = null;
 
@@ -1611,7 +1611,7 @@ namespace IxmeZaExample_Cs
                     // only logged, and the later per-segment calls then fail file by file.
                     try
                     {
-                        int res = Gbnfiq2_Net.GBNFIQ2_NET_Load();
+                        int res = Lanbevo_Net.LANBEVO_NET_Load();
                         if (res != 0)
                         {
                             throw new System.Exception("GBNFIQ2_NET_Load returned " + res);
@@ -1675,7 +1675,7 @@ namespace IxmeZaExample_Cs
                                             GBNFIQ_NET_WRAPPER.NW_GBNFIQ_ImageQuality_Info_OutputData NFIQinfoOutput = NFIQinfo.NW_GBNFIQ_GetImageQuality();
 
                                             int NFIQ2;
-                                            int res = Gbnfiq2_Net.GBNFIQ2_NET_GetImageQuality(ImageOutData.Segment_List[i].Frame, bmp.Width, bmp.Height, out NFIQ2);
+                                            int res = Lanbevo_Net.LANBEVO_NET_GetImageQuality(ImageOutData.Segment_List[i].Frame, bmp.Width, bmp.Height, out NFIQ2);
                                             
                                             // Throwing abandons the whole row for this file,
                                             // because the catch below skips the append. Log lines
@@ -1733,7 +1733,7 @@ namespace IxmeZaExample_Cs
                     // The library is unloaded once, after the last file has been processed.
                     try
                     {
-                        int res = Gbnfiq2_Net.GBNFIQ2_NET_Unload();
+                        int res = Lanbevo_Net.LANBEVO_NET_Unload();
                         if (res != 0)
                         {
                             throw new System.Exception("GBNFIQ2_NET_Unload returned " + res);
