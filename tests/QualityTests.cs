@@ -20,7 +20,7 @@ namespace FingerprintTests
             return new NW_LFS_get_minutiae(input).minutiae;
         }
 
-        static string RunMain(string assembly, string type, string folder)
+        internal static string RunMain(string assembly, string type, string folder)
         {
             string before = Environment.CurrentDirectory;
             TextReader input = Console.In;
@@ -53,7 +53,7 @@ namespace FingerprintTests
             int count = int.Parse(printed.Split('\n').First(l => l.StartsWith("Minutiae number = ")).Substring(18));
             int nfiq = int.Parse(printed.Split('\n').First(l => l.StartsWith("Image Quality = ")).Substring(16));
             int nfiq2 = int.Parse(printed.Split('\n').First(l => l.StartsWith("nfiq2Quality = ")).Substring(15));
-            Assert.InRange(count, 25, 60);
+            Assert.InRange(count, 25, 90);
             Assert.InRange(nfiq, 1, 5);
             Assert.InRange(nfiq2, 0, 100);
         }
@@ -62,7 +62,7 @@ namespace FingerprintTests
         public void LfsMinutiae_LieInsideTheImageWithDirectionsInRange()
         {
             List<NW_LFS_MINUTIA> found = Minutiae(TestImages.Finger(400, 450, 5), 400, 450);
-            Assert.InRange(found.Count, 25, 60);
+            Assert.InRange(found.Count, 25, 90);
             Assert.All(found, m =>
             {
                 Assert.InRange(m.x, 16, 400 - 16);

@@ -20,7 +20,7 @@ namespace FingerprintTests
         }
 
         /// <summary>
-        /// A fingerprint-like image: ridges circling a core inside an ellipse, and 40 vortices
+        /// A fingerprint-like image: ridges circling a core inside an ellipse, and up to 60 vortices
         /// (points where the ridge phase turns once around), each of which makes a ridge ending or
         /// a bifurcation. The seed decides the finger.
         /// </summary>
@@ -30,11 +30,11 @@ namespace FingerprintTests
             double cx = width / 2.0, cy = height / 2.0, a = width * 0.4, b = height * 0.45;
             double kx = cx + (random.NextDouble() - 0.5) * 0.2 * a, ky = cy - 0.15 * b;
             var vortices = new System.Collections.Generic.List<(double x, double y, int turn)>();
-            for (int tries = 0; vortices.Count < 40 && tries < 5000; tries++)
+            for (int tries = 0; vortices.Count < 60 && tries < 5000; tries++)
             {
                 double x = cx + (random.NextDouble() - 0.5) * 1.4 * a, y = cy + (random.NextDouble() - 0.5) * 1.4 * b;
                 double ex = (x - cx) / a, ey = (y - cy) / b;
-                if (ex * ex + ey * ey < 0.6 && Distance(x - kx, y - ky) > 30 && vortices.TrueForAll(v => Distance(x - v.x, y - v.y) > 28))
+                if (ex * ex + ey * ey < 0.7 && Distance(x - kx, y - ky) > 30 && vortices.TrueForAll(v => Distance(x - v.x, y - v.y) > 22))
                     vortices.Add((x, y, random.Next(2) * 2 - 1));
             }
             byte[] pixels = new byte[width * height];

@@ -138,7 +138,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 // If Compressed image is NULL then an error occurred
                 if (Compressedimage == null)
                 {
-                    Console.WriteLine("Errors in WSQ compression:");
+                    Console.WriteLine("Errors in JPEG 2000 compression:");
                     Console.WriteLine(NW_SOLRIRIA_ERRORS.NW_SOLRIRIA_ERROR_EXCEPTION_STRING);
                     Console.WriteLine("Original image will be used for storage");
                     // The uncompressed frame is stored instead, yet the record below is still

@@ -122,28 +122,32 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
             try
             {
-                // This failure is only reported and does not stop the run; t14 still holds the
-                // right slap record and that record is inserted again.
+                // This failure is only reported and does not stop the run; the file then has
+                // no thumbs record.
                 t14 = ProcessSlap.ProcessRemainingSlaps(ObjectIDValues.TwoThSlap);
             }
             catch (Exception e)
             {
                 Console.WriteLine("Exception in processing two thumbs slap. Message:");
                 Console.WriteLine(e.Message);
+                t14 = null;
             }
 
-            ret = Anst.NW_insert_ANSI_NIST_record_ETFS(t14, Anst.num_records);
-            if (ret != NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR)
+            if (t14 != null)
             {
-                Console.WriteLine("Cannot insert record 14: error code = " + ret);
-                if (ret == NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION)
+                ret = Anst.NW_insert_ANSI_NIST_record_ETFS(t14, Anst.num_records);
+                if (ret != NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR)
                 {
-                    Console.WriteLine("Exception message: " + NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION_STRING);
+                    Console.WriteLine("Cannot insert record 14: error code = " + ret);
+                    if (ret == NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION)
+                    {
+                        Console.WriteLine("Exception message: " + NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION_STRING);
+                    }
+                    Console.Read();
+                    return;
                 }
-                Console.Read();
-                return;
+                Console.WriteLine("2 thumbs slap record 14 stored...");
             }
-            Console.WriteLine("2 thumbs slap record 14 stored...");
 
             Console.WriteLine();
             Console.WriteLine();
@@ -472,8 +476,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
             Console.WriteLine();
 
             Console.WriteLine("*************************************");
-            // This header says Little Thumb, but the step handles the right little finger.
-            Console.WriteLine("     Processing Roll Little Thumb");
+            Console.WriteLine("     Processing Roll Right Little");
             Console.WriteLine("*************************************");
 
 
