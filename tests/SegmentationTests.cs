@@ -79,7 +79,7 @@ namespace FingerprintTests
         {
             readonly Timer timer = new Timer { Interval = 200 };
             public string Folder, FileName;
-            public int MessageBoxes;
+            public int MessageBoxes, FileDialogs;
 
             public DialogAnswers()
             {
@@ -114,8 +114,11 @@ namespace FingerprintTests
                     }
                     else if (form.Modal && All(form).Any(c => c.Text == "File name:"))
                     {
-                        All(form).OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = FileName;
-                        All(form).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                        // the name box stands on the line of its label; a dialog that stays open is cancelled
+                        Control label = All(form).First(c => c.Text == "File name:");
+                        All(form).OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top + c.Height / 2 - label.Top - label.Height / 2)).First().Text = FileName;
+                        string accept = ++FileDialogs > 3 ? "Cancel" : null;
+                        All(form).OfType<Button>().First(b => b.Text == (accept ?? "Open") || b.Text == (accept ?? "Save")).PerformClick();
                     }
                 }
             }
