@@ -194,9 +194,7 @@ namespace GbAnEngineExample_Console_Cs
             An2k_Engine_Net_Wrapper.An2kEngineNw_BinaryRecord rec4Bin = new An2k_Engine_Net_Wrapper.An2kEngineNw_BinaryRecord();
             // This value has to agree with the record type given to InsertRecord. Here that is 4.
             uint type = 4; // Type must match with the record type
-            // Unlike the other Create calls, this result is not stored in retVal, so the check
-            // below still tests the value left by the image buffer call.
-            rec4Bin.Create(type, idc++, 0, fgps, 0, width, height, 0, imageBuffer);
+            retVal = rec4Bin.Create(type, idc++, 0, fgps, 0, width, height, 0, imageBuffer);
             Console.WriteLine("rec4Bin.Create");
 
             if (retVal != AN2K_NET_WRAPPER.NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR)

@@ -91,17 +91,23 @@ namespace AN2K_NET_WRAPPER
             {
                 fields[2] = Text(Idc.ToString("00"));
             }
+            return Tagged(RecordType, fields);
+        }
+
+        /// <summary>A tagged record of the type, from its fields in ascending order (x.001 LEN is added).</summary>
+        internal static byte[] Tagged(int recordType, IEnumerable<KeyValuePair<int, byte[]>> fields)
+        {
             MemoryStream body = new MemoryStream();
             foreach (KeyValuePair<int, byte[]> field in fields)
             {
-                byte[] tag = Text(RecordType + "." + field.Key.ToString("000") + ":");
+                byte[] tag = Text(recordType + "." + field.Key.ToString("000") + ":");
                 body.Write(tag, 0, tag.Length);
                 body.Write(field.Value, 0, field.Value.Length);
                 body.WriteByte(GS);
             }
             // LEN counts the whole record, its own digits included, so it is found by repeating
             // the sum until the number of digits stops changing.
-            string prefix = RecordType + ".001:";
+            string prefix = recordType + ".001:";
             int length = 0, total = prefix.Length + 1 + (int)body.Length + 1;
             while (total != length)
             {
@@ -126,7 +132,7 @@ namespace AN2K_NET_WRAPPER
                 create();
                 return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
             }
-            catch (ArgumentException e)
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException || e is IndexOutOfRangeException)
             {
                 NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION_STRING = e.Message;
                 return NW_AN2K_ERRORS.NW_AN2K_DLL_BAD_PARAMETER;
