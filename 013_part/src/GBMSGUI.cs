@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 using System.Globalization;
 
 /// <summary>
-/// Flat entry points forwarding to the shared GlobalObjects.MyGUI instance; every call except the
-/// scan-type queries needs MyGUI to be set first, or it throws NullReferenceException.
+/// Flat entry points forwarding to the shared GlobalObjects.MyGUI instance, or to the static
+/// scan-type queries.
 /// </summary>
 internal class Module1 {
 	internal unsafe static int GBMSGUI_SetLanguage(sbyte* CultureName) {
@@ -273,10 +273,10 @@ internal class Module1 {
 	}
 }
 /// <summary>
-/// Process-wide state shared by every entry point; MyGUI must be assigned before any
+/// Process-wide state shared by every entry point; MyGUI is created with it, before any
 /// instance-forwarding call.
 /// </summary>
 internal class GlobalObjects {
-	public static GBMSGUI MyGUI;
+	public static GBMSGUI MyGUI = new GBMSGUI();
 	public static GBMSGUI.AfterStartCallback AfterStartCallback;
 }

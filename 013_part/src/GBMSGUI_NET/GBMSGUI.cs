@@ -1,0 +1,698 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+
+using GBNFIQ_NET_WRAPPER;
+using JALBELIX.JALBELIX_Defines.JALBELIX_AcquisitionProcessDefines;
+using JALBELIX.JALBELIX_Defines.JALBELIX_DeviceCharacteristicsDefines;
+using JALBELIX.JALBELIX_LibraryFunctions;
+using QUATEDOR;
+using RENMEVIO;
+
+namespace GBMSGUI_NET
+{
+    /// <summary>
+    /// Guided capture of one person's fingers and palms: a session per person, and for each
+    /// scanned object a capture window that drives the scanner through JALBELIX, shows the live
+    /// frames and checks the final image against the thresholds set for that object. Slaps are
+    /// segmented into fingers (RENMEVIO); qualities come from GBNFIQ (NFIQ) or QUATEDOR (NFIQ2).
+    /// Every call returns 0 or one of the error codes below, which GetErrorCode gives back.
+    /// </summary>
+    public class GBMSGUI
+    {
+        /// <summary>Called on the capture window's thread once the scanner has started.</summary>
+        public delegate void AfterStartCallback();
+
+        internal const int NO_ERROR = 0;
+        internal const int ERROR_PARAMETER = 1;
+        internal const int ERROR_NO_SESSION = 2;
+        internal const int ERROR_SESSION_STARTED = 3;
+        internal const int ERROR_SCANNER = 4;
+        internal const int ERROR_NO_RESULT = 5;
+        internal const int ERROR_CANCELLED = 6;
+        internal const int ERROR_LOW_CONTRAST = 7;
+        internal const int ERROR_LOW_QUALITY = 8;
+        internal const int ERROR_INCOMPLETE = 9;
+        internal const int ERROR_INCLINATION = 10;
+        internal const int ERROR_DIAGNOSTIC = 11;
+        internal const int ERROR_SEGMENTATION = 12;
+        internal const int ERROR_UNAVAILABLE = 13;
+        internal const int ERROR_BUFFER_TOO_SMALL = 14;
+        internal const int ERROR_QUALITY = 15;
+
+        internal const int QUALITY_NFIQ = 1;
+        internal const int QUALITY_NFIQ2 = 2;
+
+        /// <summary>Unavailability reasons: none, amputated, unable to print (bandaged, injured).</summary>
+        internal const int REASON_NONE = 0;
+        internal const int REASON_AMPUTATED = 1;
+        internal const int REASON_UNABLE_TO_PRINT = 2;
+
+        const int Dpi = 500;
+
+        /// <summary>The texts of the capture window: title, prompt, roll prompt, cancel, status.</summary>
+        static readonly Dictionary<string, string[]> Texts = new Dictionary<string, string[]>
+        {
+            { "en", new[] { "Acquisition", "Place the fingers or the hand on the scanner", "Roll the finger", "Cancel", "Contrast {0}, size {1}" } },
+            { "it", new[] { "Acquisizione", "Appoggiare le dita o la mano sullo scanner", "Rotolare il dito", "Annulla", "Contrasto {0}, area {1}" } },
+            { "de", new[] { "Erfassung", "Finger oder Hand auf den Scanner legen", "Finger abrollen", "Abbrechen", "Kontrast {0}, Fläche {1}" } },
+            { "fr", new[] { "Acquisition", "Posez les doigts ou la main sur le scanner", "Roulez le doigt", "Annuler", "Contraste {0}, surface {1}" } },
+            { "es", new[] { "Adquisición", "Coloque los dedos o la mano sobre el escáner", "Ruede el dedo", "Cancelar", "Contraste {0}, área {1}" } },
+        };
+
+        /// <summary>One finger of a slap as the segmentation found it.</summary>
+        internal class Segment
+        {
+            internal int Left, Top, Right, Bottom, Width, Height, Reason;
+            internal byte[] Image;
+        }
+
+        /// <summary>The last image kept for an object, and the fingers of a slap.</summary>
+        internal class Result
+        {
+            internal byte[] Image;
+            internal int Width, Height;
+            internal Segment[] Segments;
+        }
+
+        string[] texts = Texts["en"];
+        Rectangle window = new Rectangle(100, 100, 800, 600);
+        bool maximized;
+        int lastError;
+        bool inSession;
+        string personId;
+        bool nfiq2Loaded;
+        uint lastSlap;
+        readonly Dictionary<string, int[]> settings = new Dictionary<string, int[]>();
+        readonly Dictionary<uint, Result> results = new Dictionary<uint, Result>();
+
+        int Done(int code)
+        {
+            if (code != NO_ERROR)
+                lastError = code;
+            return code;
+        }
+
+        /// <summary>Keeps the values under the name when they are in range.</summary>
+        int Keep(string name, bool inRange, params int[] values)
+        {
+            if (!inRange)
+                return Done(ERROR_PARAMETER);
+            settings[name] = values;
+            return NO_ERROR;
+        }
+
+        int Setting(string name, int index, int standard)
+        {
+            int[] values;
+            return settings.TryGetValue(name, out values) ? values[index] : standard;
+        }
+
+        static bool Ordered(int low, int threshold1, int threshold2, int high)
+        {
+            return low <= threshold1 && threshold1 <= threshold2 && threshold2 <= high;
+        }
+
+        static bool Known(uint scannedObjectId)
+        {
+            return JALBELIX_ScanObjectsUtilities.JALBELIX_GetTypeFromObject(scannedObjectId) != 0;
+        }
+
+        /// <summary>The fingers an object holds: 4 in a four-finger slap, 2 in the other slaps, else 1.</summary>
+        static int Fingers(uint scannedObjectId)
+        {
+            uint type = JALBELIX_ScanObjectsUtilities.JALBELIX_GetTypeFromObject(scannedObjectId);
+            return type == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_SLAP_4 ? 4 : IsSlap(scannedObjectId) ? 2 : 1;
+        }
+
+        int Reason(uint scannedObjectId, int index)
+        {
+            return Setting("Reason" + scannedObjectId + ":" + index, 0, REASON_NONE);
+        }
+
+        public int SetLanguage(CultureInfo culture)
+        {
+            string[] found;
+            if (culture == null || !Texts.TryGetValue(culture.TwoLetterISOLanguageName, out found))
+                return Done(ERROR_PARAMETER);
+            texts = found;
+            return NO_ERROR;
+        }
+
+        public void GetVersion(out int major, out int minor, out int build, out int revision)
+        {
+            Version version = typeof(GBMSGUI).Assembly.GetName().Version;
+            major = version.Major;
+            minor = version.Minor;
+            build = version.Build;
+            revision = version.Revision;
+        }
+
+        /// <summary>Where the capture window opens; it is at least 320 x 240.</summary>
+        public int SetWindowSizeAndPosition(int left, int top, int width, int height, bool maximized)
+        {
+            if (width < 320 || height < 240)
+                return Done(ERROR_PARAMETER);
+            window = new Rectangle(left, top, width, height);
+            this.maximized = maximized;
+            return NO_ERROR;
+        }
+
+        /// <summary>The capture window's placement, as set or as the operator last left it.</summary>
+        public int GetWindowSizeAndPosition(out int left, out int top, out int width, out int height, out bool maximized)
+        {
+            left = window.Left;
+            top = window.Top;
+            width = window.Width;
+            height = window.Height;
+            maximized = this.maximized;
+            return NO_ERROR;
+        }
+
+        public int SetArtefactsThresholds(int threshold1, int threshold2)
+        {
+            return Keep("Artefacts", Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+        }
+
+        /// <summary>The quality that the thresholds check: 1 NFIQ (1 worst to 5 best), 2 NFIQ2 (0 to 100).</summary>
+        public int SetQualityAlgorithm(int algorithmId)
+        {
+            return Keep("QualityAlgorithm", algorithmId == QUALITY_NFIQ || algorithmId == QUALITY_NFIQ2, algorithmId);
+        }
+
+        public int SetPatternValidityThreshold(int threshold)
+        {
+            return Keep("PatternValidity", threshold >= 0 && threshold <= 100, threshold);
+        }
+
+        /// <summary>The least pattern completeness, in percent, of every finger of a slap.</summary>
+        public int SetPatternCompletenessThreshold(int threshold)
+        {
+            return Keep("PatternCompleteness", threshold >= 0 && threshold <= 100, threshold);
+        }
+
+        /// <summary>The first threshold is the completeness, in percent, the scanner waits for on a lower palm.</summary>
+        public int SetLowerPalmCompletenessThresholds(int threshold1, int threshold2)
+        {
+            return Keep("LowerPalmCompleteness", Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+        }
+
+        /// <summary>The largest inclination, in degrees from the vertical, of every finger of a slap.</summary>
+        public int SetInclinationThreshold(int threshold)
+        {
+            return Keep("Inclination", threshold >= 0 && threshold <= 90, threshold);
+        }
+
+        /// <summary>The scanner diagnostics (JALBELIX_DiagnosticMessages) that keep auto-capture from taking the image.</summary>
+        public int SetBlockAutoCaptureMask(uint mask)
+        {
+            return Keep("BlockMask", true, (int)mask);
+        }
+
+        /// <summary>When set, auto-capture waits until the contrast reaches the object's first contrast threshold.</summary>
+        public int SetBlockAutoCaptureContrast(bool flag)
+        {
+            return Keep("BlockContrast", true, flag ? 1 : 0);
+        }
+
+        /// <summary>The size of the image that Acquire gives, the scanned image centred on white; 0 x 0 keeps the scanner's.</summary>
+        public int SetImageSize(uint scannedObjectId, uint width, uint height)
+        {
+            bool none = width == 0 && height == 0;
+            return Keep("ImageSize" + scannedObjectId, Known(scannedObjectId) && (none || (width >= 16 && width <= 2520 && height >= 16 && height <= 2520)),
+                (int)width, (int)height);
+        }
+
+        /// <summary>Contrast (0 to 255): below the first threshold the image is refused, from the second it is good.</summary>
+        public int SetContrastThresholds(uint scannedObjectId, int threshold1, int threshold2)
+        {
+            return Keep("Contrast" + scannedObjectId, Known(scannedObjectId) && Ordered(0, threshold1, threshold2, 255), threshold1, threshold2);
+        }
+
+        /// <summary>Quality, on the scale of the quality algorithm: below the first threshold the image is refused.</summary>
+        public int SetQualityThresholds(uint scannedObjectId, int threshold1, int threshold2)
+        {
+            return Keep("Quality" + scannedObjectId, Known(scannedObjectId) && Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+        }
+
+        /// <summary>The size of the image of one finger of a slap; the default is 400 x 500.</summary>
+        public int SetSegmentImageSize(uint scannedObjectId, int index, uint width, uint height)
+        {
+            return Keep("SegmentSize" + scannedObjectId + ":" + index, IsSlap(scannedObjectId) && index >= 0 && index < Fingers(scannedObjectId) &&
+                width >= 16 && width <= 2520 && height >= 16 && height <= 2520, (int)width, (int)height);
+        }
+
+        public int SetSegmentQualityThresholds(uint scannedObjectId, int index, int threshold1, int threshold2)
+        {
+            return Keep("SegmentQuality" + scannedObjectId + ":" + index, IsSlap(scannedObjectId) && index >= 0 && index < Fingers(scannedObjectId) &&
+                Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+        }
+
+        /// <summary>
+        /// Declares a finger of a slap (index 0 index finger to 3 little finger, or the two fingers
+        /// of a two-finger slap), or a whole other object (index 0), missing for this session.
+        /// REASON_NONE takes the declaration back.
+        /// </summary>
+        public int SetSegmentUnavailabilityReason(uint scannedObjectId, int index, int reason)
+        {
+            return Keep("Reason" + scannedObjectId + ":" + index, Known(scannedObjectId) && index >= 0 && index < Fingers(scannedObjectId) &&
+                reason >= REASON_NONE && reason <= REASON_UNABLE_TO_PRINT, reason);
+        }
+
+        /// <summary>The scanner diagnostics that neither block auto-capture nor refuse an image.</summary>
+        public int SetIgnoreDiagnosticMask(uint mask)
+        {
+            return Keep("IgnoreMask", true, (int)mask);
+        }
+
+        /// <summary>Flat single fingers are taken on the roll area.</summary>
+        public int SetFlatFingerOnRollArea(bool flag)
+        {
+            return Keep("FlatOnRoll", true, flag ? 1 : 0);
+        }
+
+        public int SelectFingerContactEvaluationMode(int mode)
+        {
+            return Keep("ContactMode", mode >= 0 && mode <= 2, mode);
+        }
+
+        /// <summary>
+        /// Opens the session of one person on the first scanner attached; the results and the declared
+        /// missing fingers are the session's. The acquisition mode and the options are not used here.
+        /// </summary>
+        public int StartSession(int acquisitionMode, string personId, uint options)
+        {
+            if (inSession)
+                return Done(ERROR_SESSION_STARTED);
+            if (string.IsNullOrEmpty(personId))
+                return Done(ERROR_PARAMETER);
+            JALBELIX_DeviceInfoStruct[] devices = Enumerable.Range(0, 127).Select(i => new JALBELIX_DeviceInfoStruct()).ToArray();
+            int count;
+            uint usbError;
+            if (JALBELIX_DeviceSettingRoutines.JALBELIX_GetAttachedDeviceList(devices, out count, out usbError) != 0 || count == 0 ||
+                JALBELIX_DeviceSettingRoutines.JALBELIX_SetCurrentDevice(devices[0].DeviceID, devices[0].DeviceSerialNumber) != 0)
+                return Done(ERROR_SCANNER);
+            foreach (string reason in settings.Keys.Where(k => k.StartsWith("Reason")).ToList())
+                settings.Remove(reason);
+            results.Clear();
+            lastSlap = 0;
+            this.personId = personId;
+            inSession = true;
+            return NO_ERROR;
+        }
+
+        /// <summary>
+        /// Captures one object in the capture window, checks it and keeps it for the queries;
+        /// imageBuffer (may be null) receives the image, which it must be large enough to hold.
+        /// options are JALBELIX acquisition options added to auto-capture.
+        /// </summary>
+        public int Acquire(uint scannedObjectId, uint options, byte[] imageBuffer, out int sizeX, out int sizeY, out int dpi)
+        {
+            sizeX = sizeY = dpi = 0;
+            if (!inSession)
+                return Done(ERROR_NO_SESSION);
+            if (!Known(scannedObjectId))
+                return Done(ERROR_PARAMETER);
+            int fingers = Fingers(scannedObjectId);
+            if (Enumerable.Range(0, fingers).All(i => Reason(scannedObjectId, i) != REASON_NONE))
+                return Done(ERROR_UNAVAILABLE);
+
+            options |= JALBELIX_AcquisitionOptions.JALBELIX_AO_AUTOCAPTURE;
+            int direction = Setting("RollDirection", 0, 0);
+            if (IsRolled(scannedObjectId) && direction != 0)
+                options |= direction == 1 ? JALBELIX_AcquisitionOptions.JALBELIX_AO_FORCE_ROLL_TO_LEFT : JALBELIX_AcquisitionOptions.JALBELIX_AO_FORCE_ROLL_TO_RIGHT;
+            if (IsFlatSingleFinger(scannedObjectId) && Setting("FlatOnRoll", 0, 0) == 1)
+                options |= JALBELIX_AcquisitionOptions.JALBELIX_AO_FLAT_SINGLE_FINGER_ON_ROLL_AREA;
+            if (IsRolled(scannedObjectId) && settings.ContainsKey("RollArea"))
+                JALBELIX_DeviceCharacteristicsRoutines.JALBELIX_SetRollAreaStandard((uint)Setting("RollArea", 0, 0));
+            if (IsLowerPalm(scannedObjectId))
+                JALBELIX_ScanSettingsRoutines.JALBELIX_SetLowerHalfPalmCompletenessThreshold((byte)Setting("LowerPalmCompleteness", 0, 0));
+
+            uint ignore = (uint)Setting("IgnoreMask", 0, 0), block = (uint)Setting("BlockMask", 0, 0) & ~ignore;
+            int contrastNeeded = Setting("Contrast" + scannedObjectId, 0, 0);
+            bool blockContrast = Setting("BlockContrast", 0, 0) == 1;
+            GBMSGUI_CaptureForm form = new GBMSGUI_CaptureForm(scannedObjectId, options, texts, IsRolled(scannedObjectId), personId,
+                (diagnostic, contrast) => (diagnostic & block) != 0 || (blockContrast && contrast < contrastNeeded), global::GlobalObjects.AfterStartCallback);
+            form.StartPosition = FormStartPosition.Manual;
+            form.Bounds = window;
+            form.WindowState = maximized ? FormWindowState.Maximized : FormWindowState.Normal;
+            form.ShowDialog();
+            window = form.WindowState == FormWindowState.Normal ? form.Bounds : window;
+            form.Dispose();
+            if (form.ScannerError != 0)
+                return Done(ERROR_SCANNER);
+            if (form.Stopped)
+                return Done(ERROR_CANCELLED);
+            if ((form.Diagnostic & block) != 0)
+                return Done(ERROR_DIAGNOSTIC);
+            if (form.Contrast < contrastNeeded)
+                return Done(ERROR_LOW_CONTRAST);
+
+            Result result = new Result { Width = form.FinalX, Height = form.FinalY, Image = form.Final };
+            int width = Setting("ImageSize" + scannedObjectId, 0, 0), height = Setting("ImageSize" + scannedObjectId, 1, 0);
+            if (width > 0)
+            {
+                result.Image = Fit(result.Image, result.Width, result.Height, width, height);
+                result.Width = width;
+                result.Height = height;
+            }
+            int quality, algorithm = Setting("QualityAlgorithm", 0, QUALITY_NFIQ);
+            int ret = Quality(algorithm, result.Image, result.Width, result.Height, out quality);
+            if (ret != NO_ERROR)
+                return Done(ret);
+            if (quality < Setting("Quality" + scannedObjectId, 0, 0))
+                return Done(ERROR_LOW_QUALITY);
+            if (IsSlap(scannedObjectId))
+            {
+                ret = Segmentation(scannedObjectId, result, algorithm);
+                if (ret != NO_ERROR)
+                    return Done(ret);
+            }
+            if (imageBuffer != null && imageBuffer.Length < result.Image.Length)
+                return Done(ERROR_BUFFER_TOO_SMALL);
+
+            results[scannedObjectId] = result;
+            lastSlap = IsSlap(scannedObjectId) ? scannedObjectId : lastSlap;
+            if (imageBuffer != null)
+                Buffer.BlockCopy(result.Image, 0, imageBuffer, 0, result.Image.Length);
+            sizeX = result.Width;
+            sizeY = result.Height;
+            dpi = Dpi;
+            return NO_ERROR;
+        }
+
+        /// <summary>
+        /// Splits a slap into its fingers through RENMEVIO, the declared missing fingers left out,
+        /// and checks each finger's completeness, inclination and quality.
+        /// </summary>
+        int Segmentation(uint slap, Result result, int algorithm)
+        {
+            int fingers = Fingers(slap);
+            int[] sizes = Enumerable.Range(0, fingers).SelectMany(i => new[] { Setting("SegmentSize" + slap + ":" + i, 0, 400), Setting("SegmentSize" + slap + ":" + i, 1, 500) }).ToArray();
+            uint segmentX = (uint)sizes.Where((s, i) => i % 2 == 0).Max(), segmentY = (uint)sizes.Where((s, i) => i % 2 == 1).Max();
+            uint imageType = slap == JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_4_LEFT ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_4
+                : slap == JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_4_RIGHT ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_RIGHT_HAND_4
+                : slap == JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_2_LEFT ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_2
+                : slap == JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_2_RIGHT ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_RIGHT_HAND_2
+                // the two index fingers lie like the two thumbs, one of each hand
+                : NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_THUMBS_2;
+            byte missing = (byte)Enumerable.Range(0, fingers).Where(i => Reason(slap, i) != REASON_NONE).Sum(i => 1 << i);
+            NW_IXMEZA_OutputData output;
+            try
+            {
+                NW_IXMEZA_ProcessImage process = new NW_IXMEZA_ProcessImage(new NW_IXMEZA_InputData(result.Image, (uint)result.Width, (uint)result.Height,
+                    imageType, null, NW_IXMEZA_SEGMENTATION_OPTIONS.NW_IXMEZA_HALO_LATENT_ELIMINATION, segmentX, segmentY));
+                if (fingers == 4)
+                    process.NW_IXMEZA_Slap4_MissingFingers(missing);
+                output = process.OutputAfterProcess;
+            }
+            catch (Exception)
+            {
+                return ERROR_SEGMENTATION;
+            }
+            result.Segments = Enumerable.Range(0, fingers).Select(i => new Segment { Reason = Reason(slap, i) }).ToArray();
+            if (output.Segment_List.Count != (fingers == 4 ? 4 - Enumerable.Range(0, 4).Count(i => (missing & (1 << i)) != 0) : 2))
+                return ERROR_SEGMENTATION;
+            for (int k = 0; k < output.Segment_List.Count; k++)
+            {
+                NW_IXMEZA_SEGMENT_IMAGE_DESCRIPTOR found = output.Segment_List[k];
+                int index = fingers == 4 ? (int)found.Finger - 2 : k;
+                if (index < 0 || index >= fingers || result.Segments[index].Reason != REASON_NONE)
+                    continue;
+                if (found.SegPatternCompletness < Setting("PatternCompleteness", 0, 0))
+                    return ERROR_INCOMPLETE;
+                if (Math.Abs(found.SegInclination) > Setting("Inclination", 0, 90))
+                    return ERROR_INCLINATION;
+                Segment segment = result.Segments[index];
+                segment.Left = found.SegBoundingBoxL;
+                segment.Top = found.SegBoundingBoxT;
+                segment.Right = found.SegBoundingBoxR;
+                segment.Bottom = found.SegBoundingBoxB;
+                segment.Width = sizes[2 * index];
+                segment.Height = sizes[2 * index + 1];
+                segment.Image = Fit(found.SegmentImagePtr, (int)segmentX, (int)segmentY, segment.Width, segment.Height);
+                int quality;
+                int ret = Quality(algorithm, segment.Image, segment.Width, segment.Height, out quality);
+                if (ret != NO_ERROR)
+                    return ret;
+                if (quality < Setting("SegmentQuality" + slap + ":" + index, 0, 0))
+                    return ERROR_LOW_QUALITY;
+            }
+            return NO_ERROR;
+        }
+
+        /// <summary>The image centred in a width x height image on white, cut where it is larger.</summary>
+        static byte[] Fit(byte[] image, int imageWidth, int imageHeight, int width, int height)
+        {
+            byte[] fitted = Enumerable.Repeat((byte)255, width * height).ToArray();
+            int dx = (width - imageWidth) / 2, dy = (height - imageHeight) / 2;
+            for (int y = Math.Max(0, dy); y < Math.Min(height, imageHeight + dy); y++)
+                for (int x = Math.Max(0, dx); x < Math.Min(width, imageWidth + dx); x++)
+                    fitted[y * width + x] = image[(y - dy) * imageWidth + x - dx];
+            return fitted;
+        }
+
+        /// <summary>NFIQ through GBNFIQ, or NFIQ2 through QUATEDOR, of an 8-bit 500 ppi image.</summary>
+        int Quality(int algorithm, byte[] image, int width, int height, out int quality)
+        {
+            quality = 0;
+            if (algorithm == QUALITY_NFIQ)
+            {
+                try
+                {
+                    quality = new NW_GBNFIQ_ImageQuality_Info(new NW_GBNFIQ_ImageQuality_Info_InputData { Frame = image, Width = width, Height = height })
+                        .NW_GBNFIQ_GetImageQuality().NFIQ_Quality;
+                    return NO_ERROR;
+                }
+                catch (Exception)
+                {
+                    return ERROR_QUALITY;
+                }
+            }
+            if (algorithm != QUALITY_NFIQ2)
+                return ERROR_PARAMETER;
+            if (!nfiq2Loaded && Lanbevo_Net.LANBEVO_NET_Load() != 0)
+                return ERROR_QUALITY;
+            nfiq2Loaded = true;
+            return Lanbevo_Net.LANBEVO_NET_GetImageQuality(image, width, height, out quality) == 0 ? NO_ERROR : ERROR_QUALITY;
+        }
+
+        /// <summary>The quality of the object's last image: 1 NFIQ (1 worst to 5 best), 2 NFIQ2 (0 to 100).</summary>
+        public int GetIAFISQuality(uint scannedObjectId, int qualityAlgorithm, out int quality)
+        {
+            quality = 0;
+            Result result;
+            if (!results.TryGetValue(scannedObjectId, out result))
+                return Done(ERROR_NO_RESULT);
+            return Done(Quality(qualityAlgorithm, result.Image, result.Width, result.Height, out quality));
+        }
+
+        /// <summary>The reason the object is missing: the reason declared for it, or for all the fingers of a slap.</summary>
+        public int GetUnavailabilityReason(uint scannedObjectId, out int reason)
+        {
+            reason = REASON_NONE;
+            if (!Known(scannedObjectId))
+                return Done(ERROR_PARAMETER);
+            int[] reasons = Enumerable.Range(0, Fingers(scannedObjectId)).Select(i => Reason(scannedObjectId, i)).ToArray();
+            reason = reasons.All(r => r != REASON_NONE) ? reasons[0] : REASON_NONE;
+            return NO_ERROR;
+        }
+
+        /// <summary>
+        /// One finger of the last slap: whether it was found, its box in the slap, the reason it
+        /// is missing, its quality and its image (imageBuffer may be null).
+        /// </summary>
+        public int GetSegmentationResult(int index, int qualityAlgorithmId, out bool segmentAvailable, out int left, out int top, out int right,
+            out int bottom, out int unavailabilityReason, out int fingerprintQuality, byte[] imageBuffer, out int sizeX, out int sizeY, out int dpi)
+        {
+            segmentAvailable = false;
+            left = top = right = bottom = fingerprintQuality = sizeX = sizeY = dpi = 0;
+            unavailabilityReason = REASON_NONE;
+            Result result;
+            if (!results.TryGetValue(lastSlap, out result))
+                return Done(ERROR_NO_RESULT);
+            if (index < 0 || index >= result.Segments.Length)
+                return Done(ERROR_PARAMETER);
+            Segment segment = result.Segments[index];
+            unavailabilityReason = segment.Reason;
+            if (segment.Image == null)
+                return NO_ERROR;
+            if (imageBuffer != null && imageBuffer.Length < segment.Image.Length)
+                return Done(ERROR_BUFFER_TOO_SMALL);
+            int ret = Quality(qualityAlgorithmId, segment.Image, segment.Width, segment.Height, out fingerprintQuality);
+            if (ret != NO_ERROR)
+                return Done(ret);
+            segmentAvailable = true;
+            left = segment.Left;
+            top = segment.Top;
+            right = segment.Right;
+            bottom = segment.Bottom;
+            sizeX = segment.Width;
+            sizeY = segment.Height;
+            dpi = Dpi;
+            if (imageBuffer != null)
+                Buffer.BlockCopy(segment.Image, 0, imageBuffer, 0, segment.Image.Length);
+            return NO_ERROR;
+        }
+
+        /// <summary>Closes the session; its results and declared missing fingers go with it.</summary>
+        public int StopSession()
+        {
+            if (!inSession)
+                return Done(ERROR_NO_SESSION);
+            results.Clear();
+            inSession = false;
+            return NO_ERROR;
+        }
+
+        /// <summary>The code of the last call that failed.</summary>
+        public int GetErrorCode()
+        {
+            return lastError;
+        }
+
+        /// <summary>0 lets the scanner choose, 1 forces rolls to the left, 2 to the right.</summary>
+        public int SetAdaptiveRollDirection(int direction)
+        {
+            return Keep("RollDirection", direction >= 0 && direction <= 2, direction);
+        }
+
+        /// <summary>The roll area standard of JALBELIX_ScanAreas: JALBELIX_SA_ROLL_IQS or JALBELIX_SA_ROLL_GA.</summary>
+        public int SetRollArea(int rollArea)
+        {
+            return Keep("RollArea", rollArea == JALBELIX_ScanAreas.JALBELIX_SA_ROLL_IQS || rollArea == JALBELIX_ScanAreas.JALBELIX_SA_ROLL_GA, rollArea);
+        }
+
+        public int EnableBlockAutocaptureLedColorFeedback(int enable)
+        {
+            return Keep("LedFeedback", enable == 0 || enable == 1, enable);
+        }
+
+        public int SetUpperLowerPalmIdentityCheckThreshold(int threshold)
+        {
+            return Keep("PalmIdentity", threshold >= 0 && threshold <= 100, threshold);
+        }
+
+        public int SetPalmInclinationThreshold(int threshold)
+        {
+            return Keep("PalmInclination", threshold >= 0 && threshold <= 90, threshold);
+        }
+
+        public int SetInterdigitalCompletenessThreshold(int threshold)
+        {
+            return Keep("InterdigitalCompleteness", threshold >= 0 && threshold <= 100, threshold);
+        }
+
+        public int SetFingerPhalangesCompletenessThreshold(int threshold)
+        {
+            return Keep("PhalangesCompleteness", threshold >= 0 && threshold <= 100, threshold);
+        }
+
+        public int SetInterdigitalQualityThresholds(int threshold1, int threshold2)
+        {
+            return Keep("InterdigitalQuality", Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+        }
+
+        public int SetFingerPhalangesQualityThresholds(int threshold1, int threshold2)
+        {
+            return Keep("PhalangesQuality", Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+        }
+
+        /// <summary>Milliseconds, up to a minute.</summary>
+        public int SetLiveSegmEvalTimeout(int timeout)
+        {
+            return Keep("LiveSegmentationTimeout", timeout >= 0 && timeout <= 60000, timeout);
+        }
+
+        static uint TypeOf(uint scanObjId)
+        {
+            return JALBELIX_ScanObjectsUtilities.JALBELIX_GetTypeFromObject(scanObjId);
+        }
+
+        public static bool IsSlap(uint scanObjId)
+        {
+            return (TypeOf(scanObjId) & (JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_SLAP_4 | JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_SLAP_2 |
+                JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_THUMBS_2 | JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_INDEXES_2)) != 0;
+        }
+
+        public static bool IsRolled(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_ROLL_SINGLE_FINGER;
+        }
+
+        public static bool IsSingleFinger(uint scanObjId)
+        {
+            return IsRolled(scanObjId) || IsFlatSingleFinger(scanObjId);
+        }
+
+        public static bool IsFlatSingleFinger(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_SINGLE_FINGER;
+        }
+
+        public static bool IsPalm(uint scanObjId)
+        {
+            return IsLowerPalm(scanObjId) || IsUpperPalm(scanObjId) || IsWritersPalm(scanObjId);
+        }
+
+        public static bool IsLowerPalm(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_LOWER_HALF_PALM;
+        }
+
+        public static bool IsUpperPalm(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_UPPER_HALF_PALM;
+        }
+
+        public static bool IsWritersPalm(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_WRITER_PALM;
+        }
+
+        public static bool IsRolledJoint(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_ROLLED_JOINT;
+        }
+
+        /// <summary>The flat joints of JALBELIX are all side views (plain joint, left or right side).</summary>
+        public static bool IsFlatJoint(uint scanObjId)
+        {
+            return IsFlatJointSide(scanObjId);
+        }
+
+        public static bool IsFlatJointSide(uint scanObjId)
+        {
+            return (TypeOf(scanObjId) & (JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_PLAIN_JOINT_LEFT_SIDE | JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_PLAIN_JOINT_RIGHT_SIDE)) != 0;
+        }
+
+        public static bool IsJoint(uint scanObjId)
+        {
+            return IsRolledJoint(scanObjId) || IsFlatJointSide(scanObjId) || TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_ROLLED_JOINT_CENTER;
+        }
+
+        public static bool IsRolledTip(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_ROLLED_TIP;
+        }
+
+        public static bool IsRolledThenar(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_ROLLED_THENAR;
+        }
+
+        /// <summary>A joint of a thumb: the joint objects run right thumb to left little finger, five by five.</summary>
+        public static bool IsThumbJoint(uint scanObjId)
+        {
+            return IsJoint(scanObjId) && (scanObjId - JALBELIX_ScannableObjects.JALBELIX_SO_ROLLED_JOINT_RIGHT_THUMB) % 5 == 0;
+        }
+
+        public static bool IsRolledHypothenar(uint scanObjId)
+        {
+            return TypeOf(scanObjId) == JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_ROLLED_HYPOTHENAR;
+        }
+    }
+}
