@@ -13,7 +13,6 @@
 #include <string.h>
 
 #define BLOCK 16
-#define FOREGROUND_SD 12.0
 #define LOCAL_MEAN_RADIUS 7
 #define TRACE_STEPS 10
 #define MIN_RIDGE 6
@@ -30,25 +29,15 @@ typedef struct
 static const int DX[8] = { 0, 1, 1, 1, 0, -1, -1, -1 };
 static const int DY[8] = { -1, -1, 0, 1, 1, 1, 0, -1 };
 
-static int analyseBlocks(const uint8_t *img, int w, int h, Blocks *b, FpMeasures *m)
+void fp_block_measures(const uint8_t *img, int w, int h, int block, double *sd, double *coherence)
 {
-    b->bw = w / BLOCK;
-    b->bh = h / BLOCK;
-    int n = b->bw * b->bh;
-    b->fg = calloc(n + 1, 1);
-    b->inner = calloc(n + 1, 1);
-    b->sd = calloc(n + 1, sizeof(double));
-    b->coherence = calloc(n + 1, sizeof(double));
-    if (!b->fg || !b->inner || !b->sd || !b->coherence)
-        return -1;
-    int fgBlocks = 0;
-    double contrast = 0, coherence = 0;
-    for (int by = 0; by < b->bh; by++)
-        for (int bx = 0; bx < b->bw; bx++)
+    int bw = w / block, bh = h / block;
+    for (int by = 0; by < bh; by++)
+        for (int bx = 0; bx < bw; bx++)
         {
             double sum = 0, sq = 0, gxx = 0, gyy = 0, gxy = 0;
-            for (int y = by * BLOCK; y < (by + 1) * BLOCK; y++)
-                for (int x = bx * BLOCK; x < (bx + 1) * BLOCK; x++)
+            for (int y = by * block; y < (by + 1) * block; y++)
+                for (int x = bx * block; x < (bx + 1) * block; x++)
                 {
                     double v = img[(size_t)y * w + x];
                     sum += v;
@@ -62,18 +51,37 @@ static int analyseBlocks(const uint8_t *img, int w, int h, Blocks *b, FpMeasures
                         gxy += gx * gy;
                     }
                 }
-            int i = by * b->bw + bx;
-            double mean = sum / (BLOCK * BLOCK), var = sq / (BLOCK * BLOCK) - mean * mean;
-            b->sd[i] = var > 0 ? sqrt(var) : 0;
-            b->coherence[i] = gxx + gyy > 0 ? sqrt((gxx - gyy) * (gxx - gyy) + 4 * gxy * gxy) / (gxx + gyy) : 0;
-            b->fg[i] = b->sd[i] > FOREGROUND_SD;
-            if (b->fg[i])
-            {
-                fgBlocks++;
-                contrast += b->sd[i];
-                coherence += b->coherence[i];
-            }
+            int i = by * bw + bx, pixels = block * block;
+            double mean = sum / pixels, var = sq / pixels - mean * mean;
+            sd[i] = var > 0 ? sqrt(var) : 0;
+            coherence[i] = gxx + gyy > 0 ? sqrt((gxx - gyy) * (gxx - gyy) + 4 * gxy * gxy) / (gxx + gyy) : 0;
         }
+}
+
+static int analyseBlocks(const uint8_t *img, int w, int h, Blocks *b, FpMeasures *m)
+{
+    b->bw = w / BLOCK;
+    b->bh = h / BLOCK;
+    int n = b->bw * b->bh;
+    b->fg = calloc(n + 1, 1);
+    b->inner = calloc(n + 1, 1);
+    b->sd = calloc(n + 1, sizeof(double));
+    b->coherence = calloc(n + 1, sizeof(double));
+    if (!b->fg || !b->inner || !b->sd || !b->coherence)
+        return -1;
+    fp_block_measures(img, w, h, BLOCK, b->sd, b->coherence);
+    int fgBlocks = 0;
+    double contrast = 0, coherence = 0;
+    for (int i = 0; i < n; i++)
+    {
+        b->fg[i] = b->sd[i] > FP_FOREGROUND_SD;
+        if (b->fg[i])
+        {
+            fgBlocks++;
+            contrast += b->sd[i];
+            coherence += b->coherence[i];
+        }
+    }
     /* a block is inner when every block within two of it holds ridges too */
     for (int by = 2; by < b->bh - 2; by++)
         for (int bx = 2; bx < b->bw - 2; bx++)

@@ -1,6 +1,6 @@
 /*
  * fingerprint.h - the minutiae extractor and image measures shared by the Lfs, GBNFIQ and LANBEVO
- * stand-ins (see fingerprint.c), and the MINUTIA / MINUTIAE layout that LFS_NET_WRAPPER's
+ * stand-ins (see fingerprint.c), with the block measures IXMEZA's uses too, and the MINUTIA / MINUTIAE layout that LFS_NET_WRAPPER's
  * Lfs_Net_Wrapper_Utilities mirrors and that the Bozorth stand-in reads.
  */
 #ifndef FINGERPRINT_H
@@ -33,6 +33,13 @@ typedef struct
     double contrast;   /* ridge contrast in those blocks, 0..1 */
     double coherence;  /* how consistently the ridges flow there, 0..1 */
 } FpMeasures;
+
+/* The spread of grey levels above which a block holds ridges. */
+#define FP_FOREGROUND_SD 12.0
+
+/* The grey-level spread and the ridge-flow coherence (0..1) of each block x block square of an
+ * image, row by row; sd and coherence hold (w / block) * (h / block) values. */
+void fp_block_measures(const uint8_t *img, int w, int h, int block, double *sd, double *coherence);
 
 /* Finds the minutiae of an 8-bit grey image (dark ridges), at most max of them, and measures the
  * image. Returns the number found, or -1 when memory runs out. */

@@ -9,6 +9,8 @@
  * result. The licence query always refuses: no scanner the licence needs is attached here.
  * Return codes are 006's: 0 no error, 1 parameter, 2 unavailable option, 3 memory.
  */
+#include "fingerprint.h"
+
 #include <math.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -23,7 +25,6 @@
 #define MAX_SIZE_500DPI 2520u
 #define MAX_SIZE_1000DPI 5040u
 #define MAX_SEGMENTS 4
-#define FOREGROUND_SD 12.0
 
 /* options (IXMEZA_NW_SegmentationOptions.cs) */
 #define OPT_1000DPI 0x10u
@@ -130,31 +131,9 @@ static int analyse(const uint8_t *img, uint32_t sx, uint32_t sy, int block)
     last.coherence = calloc(n, sizeof(double));
     if (!last.fg || !last.sd || !last.coherence)
         return ERROR_NO_MEMORY;
-    for (int by = 0; by < last.bh; by++)
-        for (int bx = 0; bx < last.bw; bx++)
-        {
-            double sum = 0, sq = 0, gxx = 0, gyy = 0, gxy = 0;
-            for (int y = by * block; y < (by + 1) * block; y++)
-                for (int x = bx * block; x < (bx + 1) * block; x++)
-                {
-                    double v = img[(size_t)y * sx + x];
-                    sum += v;
-                    sq += v * v;
-                    if (x > 0 && y > 0 && x < (int)sx - 1 && y < (int)sy - 1)
-                    {
-                        double gx = img[(size_t)y * sx + x + 1] - img[(size_t)y * sx + x - 1];
-                        double gy = img[(size_t)(y + 1) * sx + x] - img[(size_t)(y - 1) * sx + x];
-                        gxx += gx * gx;
-                        gyy += gy * gy;
-                        gxy += gx * gy;
-                    }
-                }
-            int i = by * last.bw + bx, pixels = block * block;
-            double mean = sum / pixels, var = sq / pixels - mean * mean;
-            last.sd[i] = var > 0 ? sqrt(var) : 0;
-            last.coherence[i] = gxx + gyy > 0 ? sqrt((gxx - gyy) * (gxx - gyy) + 4 * gxy * gxy) / (gxx + gyy) : 0;
-            last.fg[i] = last.sd[i] > FOREGROUND_SD;
-        }
+    fp_block_measures(img, (int)sx, (int)sy, block, last.sd, last.coherence);
+    for (size_t i = 0; i < n - 1; i++)
+        last.fg[i] = last.sd[i] > FP_FOREGROUND_SD;
     return NO_ERROR;
 }
 

@@ -1127,70 +1127,43 @@ static int endQuery(int ret)
     return ret;
 }
 
+/* Runs the statement under the lock when an acquisition is running; gives 0, or the reason not. */
+#define DURING_ACQUISITION(statement) \
+    do { int ret = beginQuery(); if (ret == OK) { statement; } return endQuery(ret); } while (0)
+
 int LORVAZA_VUI_LED_BlinkDuringAcquisition(int32_t blink)
 {
     NEEDS(0, OED_VUI_LED);
-    int ret = beginQuery();
-    if (ret == OK)
-    {
-        S.blinkDuringAcquisition = blink != 0;
-    }
-    return endQuery(ret);
+    DURING_ACQUISITION(S.blinkDuringAcquisition = blink != 0);
 }
 
 int LORVAZA_GetDryWetFingerAreaPercent(uint8_t *dry, uint8_t *wet)
 {
     CHECK(dry && wet);
-    int ret = beginQuery();
-    if (ret == OK)
-    {
-        *dry = S.measures.dry;
-        *wet = S.measures.wet;
-    }
-    return endQuery(ret);
+    DURING_ACQUISITION(*dry = S.measures.dry; *wet = S.measures.wet);
 }
 
 int LORVAZA_GetAutoCapturePhase(int32_t *phase)
 {
     CHECK(phase);
-    int ret = beginQuery();
-    if (ret == OK)
-    {
-        *phase = S.acpPhase;
-    }
-    return endQuery(ret);
+    DURING_ACQUISITION(*phase = S.acpPhase);
 }
 
 int LORVAZA_SetAutoCaptureBlocking(int32_t blocking)
 {
-    int ret = beginQuery();
-    if (ret == OK)
-    {
-        S.autoCaptureBlocked = blocking != 0;
-    }
-    return endQuery(ret);
+    DURING_ACQUISITION(S.autoCaptureBlocked = blocking != 0);
 }
 
 int LORVAZA_GetFingerprintContrast(uint8_t *contrast)
 {
     CHECK(contrast);
-    int ret = beginQuery();
-    if (ret == OK)
-    {
-        *contrast = S.measures.contrast;
-    }
-    return endQuery(ret);
+    DURING_ACQUISITION(*contrast = S.measures.contrast);
 }
 
 int LORVAZA_GetFingerprintSize(uint32_t *size)
 {
     CHECK(size);
-    int ret = beginQuery();
-    if (ret == OK)
-    {
-        *size = S.measures.size;
-    }
-    return endQuery(ret);
+    DURING_ACQUISITION(*size = S.measures.size);
 }
 
 int LORVAZA_GetLowerHalfPalmCompleteness(uint8_t *completeness)
