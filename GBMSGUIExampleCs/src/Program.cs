@@ -23,6 +23,11 @@ namespace GBMSGUI_Example_Cs
             return result;
         }
 
+        static void ScannerStarted()
+        {
+            Console.WriteLine("Scanner started");
+        }
+
         /// <summary>The first argument is the language of the capture window (en, it, de, fr, es); en by default.</summary>
         static unsafe void Main(string[] args)
         {
@@ -32,7 +37,7 @@ namespace GBMSGUI_Example_Cs
                 Report("GBMSGUI_SetLanguage(" + language + ")", Module1.GBMSGUI_SetLanguage((sbyte*)cultureName));
             }
             Report("GBMSGUI_SetWindowSizeAndPosition", Module1.GBMSGUI_SetWindowSizeAndPosition(40, 40, 640, 600, false));
-            GlobalObjects.AfterStartCallback = () => Console.WriteLine("Scanner started");
+            GlobalObjects.AfterStartCallback = new GBMSGUI_NET.GBMSGUI.AfterStartCallback(ScannerStarted);
 
             fixed (char* personId = "PERSON-0001")
             {

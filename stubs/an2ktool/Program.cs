@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 
 namespace An2kTool
@@ -40,7 +39,8 @@ namespace An2kTool
         static void Print(byte[] file, TextWriter output)
         {
             int position = 0;
-            List<int> types = new List<int> { 1 };
+            List<int> types = new List<int>();
+            types.Add(1);
             for (int index = 0; index < types.Count; index++)
             {
                 int type = types[index];
@@ -50,16 +50,27 @@ namespace An2kTool
                     position += PrintBinary(file, position, type, output);
                     continue;
                 }
-                List<KeyValuePair<int, byte[]>> fields = ReadTagged(file, position, type, out int length);
+                int length;
+                List<KeyValuePair<int, byte[]>> fields = ReadTagged(file, position, type, out length);
+                byte[] contents = null;
                 foreach (KeyValuePair<int, byte[]> field in fields)
                 {
                     output.WriteLine(type + "." + field.Key.ToString("000") + " = " + Show(field.Key, field.Value));
+                    if (field.Key == 3 && contents == null)
+                        contents = field.Value;
                 }
                 if (type == 1)
                 {
                     // 1.003 CNT: after its first subfield, one subfield of type and IDC per record
-                    byte[] contents = fields.First(f => f.Key == 3).Value;
-                    types.AddRange(Split(contents, RS).Skip(1).Select(s => int.Parse(Encoding.ASCII.GetString(Split(s, US)[0]))));
+                    if (contents == null)
+                    {
+                        throw new InvalidDataException("the Type-1 record has no 1.003 CNT");
+                    }
+                    List<byte[]> entries = Split(contents, RS);
+                    for (int i = 1; i < entries.Count; i++)
+                    {
+                        types.Add(int.Parse(Encoding.ASCII.GetString(Split(entries[i], US)[0])));
+                    }
                 }
                 position += length;
             }
@@ -90,14 +101,15 @@ namespace An2kTool
             {
                 int colon = Array.IndexOf(file, (byte)':', p, recordEnd - p);
                 string[] tag = colon < 0 ? new string[0] : Encoding.ASCII.GetString(file, p, colon - p).Split('.');
-                if (tag.Length != 2 || tag[0] != type.ToString() || !int.TryParse(tag[1], out int number))
+                int number;
+                if (tag.Length != 2 || tag[0] != type.ToString() || !int.TryParse(tag[1], out number))
                 {
                     throw new InvalidDataException("bad field tag at byte " + p);
                 }
                 // the image field is the last one, and its bytes may hold separators
-                int valueEnd = number == 999 ? recordEnd : Array.FindIndex(file, colon + 1, recordEnd - colon - 1, b => b == GS);
+                int valueEnd = number == 999 ? recordEnd : Array.IndexOf(file, GS, colon + 1, recordEnd - colon - 1);
                 valueEnd = valueEnd < 0 ? recordEnd : valueEnd;
-                fields.Add(new KeyValuePair<int, byte[]>(number, file.Skip(colon + 1).Take(valueEnd - colon - 1).ToArray()));
+                fields.Add(new KeyValuePair<int, byte[]>(number, Copy(file, colon + 1, valueEnd - colon - 1)));
                 p = valueEnd + 1;
             }
             return fields;
@@ -115,11 +127,16 @@ namespace An2kTool
             {
                 throw new InvalidDataException("the LEN of the Type-" + type + " record at byte " + start + " does not fit the file");
             }
+            string[] positions = new string[6];
+            for (int i = 0; i < positions.Length; i++)
+            {
+                positions[i] = file[start + 6 + i].ToString();
+            }
             string[] names = { "LEN", "IDC", "IMP", "FGP", "ISR", "HLL", "VLL", "GCA", "DATA" };
             string[] values =
             {
                 length.ToString(), file[start + 4].ToString(), file[start + 5].ToString(),
-                string.Join(",", file.Skip(start + 6).Take(6)), file[start + 12].ToString(),
+                string.Join(",", positions), file[start + 12].ToString(),
                 (file[start + 13] << 8 | file[start + 14]).ToString(), (file[start + 15] << 8 | file[start + 16]).ToString(),
                 file[start + 17].ToString(), "<binary data, " + (length - 18) + " bytes>"
             };
@@ -132,11 +149,28 @@ namespace An2kTool
 
         static string Show(int number, byte[] value)
         {
-            if (number == 999 || value.Any(b => b > 127 || (b < 32 && b != RS && b != US)))
+            bool binary = number == 999;
+            foreach (byte b in value)
+            {
+                binary = binary || b > 127 || (b < 32 && b != RS && b != US);
+            }
+            if (binary)
             {
                 return "<binary data, " + value.Length + " bytes>";
             }
-            return string.Join(" | ", Split(value, RS).Select(s => string.Join(",", Split(s, US).Select(i => Encoding.ASCII.GetString(i)))));
+            List<byte[]> subfields = Split(value, RS);
+            string[] shown = new string[subfields.Count];
+            for (int s = 0; s < shown.Length; s++)
+            {
+                List<byte[]> items = Split(subfields[s], US);
+                string[] texts = new string[items.Count];
+                for (int i = 0; i < texts.Length; i++)
+                {
+                    texts[i] = Encoding.ASCII.GetString(items[i]);
+                }
+                shown[s] = string.Join(",", texts);
+            }
+            return string.Join(" | ", shown);
         }
 
         static List<byte[]> Split(byte[] value, byte separator)
@@ -147,11 +181,18 @@ namespace An2kTool
             {
                 if (i == value.Length || value[i] == separator)
                 {
-                    parts.Add(value.Skip(from).Take(i - from).ToArray());
+                    parts.Add(Copy(value, from, i - from));
                     from = i + 1;
                 }
             }
             return parts;
+        }
+
+        static byte[] Copy(byte[] value, int from, int count)
+        {
+            byte[] part = new byte[count];
+            Array.Copy(value, from, part, 0, count);
+            return part;
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using System.Linq;
 using System.Windows.Forms;
 
 using GBNFIQ_NET_WRAPPER;
@@ -54,14 +53,16 @@ namespace GBMSGUI_NET
         const int Dpi = 500;
 
         /// <summary>The texts of the capture window: title, prompt, roll prompt, cancel, status.</summary>
-        static readonly Dictionary<string, string[]> Texts = new Dictionary<string, string[]>
+        static readonly Dictionary<string, string[]> Texts = new Dictionary<string, string[]>();
+
+        static GBMSGUI()
         {
-            { "en", new[] { "Acquisition", "Place the fingers or the hand on the scanner", "Roll the finger", "Cancel", "Contrast {0}, size {1}" } },
-            { "it", new[] { "Acquisizione", "Appoggiare le dita o la mano sullo scanner", "Rotolare il dito", "Annulla", "Contrasto {0}, area {1}" } },
-            { "de", new[] { "Erfassung", "Finger oder Hand auf den Scanner legen", "Finger abrollen", "Abbrechen", "Kontrast {0}, Fläche {1}" } },
-            { "fr", new[] { "Acquisition", "Posez les doigts ou la main sur le scanner", "Roulez le doigt", "Annuler", "Contraste {0}, surface {1}" } },
-            { "es", new[] { "Adquisición", "Coloque los dedos o la mano sobre el escáner", "Ruede el dedo", "Cancelar", "Contraste {0}, área {1}" } },
-        };
+            Texts.Add("en", new string[] { "Acquisition", "Place the fingers or the hand on the scanner", "Roll the finger", "Cancel", "Contrast {0}, size {1}" });
+            Texts.Add("it", new string[] { "Acquisizione", "Appoggiare le dita o la mano sullo scanner", "Rotolare il dito", "Annulla", "Contrasto {0}, area {1}" });
+            Texts.Add("de", new string[] { "Erfassung", "Finger oder Hand auf den Scanner legen", "Finger abrollen", "Abbrechen", "Kontrast {0}, Fläche {1}" });
+            Texts.Add("fr", new string[] { "Acquisition", "Posez les doigts ou la main sur le scanner", "Roulez le doigt", "Annuler", "Contraste {0}, surface {1}" });
+            Texts.Add("es", new string[] { "Adquisición", "Coloque los dedos o la mano sobre el escáner", "Ruede el dedo", "Cancelar", "Contraste {0}, área {1}" });
+        }
 
         /// <summary>One finger of a slap as the segmentation found it.</summary>
         internal class Segment
@@ -86,8 +87,40 @@ namespace GBMSGUI_NET
         string personId;
         bool nfiq2Loaded;
         uint lastSlap;
-        readonly Dictionary<string, int[]> settings = new Dictionary<string, int[]>();
         readonly Dictionary<uint, Result> results = new Dictionary<uint, Result>();
+
+        // The capture settings, each under the name of its entry point; unset, each changes nothing.
+        int artefactsThreshold1, artefactsThreshold2;
+        int qualityAlgorithm = QUALITY_NFIQ;
+        int patternValidityThreshold;
+        int patternCompletenessThreshold;
+        int lowerPalmCompletenessThreshold1, lowerPalmCompletenessThreshold2;
+        int inclinationThreshold = 90;
+        uint blockAutoCaptureMask;
+        bool blockAutoCaptureContrast;
+        uint ignoreDiagnosticMask;
+        bool flatFingerOnRollArea;
+        int fingerContactEvaluationMode;
+        int adaptiveRollDirection;
+        /// <summary>0 until SetRollArea is called.</summary>
+        uint rollArea;
+        int blockAutocaptureLedColorFeedback;
+        int upperLowerPalmIdentityCheckThreshold;
+        int palmInclinationThreshold = 90;
+        int interdigitalCompletenessThreshold;
+        int fingerPhalangesCompletenessThreshold;
+        int interdigitalQualityThreshold1, interdigitalQualityThreshold2;
+        int fingerPhalangesQualityThreshold1, fingerPhalangesQualityThreshold2;
+        int liveSegmEvalTimeout;
+
+        // The settings of one object, by its code: its two thresholds, or one value per finger.
+        readonly Dictionary<uint, Size> imageSizes = new Dictionary<uint, Size>();
+        readonly Dictionary<uint, int[]> contrastThresholds = new Dictionary<uint, int[]>();
+        readonly Dictionary<uint, int[]> qualityThresholds = new Dictionary<uint, int[]>();
+        readonly Dictionary<uint, Size[]> segmentImageSizes = new Dictionary<uint, Size[]>();
+        readonly Dictionary<uint, int[][]> segmentQualityThresholds = new Dictionary<uint, int[][]>();
+        /// <summary>The session's declared missing fingers.</summary>
+        readonly Dictionary<uint, int[]> segmentUnavailabilityReasons = new Dictionary<uint, int[]>();
 
         int Done(int code)
         {
@@ -96,19 +129,23 @@ namespace GBMSGUI_NET
             return code;
         }
 
-        /// <summary>Keeps the values under the name when they are in range.</summary>
-        int Keep(string name, bool inRange, params int[] values)
+        /// <summary>The first of the object's two thresholds, 0 when none are set.</summary>
+        static int Threshold1(Dictionary<uint, int[]> thresholds, uint scannedObjectId)
         {
-            if (!inRange)
-                return Done(ERROR_PARAMETER);
-            settings[name] = values;
-            return NO_ERROR;
+            int[] set;
+            return thresholds.TryGetValue(scannedObjectId, out set) ? set[0] : 0;
         }
 
-        int Setting(string name, int index, int standard)
+        /// <summary>The object's value for one finger, from an array of one per finger made when the first is set.</summary>
+        static T[] PerFinger<T>(Dictionary<uint, T[]> values, uint scannedObjectId)
         {
-            int[] values;
-            return settings.TryGetValue(name, out values) ? values[index] : standard;
+            T[] set;
+            if (!values.TryGetValue(scannedObjectId, out set))
+            {
+                set = new T[Fingers(scannedObjectId)];
+                values[scannedObjectId] = set;
+            }
+            return set;
         }
 
         static bool Ordered(int low, int threshold1, int threshold2, int high)
@@ -130,7 +167,30 @@ namespace GBMSGUI_NET
 
         int Reason(uint scannedObjectId, int index)
         {
-            return Setting("Reason" + scannedObjectId + ":" + index, 0, REASON_NONE);
+            int[] reasons;
+            return segmentUnavailabilityReasons.TryGetValue(scannedObjectId, out reasons) ? reasons[index] : REASON_NONE;
+        }
+
+        /// <summary>The reason declared for the whole object (for every finger of a slap), else REASON_NONE.</summary>
+        int ObjectReason(uint scannedObjectId)
+        {
+            for (int i = 0; i < Fingers(scannedObjectId); i++)
+                if (Reason(scannedObjectId, i) == REASON_NONE)
+                    return REASON_NONE;
+            return Reason(scannedObjectId, 0);
+        }
+
+        /// <summary>The size of the image of one finger of a slap: as set, else 400 x 500.</summary>
+        Size SegmentImageSize(uint slap, int index)
+        {
+            Size[] sizes;
+            return segmentImageSizes.TryGetValue(slap, out sizes) && !sizes[index].IsEmpty ? sizes[index] : new Size(400, 500);
+        }
+
+        int SegmentQualityThreshold1(uint slap, int index)
+        {
+            int[][] thresholds;
+            return segmentQualityThresholds.TryGetValue(slap, out thresholds) && thresholds[index] != null ? thresholds[index][0] : 0;
         }
 
         public int SetLanguage(CultureInfo culture)
@@ -174,81 +234,115 @@ namespace GBMSGUI_NET
 
         public int SetArtefactsThresholds(int threshold1, int threshold2)
         {
-            return Keep("Artefacts", Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+            if (!Ordered(0, threshold1, threshold2, 100))
+                return Done(ERROR_PARAMETER);
+            artefactsThreshold1 = threshold1;
+            artefactsThreshold2 = threshold2;
+            return NO_ERROR;
         }
 
         /// <summary>The quality that the thresholds check: 1 NFIQ (1 worst to 5 best), 2 NFIQ2 (0 to 100).</summary>
         public int SetQualityAlgorithm(int algorithmId)
         {
-            return Keep("QualityAlgorithm", algorithmId == QUALITY_NFIQ || algorithmId == QUALITY_NFIQ2, algorithmId);
+            if (algorithmId != QUALITY_NFIQ && algorithmId != QUALITY_NFIQ2)
+                return Done(ERROR_PARAMETER);
+            qualityAlgorithm = algorithmId;
+            return NO_ERROR;
         }
 
         public int SetPatternValidityThreshold(int threshold)
         {
-            return Keep("PatternValidity", threshold >= 0 && threshold <= 100, threshold);
+            if (threshold < 0 || threshold > 100)
+                return Done(ERROR_PARAMETER);
+            patternValidityThreshold = threshold;
+            return NO_ERROR;
         }
 
         /// <summary>The least pattern completeness, in percent, of every finger of a slap.</summary>
         public int SetPatternCompletenessThreshold(int threshold)
         {
-            return Keep("PatternCompleteness", threshold >= 0 && threshold <= 100, threshold);
+            if (threshold < 0 || threshold > 100)
+                return Done(ERROR_PARAMETER);
+            patternCompletenessThreshold = threshold;
+            return NO_ERROR;
         }
 
         /// <summary>The first threshold is the completeness, in percent, the scanner waits for on a lower palm.</summary>
         public int SetLowerPalmCompletenessThresholds(int threshold1, int threshold2)
         {
-            return Keep("LowerPalmCompleteness", Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+            if (!Ordered(0, threshold1, threshold2, 100))
+                return Done(ERROR_PARAMETER);
+            lowerPalmCompletenessThreshold1 = threshold1;
+            lowerPalmCompletenessThreshold2 = threshold2;
+            return NO_ERROR;
         }
 
         /// <summary>The largest inclination, in degrees from the vertical, of every finger of a slap.</summary>
         public int SetInclinationThreshold(int threshold)
         {
-            return Keep("Inclination", threshold >= 0 && threshold <= 90, threshold);
+            if (threshold < 0 || threshold > 90)
+                return Done(ERROR_PARAMETER);
+            inclinationThreshold = threshold;
+            return NO_ERROR;
         }
 
         /// <summary>The scanner diagnostics (JALBELIX_DiagnosticMessages) that keep auto-capture from taking the image.</summary>
         public int SetBlockAutoCaptureMask(uint mask)
         {
-            return Keep("BlockMask", true, (int)mask);
+            blockAutoCaptureMask = mask;
+            return NO_ERROR;
         }
 
         /// <summary>When set, auto-capture waits until the contrast reaches the object's first contrast threshold.</summary>
         public int SetBlockAutoCaptureContrast(bool flag)
         {
-            return Keep("BlockContrast", true, flag ? 1 : 0);
+            blockAutoCaptureContrast = flag;
+            return NO_ERROR;
         }
 
         /// <summary>The size of the image that Acquire gives, the scanned image centred on white; 0 x 0 keeps the scanner's.</summary>
         public int SetImageSize(uint scannedObjectId, uint width, uint height)
         {
             bool none = width == 0 && height == 0;
-            return Keep("ImageSize" + scannedObjectId, Known(scannedObjectId) && (none || (width >= 16 && width <= 2520 && height >= 16 && height <= 2520)),
-                (int)width, (int)height);
+            if (!Known(scannedObjectId) || !(none || (width >= 16 && width <= 2520 && height >= 16 && height <= 2520)))
+                return Done(ERROR_PARAMETER);
+            imageSizes[scannedObjectId] = new Size((int)width, (int)height);
+            return NO_ERROR;
         }
 
         /// <summary>Contrast (0 to 255): below the first threshold the image is refused, from the second it is good.</summary>
         public int SetContrastThresholds(uint scannedObjectId, int threshold1, int threshold2)
         {
-            return Keep("Contrast" + scannedObjectId, Known(scannedObjectId) && Ordered(0, threshold1, threshold2, 255), threshold1, threshold2);
+            if (!Known(scannedObjectId) || !Ordered(0, threshold1, threshold2, 255))
+                return Done(ERROR_PARAMETER);
+            contrastThresholds[scannedObjectId] = new int[] { threshold1, threshold2 };
+            return NO_ERROR;
         }
 
         /// <summary>Quality, on the scale of the quality algorithm: below the first threshold the image is refused.</summary>
         public int SetQualityThresholds(uint scannedObjectId, int threshold1, int threshold2)
         {
-            return Keep("Quality" + scannedObjectId, Known(scannedObjectId) && Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+            if (!Known(scannedObjectId) || !Ordered(0, threshold1, threshold2, 100))
+                return Done(ERROR_PARAMETER);
+            qualityThresholds[scannedObjectId] = new int[] { threshold1, threshold2 };
+            return NO_ERROR;
         }
 
         /// <summary>The size of the image of one finger of a slap; the default is 400 x 500.</summary>
         public int SetSegmentImageSize(uint scannedObjectId, int index, uint width, uint height)
         {
-            return Keep("SegmentSize" + scannedObjectId + ":" + index, IsSlap(scannedObjectId) && index >= 0 && index < Fingers(scannedObjectId) &&
-                width >= 16 && width <= 2520 && height >= 16 && height <= 2520, (int)width, (int)height);
+            if (!IsSlap(scannedObjectId) || index < 0 || index >= Fingers(scannedObjectId) || width < 16 || width > 2520 || height < 16 || height > 2520)
+                return Done(ERROR_PARAMETER);
+            PerFinger(segmentImageSizes, scannedObjectId)[index] = new Size((int)width, (int)height);
+            return NO_ERROR;
         }
 
         public int SetSegmentQualityThresholds(uint scannedObjectId, int index, int threshold1, int threshold2)
         {
-            return Keep("SegmentQuality" + scannedObjectId + ":" + index, IsSlap(scannedObjectId) && index >= 0 && index < Fingers(scannedObjectId) &&
-                Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+            if (!IsSlap(scannedObjectId) || index < 0 || index >= Fingers(scannedObjectId) || !Ordered(0, threshold1, threshold2, 100))
+                return Done(ERROR_PARAMETER);
+            PerFinger(segmentQualityThresholds, scannedObjectId)[index] = new int[] { threshold1, threshold2 };
+            return NO_ERROR;
         }
 
         /// <summary>
@@ -258,25 +352,32 @@ namespace GBMSGUI_NET
         /// </summary>
         public int SetSegmentUnavailabilityReason(uint scannedObjectId, int index, int reason)
         {
-            return Keep("Reason" + scannedObjectId + ":" + index, Known(scannedObjectId) && index >= 0 && index < Fingers(scannedObjectId) &&
-                reason >= REASON_NONE && reason <= REASON_UNABLE_TO_PRINT, reason);
+            if (!Known(scannedObjectId) || index < 0 || index >= Fingers(scannedObjectId) || reason < REASON_NONE || reason > REASON_UNABLE_TO_PRINT)
+                return Done(ERROR_PARAMETER);
+            PerFinger(segmentUnavailabilityReasons, scannedObjectId)[index] = reason;
+            return NO_ERROR;
         }
 
         /// <summary>The scanner diagnostics that neither block auto-capture nor refuse an image.</summary>
         public int SetIgnoreDiagnosticMask(uint mask)
         {
-            return Keep("IgnoreMask", true, (int)mask);
+            ignoreDiagnosticMask = mask;
+            return NO_ERROR;
         }
 
         /// <summary>Flat single fingers are taken on the roll area.</summary>
         public int SetFlatFingerOnRollArea(bool flag)
         {
-            return Keep("FlatOnRoll", true, flag ? 1 : 0);
+            flatFingerOnRollArea = flag;
+            return NO_ERROR;
         }
 
         public int SelectFingerContactEvaluationMode(int mode)
         {
-            return Keep("ContactMode", mode >= 0 && mode <= 2, mode);
+            if (mode < 0 || mode > 2)
+                return Done(ERROR_PARAMETER);
+            fingerContactEvaluationMode = mode;
+            return NO_ERROR;
         }
 
         /// <summary>
@@ -289,14 +390,15 @@ namespace GBMSGUI_NET
                 return Done(ERROR_SESSION_STARTED);
             if (string.IsNullOrEmpty(personId))
                 return Done(ERROR_PARAMETER);
-            JALBELIX_DeviceInfoStruct[] devices = Enumerable.Range(0, 127).Select(i => new JALBELIX_DeviceInfoStruct()).ToArray();
+            JALBELIX_DeviceInfoStruct[] devices = new JALBELIX_DeviceInfoStruct[127];
+            for (int i = 0; i < devices.Length; i++)
+                devices[i] = new JALBELIX_DeviceInfoStruct();
             int count;
             uint usbError;
             if (JALBELIX_DeviceSettingRoutines.JALBELIX_GetAttachedDeviceList(devices, out count, out usbError) != 0 || count == 0 ||
                 JALBELIX_DeviceSettingRoutines.JALBELIX_SetCurrentDevice(devices[0].DeviceID, devices[0].DeviceSerialNumber) != 0)
                 return Done(ERROR_SCANNER);
-            foreach (string reason in settings.Keys.Where(k => k.StartsWith("Reason")).ToList())
-                settings.Remove(reason);
+            segmentUnavailabilityReasons.Clear();
             results.Clear();
             lastSlap = 0;
             this.personId = personId;
@@ -316,26 +418,23 @@ namespace GBMSGUI_NET
                 return Done(ERROR_NO_SESSION);
             if (!Known(scannedObjectId))
                 return Done(ERROR_PARAMETER);
-            int fingers = Fingers(scannedObjectId);
-            if (Enumerable.Range(0, fingers).All(i => Reason(scannedObjectId, i) != REASON_NONE))
+            if (ObjectReason(scannedObjectId) != REASON_NONE)
                 return Done(ERROR_UNAVAILABLE);
 
             options |= JALBELIX_AcquisitionOptions.JALBELIX_AO_AUTOCAPTURE;
-            int direction = Setting("RollDirection", 0, 0);
-            if (IsRolled(scannedObjectId) && direction != 0)
-                options |= direction == 1 ? JALBELIX_AcquisitionOptions.JALBELIX_AO_FORCE_ROLL_TO_LEFT : JALBELIX_AcquisitionOptions.JALBELIX_AO_FORCE_ROLL_TO_RIGHT;
-            if (IsFlatSingleFinger(scannedObjectId) && Setting("FlatOnRoll", 0, 0) == 1)
+            if (IsRolled(scannedObjectId) && adaptiveRollDirection != 0)
+                options |= adaptiveRollDirection == 1 ? JALBELIX_AcquisitionOptions.JALBELIX_AO_FORCE_ROLL_TO_LEFT : JALBELIX_AcquisitionOptions.JALBELIX_AO_FORCE_ROLL_TO_RIGHT;
+            if (IsFlatSingleFinger(scannedObjectId) && flatFingerOnRollArea)
                 options |= JALBELIX_AcquisitionOptions.JALBELIX_AO_FLAT_SINGLE_FINGER_ON_ROLL_AREA;
-            if (IsRolled(scannedObjectId) && settings.ContainsKey("RollArea"))
-                JALBELIX_DeviceCharacteristicsRoutines.JALBELIX_SetRollAreaStandard((uint)Setting("RollArea", 0, 0));
+            if (IsRolled(scannedObjectId) && rollArea != 0)
+                JALBELIX_DeviceCharacteristicsRoutines.JALBELIX_SetRollAreaStandard(rollArea);
             if (IsLowerPalm(scannedObjectId))
-                JALBELIX_ScanSettingsRoutines.JALBELIX_SetLowerHalfPalmCompletenessThreshold((byte)Setting("LowerPalmCompleteness", 0, 0));
+                JALBELIX_ScanSettingsRoutines.JALBELIX_SetLowerHalfPalmCompletenessThreshold((byte)lowerPalmCompletenessThreshold1);
 
-            uint ignore = (uint)Setting("IgnoreMask", 0, 0), block = (uint)Setting("BlockMask", 0, 0) & ~ignore;
-            int contrastNeeded = Setting("Contrast" + scannedObjectId, 0, 0);
-            bool blockContrast = Setting("BlockContrast", 0, 0) == 1;
+            uint block = blockAutoCaptureMask & ~ignoreDiagnosticMask;
+            int contrastNeeded = Threshold1(contrastThresholds, scannedObjectId);
             GBMSGUI_CaptureForm form = new GBMSGUI_CaptureForm(scannedObjectId, options, texts, IsRolled(scannedObjectId), personId,
-                (diagnostic, contrast) => (diagnostic & block) != 0 || (blockContrast && contrast < contrastNeeded), global::GlobalObjects.AfterStartCallback);
+                block, blockAutoCaptureContrast ? contrastNeeded : 0, global::GlobalObjects.AfterStartCallback);
             form.StartPosition = FormStartPosition.Manual;
             form.Bounds = window;
             form.WindowState = maximized ? FormWindowState.Maximized : FormWindowState.Normal;
@@ -351,23 +450,26 @@ namespace GBMSGUI_NET
             if (form.Contrast < contrastNeeded)
                 return Done(ERROR_LOW_CONTRAST);
 
-            Result result = new Result { Width = form.FinalX, Height = form.FinalY, Image = form.Final };
-            int width = Setting("ImageSize" + scannedObjectId, 0, 0), height = Setting("ImageSize" + scannedObjectId, 1, 0);
-            if (width > 0)
+            Result result = new Result();
+            result.Width = form.FinalX;
+            result.Height = form.FinalY;
+            result.Image = form.Final;
+            Size size;
+            if (imageSizes.TryGetValue(scannedObjectId, out size) && size.Width > 0)
             {
-                result.Image = Fit(result.Image, result.Width, result.Height, width, height);
-                result.Width = width;
-                result.Height = height;
+                result.Image = Fit(result.Image, result.Width, result.Height, size.Width, size.Height);
+                result.Width = size.Width;
+                result.Height = size.Height;
             }
-            int quality, algorithm = Setting("QualityAlgorithm", 0, QUALITY_NFIQ);
-            int ret = Quality(algorithm, result.Image, result.Width, result.Height, out quality);
+            int quality;
+            int ret = Quality(qualityAlgorithm, result.Image, result.Width, result.Height, out quality);
             if (ret != NO_ERROR)
                 return Done(ret);
-            if (quality < Setting("Quality" + scannedObjectId, 0, 0))
+            if (quality < Threshold1(qualityThresholds, scannedObjectId))
                 return Done(ERROR_LOW_QUALITY);
             if (IsSlap(scannedObjectId))
             {
-                ret = Segmentation(scannedObjectId, result, algorithm);
+                ret = Segmentation(scannedObjectId, result, qualityAlgorithm);
                 if (ret != NO_ERROR)
                     return Done(ret);
             }
@@ -391,15 +493,29 @@ namespace GBMSGUI_NET
         int Segmentation(uint slap, Result result, int algorithm)
         {
             int fingers = Fingers(slap);
-            int[] sizes = Enumerable.Range(0, fingers).SelectMany(i => new[] { Setting("SegmentSize" + slap + ":" + i, 0, 400), Setting("SegmentSize" + slap + ":" + i, 1, 500) }).ToArray();
-            uint segmentX = (uint)sizes.Where((s, i) => i % 2 == 0).Max(), segmentY = (uint)sizes.Where((s, i) => i % 2 == 1).Max();
+            uint segmentX = 0, segmentY = 0;
+            byte missing = 0;
+            int declared = 0;
+            result.Segments = new Segment[fingers];
+            for (int i = 0; i < fingers; i++)
+            {
+                Size size = SegmentImageSize(slap, i);
+                segmentX = Math.Max(segmentX, (uint)size.Width);
+                segmentY = Math.Max(segmentY, (uint)size.Height);
+                result.Segments[i] = new Segment();
+                result.Segments[i].Reason = Reason(slap, i);
+                if (result.Segments[i].Reason != REASON_NONE)
+                {
+                    missing |= (byte)(1 << i);
+                    declared++;
+                }
+            }
             uint imageType = slap == JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_4_LEFT ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_4
                 : slap == JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_4_RIGHT ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_RIGHT_HAND_4
                 : slap == JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_2_LEFT ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_2
                 : slap == JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_2_RIGHT ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_RIGHT_HAND_2
                 // the two index fingers lie like the two thumbs, one of each hand
                 : NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_THUMBS_2;
-            byte missing = (byte)Enumerable.Range(0, fingers).Where(i => Reason(slap, i) != REASON_NONE).Sum(i => 1 << i);
             NW_IXMEZA_OutputData output;
             try
             {
@@ -413,8 +529,7 @@ namespace GBMSGUI_NET
             {
                 return ERROR_SEGMENTATION;
             }
-            result.Segments = Enumerable.Range(0, fingers).Select(i => new Segment { Reason = Reason(slap, i) }).ToArray();
-            if (output.Segment_List.Count != (fingers == 4 ? 4 - Enumerable.Range(0, 4).Count(i => (missing & (1 << i)) != 0) : 2))
+            if (output.Segment_List.Count != (fingers == 4 ? 4 - declared : 2))
                 return ERROR_SEGMENTATION;
             for (int k = 0; k < output.Segment_List.Count; k++)
             {
@@ -422,23 +537,23 @@ namespace GBMSGUI_NET
                 int index = fingers == 4 ? (int)found.Finger - 2 : k;
                 if (index < 0 || index >= fingers || result.Segments[index].Reason != REASON_NONE)
                     continue;
-                if (found.SegPatternCompletness < Setting("PatternCompleteness", 0, 0))
+                if (found.SegPatternCompletness < patternCompletenessThreshold)
                     return ERROR_INCOMPLETE;
-                if (Math.Abs(found.SegInclination) > Setting("Inclination", 0, 90))
+                if (Math.Abs(found.SegInclination) > inclinationThreshold)
                     return ERROR_INCLINATION;
                 Segment segment = result.Segments[index];
                 segment.Left = found.SegBoundingBoxL;
                 segment.Top = found.SegBoundingBoxT;
                 segment.Right = found.SegBoundingBoxR;
                 segment.Bottom = found.SegBoundingBoxB;
-                segment.Width = sizes[2 * index];
-                segment.Height = sizes[2 * index + 1];
+                segment.Width = SegmentImageSize(slap, index).Width;
+                segment.Height = SegmentImageSize(slap, index).Height;
                 segment.Image = Fit(found.SegmentImagePtr, (int)segmentX, (int)segmentY, segment.Width, segment.Height);
                 int quality;
                 int ret = Quality(algorithm, segment.Image, segment.Width, segment.Height, out quality);
                 if (ret != NO_ERROR)
                     return ret;
-                if (quality < Setting("SegmentQuality" + slap + ":" + index, 0, 0))
+                if (quality < SegmentQualityThreshold1(slap, index))
                     return ERROR_LOW_QUALITY;
             }
             return NO_ERROR;
@@ -447,7 +562,9 @@ namespace GBMSGUI_NET
         /// <summary>The image centred in a width x height image on white, cut where it is larger.</summary>
         static byte[] Fit(byte[] image, int imageWidth, int imageHeight, int width, int height)
         {
-            byte[] fitted = Enumerable.Repeat((byte)255, width * height).ToArray();
+            byte[] fitted = new byte[width * height];
+            for (int i = 0; i < fitted.Length; i++)
+                fitted[i] = 255;
             int dx = (width - imageWidth) / 2, dy = (height - imageHeight) / 2;
             for (int y = Math.Max(0, dy); y < Math.Min(height, imageHeight + dy); y++)
                 for (int x = Math.Max(0, dx); x < Math.Min(width, imageWidth + dx); x++)
@@ -463,8 +580,11 @@ namespace GBMSGUI_NET
             {
                 try
                 {
-                    quality = new NW_GBNFIQ_ImageQuality_Info(new NW_GBNFIQ_ImageQuality_Info_InputData { Frame = image, Width = width, Height = height })
-                        .NW_GBNFIQ_GetImageQuality().NFIQ_Quality;
+                    NW_GBNFIQ_ImageQuality_Info_InputData input = new NW_GBNFIQ_ImageQuality_Info_InputData();
+                    input.Frame = image;
+                    input.Width = width;
+                    input.Height = height;
+                    quality = new NW_GBNFIQ_ImageQuality_Info(input).NW_GBNFIQ_GetImageQuality().NFIQ_Quality;
                     return NO_ERROR;
                 }
                 catch (Exception)
@@ -496,8 +616,7 @@ namespace GBMSGUI_NET
             reason = REASON_NONE;
             if (!Known(scannedObjectId))
                 return Done(ERROR_PARAMETER);
-            int[] reasons = Enumerable.Range(0, Fingers(scannedObjectId)).Select(i => Reason(scannedObjectId, i)).ToArray();
-            reason = reasons.All(r => r != REASON_NONE) ? reasons[0] : REASON_NONE;
+            reason = ObjectReason(scannedObjectId);
             return NO_ERROR;
         }
 
@@ -557,54 +676,86 @@ namespace GBMSGUI_NET
         /// <summary>0 lets the scanner choose, 1 forces rolls to the left, 2 to the right.</summary>
         public int SetAdaptiveRollDirection(int direction)
         {
-            return Keep("RollDirection", direction >= 0 && direction <= 2, direction);
+            if (direction < 0 || direction > 2)
+                return Done(ERROR_PARAMETER);
+            adaptiveRollDirection = direction;
+            return NO_ERROR;
         }
 
         /// <summary>The roll area standard of JALBELIX_ScanAreas: JALBELIX_SA_ROLL_IQS or JALBELIX_SA_ROLL_GA.</summary>
         public int SetRollArea(int rollArea)
         {
-            return Keep("RollArea", rollArea == JALBELIX_ScanAreas.JALBELIX_SA_ROLL_IQS || rollArea == JALBELIX_ScanAreas.JALBELIX_SA_ROLL_GA, rollArea);
+            if (rollArea != JALBELIX_ScanAreas.JALBELIX_SA_ROLL_IQS && rollArea != JALBELIX_ScanAreas.JALBELIX_SA_ROLL_GA)
+                return Done(ERROR_PARAMETER);
+            this.rollArea = (uint)rollArea;
+            return NO_ERROR;
         }
 
         public int EnableBlockAutocaptureLedColorFeedback(int enable)
         {
-            return Keep("LedFeedback", enable == 0 || enable == 1, enable);
+            if (enable != 0 && enable != 1)
+                return Done(ERROR_PARAMETER);
+            blockAutocaptureLedColorFeedback = enable;
+            return NO_ERROR;
         }
 
         public int SetUpperLowerPalmIdentityCheckThreshold(int threshold)
         {
-            return Keep("PalmIdentity", threshold >= 0 && threshold <= 100, threshold);
+            if (threshold < 0 || threshold > 100)
+                return Done(ERROR_PARAMETER);
+            upperLowerPalmIdentityCheckThreshold = threshold;
+            return NO_ERROR;
         }
 
         public int SetPalmInclinationThreshold(int threshold)
         {
-            return Keep("PalmInclination", threshold >= 0 && threshold <= 90, threshold);
+            if (threshold < 0 || threshold > 90)
+                return Done(ERROR_PARAMETER);
+            palmInclinationThreshold = threshold;
+            return NO_ERROR;
         }
 
         public int SetInterdigitalCompletenessThreshold(int threshold)
         {
-            return Keep("InterdigitalCompleteness", threshold >= 0 && threshold <= 100, threshold);
+            if (threshold < 0 || threshold > 100)
+                return Done(ERROR_PARAMETER);
+            interdigitalCompletenessThreshold = threshold;
+            return NO_ERROR;
         }
 
         public int SetFingerPhalangesCompletenessThreshold(int threshold)
         {
-            return Keep("PhalangesCompleteness", threshold >= 0 && threshold <= 100, threshold);
+            if (threshold < 0 || threshold > 100)
+                return Done(ERROR_PARAMETER);
+            fingerPhalangesCompletenessThreshold = threshold;
+            return NO_ERROR;
         }
 
         public int SetInterdigitalQualityThresholds(int threshold1, int threshold2)
         {
-            return Keep("InterdigitalQuality", Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+            if (!Ordered(0, threshold1, threshold2, 100))
+                return Done(ERROR_PARAMETER);
+            interdigitalQualityThreshold1 = threshold1;
+            interdigitalQualityThreshold2 = threshold2;
+            return NO_ERROR;
         }
 
         public int SetFingerPhalangesQualityThresholds(int threshold1, int threshold2)
         {
-            return Keep("PhalangesQuality", Ordered(0, threshold1, threshold2, 100), threshold1, threshold2);
+            if (!Ordered(0, threshold1, threshold2, 100))
+                return Done(ERROR_PARAMETER);
+            fingerPhalangesQualityThreshold1 = threshold1;
+            fingerPhalangesQualityThreshold2 = threshold2;
+            return NO_ERROR;
         }
 
         /// <summary>Milliseconds, up to a minute.</summary>
         public int SetLiveSegmEvalTimeout(int timeout)
         {
-            return Keep("LiveSegmentationTimeout", timeout >= 0 && timeout <= 60000, timeout);
+            if (timeout < 0 || timeout > 60000)
+                return Done(ERROR_PARAMETER);
+            liveSegmEvalTimeout = timeout;
+            return NO_ERROR;
         }
 
         static uint TypeOf(uint scanObjId)

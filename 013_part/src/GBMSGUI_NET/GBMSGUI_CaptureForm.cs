@@ -18,15 +18,22 @@ namespace GBMSGUI_NET
     /// </summary>
     internal class GBMSGUI_CaptureForm : Form
     {
-        readonly PictureBox picture = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, BackColor = Color.White };
-        readonly Label status = new Label { Dock = DockStyle.Bottom, Height = 24, TextAlign = ContentAlignment.MiddleCenter };
+        readonly PictureBox picture = new PictureBox();
+        readonly Label status = new Label();
         readonly uint scannedObjectId, options;
         readonly string[] texts;
-        readonly Func<uint, byte, bool> blocksAutoCapture;
+        /// <summary>The diagnostics that block auto-capture, and the contrast it waits for.</summary>
+        readonly uint blockMask;
+        readonly int blockContrast;
         readonly GBMSGUI.AfterStartCallback afterStart;
         /// <summary>Held here so that the scanner's callback stays reachable while it runs.</summary>
         readonly JALBELIX_AcquisitionEventsManagerCallback callback;
         volatile bool ended, drawing;
+        /// <summary>The frame to draw next, with its contrast and size.</summary>
+        byte[] shownFrame;
+        int shownX, shownY;
+        byte shownContrast;
+        uint shownSize;
 
         /// <summary>The scanner's error, 0 when it ended well.</summary>
         internal int ScannerError;
@@ -38,30 +45,64 @@ namespace GBMSGUI_NET
         internal uint Diagnostic;
 
         internal GBMSGUI_CaptureForm(uint scannedObjectId, uint options, string[] texts, bool rolled, string personId,
-            Func<uint, byte, bool> blocksAutoCapture, GBMSGUI.AfterStartCallback afterStart)
+            uint blockMask, int blockContrast, GBMSGUI.AfterStartCallback afterStart)
         {
             this.scannedObjectId = scannedObjectId;
             this.options = options;
             this.texts = texts;
-            this.blocksAutoCapture = blocksAutoCapture;
+            this.blockMask = blockMask;
+            this.blockContrast = blockContrast;
             this.afterStart = afterStart;
-            callback = OnScannerEvent;
+            callback = new JALBELIX_AcquisitionEventsManagerCallback(OnScannerEvent);
             Text = texts[0] + " - " + personId;
-            Button cancel = new Button { Dock = DockStyle.Bottom, Height = 32, Text = texts[3] };
-            cancel.Click += (sender, e) => Close();
+            picture.Dock = DockStyle.Fill;
+            picture.SizeMode = PictureBoxSizeMode.Zoom;
+            picture.BackColor = Color.White;
+            status.Dock = DockStyle.Bottom;
+            status.Height = 24;
+            status.TextAlign = ContentAlignment.MiddleCenter;
+            Label prompt = new Label();
+            prompt.Dock = DockStyle.Top;
+            prompt.Height = 32;
+            prompt.TextAlign = ContentAlignment.MiddleCenter;
+            prompt.Text = rolled ? texts[2] : texts[1];
+            Button cancel = new Button();
+            cancel.Dock = DockStyle.Bottom;
+            cancel.Height = 32;
+            cancel.Text = texts[3];
+            cancel.Click += new EventHandler(CancelClick);
             Controls.Add(picture);
-            Controls.Add(new Label { Dock = DockStyle.Top, Height = 32, TextAlign = ContentAlignment.MiddleCenter, Text = rolled ? texts[2] : texts[1] });
+            Controls.Add(prompt);
             Controls.Add(status);
             Controls.Add(cancel);
-            Shown += (sender, e) => Start();
-            FormClosing += (sender, e) =>
+            Shown += new EventHandler(CaptureFormShown);
+            FormClosing += new FormClosingEventHandler(CaptureFormClosing);
+        }
+
+        void CancelClick(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        void CaptureFormShown(object sender, EventArgs e)
+        {
+            Start();
+        }
+
+        /// <summary>The window stays until the scanner has ended; closing it first stops the scanner.</summary>
+        void CaptureFormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (!ended)
             {
-                if (!ended)
-                {
-                    e.Cancel = true;
-                    JALBELIX_ScanningRoutines.JALBELIX_StopAcquisition();
-                }
-            };
+                e.Cancel = true;
+                JALBELIX_ScanningRoutines.JALBELIX_StopAcquisition();
+            }
+        }
+
+        /// <summary>Auto-capture waits while the frame has a blocking diagnostic or too little contrast.</summary>
+        bool BlocksAutoCapture(uint diagnostic, byte contrast)
+        {
+            return (diagnostic & blockMask) != 0 || contrast < blockContrast;
         }
 
         void Start()
@@ -77,15 +118,15 @@ namespace GBMSGUI_NET
         void End()
         {
             ended = true;
-            Post(Close);
+            Post(new MethodInvoker(Close));
         }
 
-        void Post(Action action)
+        void Post(Delegate method)
         {
             try
             {
                 if (IsHandleCreated && !IsDisposed)
-                    BeginInvoke(action);
+                    BeginInvoke(method);
             }
             catch (InvalidOperationException)
             {
@@ -104,7 +145,7 @@ namespace GBMSGUI_NET
             }
             if (occurredEventCode == JALBELIX_AcquisitionEvents.JALBELIX_AE_SCANNER_STARTED && afterStart != null)
             {
-                Post(() => afterStart());
+                Post(afterStart);
             }
             else if (occurredEventCode == JALBELIX_AcquisitionEvents.JALBELIX_AE_VALID_FRAME_ACQUIRED && frame != null)
             {
@@ -112,19 +153,17 @@ namespace GBMSGUI_NET
                 uint size;
                 JALBELIX_ValidFrameAcquiredRoutines.JALBELIX_GetFingerprintContrast(out contrast);
                 JALBELIX_ValidFrameAcquiredRoutines.JALBELIX_GetFingerprintSize(out size);
-                JALBELIX_ValidFrameAcquiredRoutines.JALBELIX_SetAutoCaptureBlocking(blocksAutoCapture(diagnostic, contrast));
+                JALBELIX_ValidFrameAcquiredRoutines.JALBELIX_SetAutoCaptureBlocking(BlocksAutoCapture(diagnostic, contrast));
                 // a frame is drawn only when the one before it has been: the scanner never waits
                 if (!drawing)
                 {
                     drawing = true;
-                    Post(() =>
-                    {
-                        Image previous = picture.Image;
-                        picture.Image = ToBitmap(frame, frameSizeX, frameSizeY);
-                        previous?.Dispose();
-                        status.Text = string.Format(texts[4], contrast, size);
-                        drawing = false;
-                    });
+                    shownFrame = frame;
+                    shownX = frameSizeX;
+                    shownY = frameSizeY;
+                    shownContrast = contrast;
+                    shownSize = size;
+                    Post(new MethodInvoker(Draw));
                 }
             }
             else if (occurredEventCode == JALBELIX_AcquisitionEvents.JALBELIX_AE_ACQUISITION_END)
@@ -139,6 +178,17 @@ namespace GBMSGUI_NET
                 End();
             }
             return 1;
+        }
+
+        /// <summary>Shows the frame to draw, on the window's thread.</summary>
+        void Draw()
+        {
+            Image previous = picture.Image;
+            picture.Image = ToBitmap(shownFrame, shownX, shownY);
+            if (previous != null)
+                previous.Dispose();
+            status.Text = string.Format(texts[4], shownContrast, shownSize);
+            drawing = false;
         }
 
         /// <summary>An 8-bit grey bitmap of the frame.</summary>

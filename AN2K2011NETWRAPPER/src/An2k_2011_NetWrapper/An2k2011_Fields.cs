@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using System.Linq;
+using System.Collections.Generic;
 using An2k_Engine_Net_Wrapper;
 
 namespace An2k_2011_NetWrapper
@@ -44,16 +44,29 @@ namespace An2k_2011_NetWrapper
             return value == null ? null : value[0][0];
         }
 
-        internal static void SetList<T>(An2kEngineNw_TaggedRecord record, int field, T[] list, Func<T, string[]> items)
+        internal static void SetList(An2kEngineNw_TaggedRecord record, int field, An2k2011_Subfield[] list)
         {
             if (list != null && list.Length > 0)
-                record.SetSubfields(field, list.Select(items));
+            {
+                List<string[]> subfields = new List<string[]>();
+                foreach (An2k2011_Subfield subfield in list)
+                    subfields.Add(subfield.Items());
+                record.SetSubfields(field, subfields);
+            }
         }
 
-        internal static T[] GetList<T>(An2kEngineNw_TaggedRecord record, int field, Func<string[], T> make)
+        internal static T[] GetList<T>(An2kEngineNw_TaggedRecord record, int field) where T : An2k2011_Subfield, new()
         {
             string[][] value = record.Get(field);
-            return value == null ? null : value.Select(make).ToArray();
+            if (value == null)
+                return null;
+            T[] list = new T[value.Length];
+            for (int i = 0; i < value.Length; i++)
+            {
+                list[i] = new T();
+                list[i].Read(value[i]);
+            }
+            return list;
         }
 
         internal static string Hex(int value)
@@ -69,16 +82,6 @@ namespace An2k_2011_NetWrapper
         internal static int Int(string value)
         {
             return int.Parse(value, CultureInfo.InvariantCulture);
-        }
-
-        internal static string[] Quality(An2k2011_FingerOrSegmentQualityMetric q)
-        {
-            return new[] { q.Position.ToString(), q.Score.ToString(), Hex(q.AlgorithmVendorId), q.AlgorithmProductCode.ToString() };
-        }
-
-        internal static An2k2011_FingerOrSegmentQualityMetric Quality(string[] items)
-        {
-            return new An2k2011_FingerOrSegmentQualityMetric(Int(items[0]), Int(items[1]), FromHex(items[2]), Int(items[3]));
         }
 
         /// <summary>
@@ -107,7 +110,7 @@ namespace An2k_2011_NetWrapper
             SetNumber(record, 13, fgp);
             SetNumber(record, 16, shps, true);
             SetNumber(record, 17, svps, true);
-            SetList(record, 18, amp, a => new[] { a.Position.ToString(), a.Code });
+            SetList(record, 18, amp);
             SetText(record, 20, com, true);
             SetText(record, 30, dmm, true);
             An2kEngineNw_FieldForTaggedRecord image = new An2kEngineNw_FieldForTaggedRecord();
@@ -134,7 +137,7 @@ namespace An2k_2011_NetWrapper
             fgp = GetNumber(record, 13);
             shps = GetNumber(record, 16);
             svps = GetNumber(record, 17);
-            amp = GetList(record, 18, i => new An2k2011_AmputatedBandagedCode(Int(i[0]), i[1]));
+            amp = GetList<An2k2011_AmputatedBandagedCode>(record, 18);
             com = GetText(record, 20);
             dmm = GetText(record, 30);
             An2kEngineNw_FieldForTaggedRecord image = record.SearchField(An2kEngineNw_FieldForTaggedRecord.ImageField);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using An2k_Engine_Net_Wrapper;
 using AN2K_NET_WRAPPER;
 using static An2k_2011_NetWrapper.An2k2011_Fields;
@@ -27,7 +26,7 @@ namespace An2k_2011_NetWrapper
             string domainName, string domainVersion, An2k2011_Gmt gmt, int charSetIndex, string charSetName, string charSetVersion,
             An2k2011_ApplicationProfile[] aps, string dan, string oan)
         {
-            return Run(() =>
+            try
             {
                 if (dat == null || nsr <= 0 || nsr >= 100 || ntr <= 0 || ntr >= 100 || (pry != -1 && (pry < 1 || pry > 9)))
                     throw new ArgumentException("Type-1: no date, a resolution out of range or a priority out of 1..9");
@@ -48,12 +47,17 @@ namespace An2k_2011_NetWrapper
                     Set(14, gmt.ToText());
                 if (charSetName != null)
                     Set(15, charSetVersion == null ? new[] { charSetIndex.ToString("000"), charSetName } : new[] { charSetIndex.ToString("000"), charSetName, charSetVersion });
-                SetList(this, 16, aps, a => new[] { a.AppProfOrg, a.AppProfName, a.AppProfVer });
+                SetList(this, 16, aps);
                 if (dan != null || oan != null)
                     Set(17, dan, oan);
                 Records = new List<An2kEngineNw_Record>();
                 UpdateContents();
-            });
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return ErrorCode(e);
+            }
         }
 
         /// <summary>
@@ -78,7 +82,7 @@ namespace An2k_2011_NetWrapper
             An2k2011_Date date = null;
             float nsrValue = 0, ntrValue = 0;
             An2k2011_ApplicationProfile[] profiles = null;
-            int ret = Run(() =>
+            try
             {
                 if (RecordType != 1)
                     throw new ArgumentException("Type-1: not created");
@@ -92,10 +96,12 @@ namespace An2k_2011_NetWrapper
                 tcrText = GetText(this, 10);
                 nsrValue = float.Parse(GetText(this, 11), CultureInfo.InvariantCulture);
                 ntrValue = float.Parse(GetText(this, 12), CultureInfo.InvariantCulture);
-                profiles = GetList(this, 16, i => new An2k2011_ApplicationProfile { AppProfOrg = i[0], AppProfName = i[1], AppProfVer = i[2] });
-            });
-            if (ret != NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR)
-                return ret;
+                profiles = GetList<An2k2011_ApplicationProfile>(this, 16);
+            }
+            catch (Exception e)
+            {
+                return ErrorCode(e);
+            }
             recordCount = count;
             tot = totText;
             dat = date;
@@ -121,8 +127,11 @@ namespace An2k_2011_NetWrapper
         /// <summary>1.003 CNT: "1" with the number of other records, then each record's type and IDC in file order.</summary>
         void UpdateContents()
         {
-            SetSubfields(3, new[] { new[] { "1", Records.Count.ToString() } }
-                .Concat(Records.Select(r => new[] { r.RecordType.ToString(), r.Idc.ToString("00") })));
+            List<string[]> contents = new List<string[]>();
+            contents.Add(new string[] { "1", Records.Count.ToString() });
+            foreach (An2kEngineNw_Record record in Records)
+                contents.Add(new string[] { record.RecordType.ToString(), record.Idc.ToString("00") });
+            SetSubfields(3, contents);
         }
 
         /// <summary>
@@ -148,7 +157,9 @@ namespace An2k_2011_NetWrapper
             if (RecordType != 1)
                 return null;
             MemoryStream file = new MemoryStream();
-            foreach (An2kEngineNw_Record record in new An2kEngineNw_Record[] { this }.Concat(Records))
+            byte[] type1 = ToBytes();
+            file.Write(type1, 0, type1.Length);
+            foreach (An2kEngineNw_Record record in Records)
             {
                 byte[] bytes = record.ToBytes();
                 file.Write(bytes, 0, bytes.Length);
@@ -163,7 +174,7 @@ namespace An2k_2011_NetWrapper
         /// </summary>
         public int Create(byte[] buffer)
         {
-            return Run(() =>
+            try
             {
                 if (buffer == null)
                     throw new ArgumentException("no buffer");
@@ -171,9 +182,12 @@ namespace An2k_2011_NetWrapper
                 Parse(buffer, 0, 1, out length);
                 List<An2kEngineNw_Record> records = new List<An2kEngineNw_Record>();
                 int position = length;
-                foreach (string[] entry in Get(3).Skip(1))
+                string[][] contents = Get(3);
+                if (contents == null)
+                    throw new ArgumentException("the Type-1 record has no CNT");
+                for (int i = 1; i < contents.Length; i++)
                 {
-                    int type = Int(entry[0]);
+                    int type = Int(contents[i][0]);
                     if (type >= 3 && type <= 6)
                     {
                         An2kEngineNw_BinaryRecord binary = type == 4 ? new An2k2011_Type4Record() : new An2kEngineNw_BinaryRecord();
@@ -191,7 +205,12 @@ namespace An2k_2011_NetWrapper
                 if (position != buffer.Length || records.Count != Int(Get(3)[0][1]))
                     throw new ArgumentException("CNT does not list the records of the buffer");
                 Records = records;
-            });
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return ErrorCode(e);
+            }
         }
     }
 
@@ -232,23 +251,27 @@ namespace An2k_2011_NetWrapper
             An2k2011_FingerOrSegmentQualityMetric[] sqm, An2k2011_FingerOrSegmentQualityMetric[] fqm, An2k2011_AlternateSegmentPosition[] aseg,
             int scf, bool sif, string dmm, int fap, byte[] data)
         {
-            return Run(() =>
+            try
             {
                 SetImageFields(this, 14, idc, imp, src, fcd, hll, vll, slc, thps, tvps, cga, bpx, fgp, shps, svps, amp, com, dmm, data);
                 if (ppd != null)
                     Set(14, ppd.DecimalFingerPosition.ToString(), ppd.FingerImageCode);
-                SetList(this, 15, ppc, p => new[] { p.FullFingerViewCode, p.LocationOfSegment, p.Left.ToString(), p.Right.ToString(), p.Top.ToString(), p.Bottom.ToString() });
-                SetList(this, 21, seg, s => new[] { s.Position.ToString(), s.Left.ToString(), s.Right.ToString(), s.Top.ToString(), s.Bottom.ToString() });
-                SetList(this, 22, nqm, q => new[] { q.Position.ToString(), q.Score.ToString() });
-                SetList(this, 23, sqm, Quality);
-                SetList(this, 24, fqm, Quality);
-                SetList(this, 25, aseg, a => new[] { a.Position.ToString(), a.Points.Length.ToString() }
-                    .Concat(a.Points.SelectMany(p => new[] { p.X.ToString(), p.Y.ToString() })).ToArray());
+                SetList(this, 15, ppc);
+                SetList(this, 21, seg);
+                SetList(this, 22, nqm);
+                SetList(this, 23, sqm);
+                SetList(this, 24, fqm);
+                SetList(this, 25, aseg);
                 SetNumber(this, 26, scf, true);
                 if (sif)
                     Set(27, "Y");
                 SetNumber(this, 31, fap, true);
-            });
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return ErrorCode(e);
+            }
         }
 
         public int GetInfo(out int idc, out int imp, out string src, out An2k2011_Date fcd, out int hll, out int vll, out int slc,
@@ -275,14 +298,18 @@ namespace An2k_2011_NetWrapper
                 GetImageFields(this, out idc, out imp, out src, out fcd, out hll, out vll, out slc, out thps, out tvps, out cga, out bpx,
                     out fgp, out shps, out svps, out amp, out com, out dmm, out data);
                 string[][] descriptors = Get(14);
-                ppd = descriptors == null ? null : new An2k2011_PrintPositionDescriptors { DecimalFingerPosition = Int(descriptors[0][0]), FingerImageCode = descriptors[0][1] };
-                ppc = GetList(this, 15, i => new An2k2011_PrintPositionCoordinates(i[0], i[1], Int(i[2]), Int(i[3]), Int(i[4]), Int(i[5])));
-                seg = GetList(this, 21, i => new An2k2011_FingerSegmentPosition(Int(i[0]), Int(i[1]), Int(i[2]), Int(i[3]), Int(i[4])));
-                nqm = GetList(this, 22, i => new An2k2011_NistQualityMetric(Int(i[0]), Int(i[1])));
-                sqm = GetList(this, 23, Quality);
-                fqm = GetList(this, 24, Quality);
-                aseg = GetList(this, 25, i => new An2k2011_AlternateSegmentPosition(Int(i[0]),
-                    Enumerable.Range(0, Int(i[1])).Select(k => new An2k2011_PointOffset(Int(i[2 + 2 * k]), Int(i[3 + 2 * k]))).ToArray()));
+                if (descriptors != null)
+                {
+                    ppd = new An2k2011_PrintPositionDescriptors();
+                    ppd.DecimalFingerPosition = Int(descriptors[0][0]);
+                    ppd.FingerImageCode = descriptors[0][1];
+                }
+                ppc = GetList<An2k2011_PrintPositionCoordinates>(this, 15);
+                seg = GetList<An2k2011_FingerSegmentPosition>(this, 21);
+                nqm = GetList<An2k2011_NistQualityMetric>(this, 22);
+                sqm = GetList<An2k2011_FingerOrSegmentQualityMetric>(this, 23);
+                fqm = GetList<An2k2011_FingerOrSegmentQualityMetric>(this, 24);
+                aseg = GetList<An2k2011_AlternateSegmentPosition>(this, 25);
                 scf = GetNumber(this, 26);
                 sif = GetText(this, 27) == "Y";
                 fap = GetNumber(this, 31);
@@ -307,11 +334,16 @@ namespace An2k_2011_NetWrapper
             int bpx, int fgp, int shps, int svps, An2k2011_AmputatedBandagedCode[] amp, string com,
             An2k2011_FingerOrSegmentQualityMetric[] pqm, string dmm, byte[] data)
         {
-            return Run(() =>
+            try
             {
                 SetImageFields(this, 15, idc, imp, src, pcd, hll, vll, slc, thps, tvps, cga, bpx, fgp, shps, svps, amp, com, dmm, data);
-                SetList(this, 24, pqm, Quality);
-            });
+                SetList(this, 24, pqm);
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return ErrorCode(e);
+            }
         }
 
         public int GetInfo(out int idc, out int imp, out string src, out An2k2011_Date pcd, out int hll, out int vll, out int slc,
@@ -329,7 +361,7 @@ namespace An2k_2011_NetWrapper
             {
                 GetImageFields(this, out idc, out imp, out src, out pcd, out hll, out vll, out slc, out thps, out tvps, out cga, out bpx,
                     out fgp, out shps, out svps, out amp, out com, out dmm, out data);
-                pqm = GetList(this, 24, Quality);
+                pqm = GetList<An2k2011_FingerOrSegmentQualityMetric>(this, 24);
                 return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
             }
             catch (Exception e)

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using AN2K_NET_WRAPPER;
 
 namespace An2k_Engine_Net_Wrapper
@@ -43,7 +42,10 @@ namespace An2k_Engine_Net_Wrapper
                 Positions[0], Positions[1], Positions[2], Positions[3], Positions[4], Positions[5], Resolution,
                 (byte)(Width >> 8), (byte)Width, (byte)(Height >> 8), (byte)Height, Compression
             };
-            return header.Concat(Data).ToArray();
+            byte[] bytes = new byte[HeaderLength + Data.Length];
+            header.CopyTo(bytes, 0);
+            Data.CopyTo(bytes, HeaderLength);
+            return bytes;
         }
 
         internal override An2kEngineNw_Record Copy()
@@ -60,12 +62,14 @@ namespace An2k_Engine_Net_Wrapper
             RecordType = recordType;
             Idc = buffer[start + 4];
             Impression = buffer[start + 5];
-            Positions = buffer.Skip(start + 6).Take(6).ToArray();
+            Positions = new byte[6];
+            Array.Copy(buffer, start + 6, Positions, 0, 6);
             Resolution = buffer[start + 12];
             Width = (ushort)(buffer[start + 13] << 8 | buffer[start + 14]);
             Height = (ushort)(buffer[start + 15] << 8 | buffer[start + 16]);
             Compression = buffer[start + 17];
-            Data = buffer.Skip(start + HeaderLength).Take(length - HeaderLength).ToArray();
+            Data = new byte[length - HeaderLength];
+            Array.Copy(buffer, start + HeaderLength, Data, 0, Data.Length);
         }
     }
 }

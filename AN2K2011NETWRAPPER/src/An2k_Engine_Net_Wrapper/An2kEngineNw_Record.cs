@@ -27,12 +27,13 @@ namespace An2k_Engine_Net_Wrapper
         }
 
         /// <summary>
-        /// Runs a function of the wrappers: a bad argument gives NW_AN2K_DLL_BAD_PARAMETER, no
-        /// memory NW_AN2K_DLL_MEMORY, any other exception NW_AN2K_DLL_EXCEPTION with its text.
+        /// The code of a wrapper function that failed with the exception, whose text is kept: a bad
+        /// argument gives NW_AN2K_DLL_BAD_PARAMETER, no memory NW_AN2K_DLL_MEMORY, any other
+        /// exception NW_AN2K_DLL_EXCEPTION.
         /// </summary>
-        internal static int Run(Action body)
+        internal static int ErrorCode(Exception e)
         {
-            return NW_AN2K_RECORD.Run(body);
+            return NW_AN2K_RECORD.ErrorCode(e);
         }
     }
 }

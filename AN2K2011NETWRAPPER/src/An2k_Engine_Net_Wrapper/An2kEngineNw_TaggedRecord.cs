@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using AN2K_NET_WRAPPER;
 
@@ -15,13 +14,19 @@ namespace An2k_Engine_Net_Wrapper
 
         public int CreateFromValues(string[] values)
         {
-            return An2kEngineNw_Record.Run(() =>
+            try
             {
                 if (values == null || values.Length == 0)
                     throw new ArgumentException("CreateFromValues: no values");
-                values.ToList().ForEach(v => An2kEngineNw_Record.Text(v));
-                Items = values.ToList();
-            });
+                foreach (string value in values)
+                    An2kEngineNw_Record.Text(value);
+                Items = new List<string>(values);
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return An2kEngineNw_Record.ErrorCode(e);
+            }
         }
 
         public int GetValuesFromItems(out string[] values)
@@ -91,13 +96,17 @@ namespace An2k_Engine_Net_Wrapper
         {
             if (Data != null)
                 return Data;
-            return Encoding.ASCII.GetBytes(string.Join(((char)An2kEngineNw_Record.RS).ToString(),
-                Subfields.Select(s => string.Join(((char)An2kEngineNw_Record.US).ToString(), s.Items))));
+            string[] subfields = new string[Subfields.Count];
+            for (int i = 0; i < subfields.Length; i++)
+                subfields[i] = string.Join(((char)An2kEngineNw_Record.US).ToString(), Subfields[i].Items.ToArray());
+            return Encoding.ASCII.GetBytes(string.Join(((char)An2kEngineNw_Record.RS).ToString(), subfields));
         }
 
         internal static An2kEngineNw_FieldForTaggedRecord FromValue(int recordType, int fieldNumber, byte[] value)
         {
-            An2kEngineNw_FieldForTaggedRecord field = new An2kEngineNw_FieldForTaggedRecord { RecordType = recordType, FieldNumber = fieldNumber };
+            An2kEngineNw_FieldForTaggedRecord field = new An2kEngineNw_FieldForTaggedRecord();
+            field.RecordType = recordType;
+            field.FieldNumber = fieldNumber;
             if (fieldNumber == ImageField)
             {
                 field.Data = value;
@@ -105,8 +114,15 @@ namespace An2k_Engine_Net_Wrapper
             }
             string text = Encoding.ASCII.GetString(value);
             foreach (string subfield in text.Split((char)An2kEngineNw_Record.RS))
-                field.Subfields.Add(new An2kEngineNw_SubfieldForTaggedRecord { Items = subfield.Split((char)An2kEngineNw_Record.US).ToList() });
+                field.Subfields.Add(Subfield(subfield.Split((char)An2kEngineNw_Record.US)));
             return field;
+        }
+
+        internal static An2kEngineNw_SubfieldForTaggedRecord Subfield(string[] items)
+        {
+            An2kEngineNw_SubfieldForTaggedRecord subfield = new An2kEngineNw_SubfieldForTaggedRecord();
+            subfield.Items = new List<string>(items);
+            return subfield;
         }
     }
 
@@ -160,8 +176,9 @@ namespace An2k_Engine_Net_Wrapper
             field.CreateEmpty(RecordType, fieldNumber);
             foreach (string[] items in subfields)
             {
-                items.ToList().ForEach(i => Text(i));
-                field.Subfields.Add(new An2kEngineNw_SubfieldForTaggedRecord { Items = items.ToList() });
+                foreach (string item in items)
+                    Text(item);
+                field.Subfields.Add(An2kEngineNw_FieldForTaggedRecord.Subfield(items));
             }
             if (field.Subfields.Count > 0)
                 Fields[fieldNumber] = field;
@@ -171,12 +188,20 @@ namespace An2k_Engine_Net_Wrapper
         internal string[][] Get(int fieldNumber)
         {
             An2kEngineNw_FieldForTaggedRecord field = SearchField(fieldNumber);
-            return field == null ? null : field.Subfields.Select(s => s.Items.ToArray()).ToArray();
+            if (field == null)
+                return null;
+            string[][] subfields = new string[field.Subfields.Count][];
+            for (int i = 0; i < subfields.Length; i++)
+                subfields[i] = field.Subfields[i].Items.ToArray();
+            return subfields;
         }
 
         internal override byte[] ToBytes()
         {
-            return NW_AN2K_RECORD.Tagged(RecordType, Fields.Select(f => new KeyValuePair<int, byte[]>(f.Key, f.Value.Value())));
+            List<KeyValuePair<int, byte[]>> fields = new List<KeyValuePair<int, byte[]>>();
+            foreach (KeyValuePair<int, An2kEngineNw_FieldForTaggedRecord> field in Fields)
+                fields.Add(new KeyValuePair<int, byte[]>(field.Key, field.Value.Value()));
+            return NW_AN2K_RECORD.Tagged(RecordType, fields);
         }
 
         internal override An2kEngineNw_Record Copy()
@@ -211,7 +236,9 @@ namespace An2k_Engine_Net_Wrapper
                     throw new ArgumentException("bad field tag at byte " + p);
                 int valueEnd = number == An2kEngineNw_FieldForTaggedRecord.ImageField ? end : Array.IndexOf(buffer, GS, colon + 1, end - colon - 1);
                 valueEnd = valueEnd < 0 ? end : valueEnd;
-                Fields[number] = An2kEngineNw_FieldForTaggedRecord.FromValue(recordType, number, buffer.Skip(colon + 1).Take(valueEnd - colon - 1).ToArray());
+                byte[] value = new byte[valueEnd - colon - 1];
+                Array.Copy(buffer, colon + 1, value, 0, value.Length);
+                Fields[number] = An2kEngineNw_FieldForTaggedRecord.FromValue(recordType, number, value);
                 p = valueEnd + 1;
             }
             string[][] idc = Get(2);

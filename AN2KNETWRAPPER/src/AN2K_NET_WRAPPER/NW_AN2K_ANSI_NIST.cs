@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 
 namespace AN2K_NET_WRAPPER
 {
@@ -29,7 +28,7 @@ namespace AN2K_NET_WRAPPER
         {
             try
             {
-                if (version == null || version.Length != 4 || !version.All(char.IsDigit) || priority < 1 || priority > 9 ||
+                if (version == null || version.Length != 4 || !AllDigits(version) || priority < 1 || priority > 9 ||
                     nativeScanningResolution <= 0 || nativeScanningResolution >= 100 ||
                     nominalTransmittingResolution <= 0 || nominalTransmittingResolution >= 100)
                 {
@@ -47,7 +46,8 @@ namespace AN2K_NET_WRAPPER
                 type1.SetField(11, nativeScanningResolution.ToString("00.00", CultureInfo.InvariantCulture));
                 type1.SetField(12, nominalTransmittingResolution.ToString("00.00", CultureInfo.InvariantCulture));
                 SetOptional(type1, 13, domainName);
-                records = new List<NW_AN2K_RECORD> { type1 };
+                records = new List<NW_AN2K_RECORD>();
+                records.Add(type1);
                 UpdateContents();
             }
             catch (Exception e)
@@ -55,6 +55,16 @@ namespace AN2K_NET_WRAPPER
                 NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION_STRING = "NW_AN2K_ANSI_NIST: " + e.Message;
                 records = null;
             }
+        }
+
+        private static bool AllDigits(string value)
+        {
+            foreach (char c in value)
+            {
+                if (!char.IsDigit(c))
+                    return false;
+            }
+            return true;
         }
 
         private static void SetOptional(NW_AN2K_RECORD record, int field, string value)
@@ -91,8 +101,13 @@ namespace AN2K_NET_WRAPPER
         /// <summary>1.003 CNT: "1", the number of other records, then each record's type and IDC.</summary>
         private void UpdateContents()
         {
-            records[0].SetField(3, new[] { new[] { "1", (records.Count - 1).ToString() } }
-                .Concat(records.Skip(1).Select(r => new[] { r.RecordType.ToString(), r.Idc.ToString("00") })));
+            List<string[]> contents = new List<string[]>();
+            contents.Add(new string[] { "1", (records.Count - 1).ToString() });
+            for (int i = 1; i < records.Count; i++)
+            {
+                contents.Add(new string[] { records[i].RecordType.ToString(), records[i].Idc.ToString("00") });
+            }
+            records[0].SetField(3, contents);
         }
 
         /// <summary>
@@ -103,21 +118,33 @@ namespace AN2K_NET_WRAPPER
         /// </summary>
         public int NW_insert_ANSI_NIST_record_ETFS(NW_AN2K_RECORD record, int index)
         {
-            return NW_AN2K_RECORD.Run(() =>
+            try
             {
                 if (records == null || record == null || record.IsEmpty || record.RecordType == 1 || index < 1 || index > records.Count)
                 {
                     throw new ArgumentException("NW_insert_ANSI_NIST_record_ETFS: no transaction, an empty or Type-1 record, or an index outside 1.." + num_records);
                 }
                 NW_AN2K_RECORD copy = record.Copy();
-                copy.Idc = records.Skip(1).Take(index - 1).Select(r => r.Idc + 1).DefaultIfEmpty(0).Max();
-                foreach (NW_AN2K_RECORD later in records.Skip(index).Where(r => r.Idc >= copy.Idc))
+                copy.Idc = 0;
+                for (int i = 1; i < index; i++)
                 {
-                    later.Idc++;
+                    copy.Idc = Math.Max(copy.Idc, records[i].Idc + 1);
+                }
+                for (int i = index; i < records.Count; i++)
+                {
+                    if (records[i].Idc >= copy.Idc)
+                    {
+                        records[i].Idc++;
+                    }
                 }
                 records.Insert(index, copy);
                 UpdateContents();
-            });
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return NW_AN2K_RECORD.ErrorCode(e);
+            }
         }
     }
 }

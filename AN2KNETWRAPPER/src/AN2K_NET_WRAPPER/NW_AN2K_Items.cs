@@ -1,9 +1,17 @@
 namespace AN2K_NET_WRAPPER
 {
     /// <summary>
+    /// One subfield of a list field, such as AMP or SEG: the items it writes.
+    /// </summary>
+    internal interface NW_AN2K_SUBFIELD
+    {
+        string[] Items();
+    }
+
+    /// <summary>
     /// One amputated or unprintable finger: FGP and amputation code (an AMP subfield).
     /// </summary>
-    public class NW_AN2K_FING_AMP
+    public class NW_AN2K_FING_AMP : NW_AN2K_SUBFIELD
     {
         public string fing_id;
         public string amp_code;
@@ -14,7 +22,7 @@ namespace AN2K_NET_WRAPPER
             this.amp_code = amp_code;
         }
 
-        internal string[] Items()
+        string[] NW_AN2K_SUBFIELD.Items()
         {
             return new[] { fing_id, amp_code };
         }
@@ -23,7 +31,7 @@ namespace AN2K_NET_WRAPPER
     /// <summary>
     /// The NFIQ of one finger (an NQM subfield).
     /// </summary>
-    public class NW_AN2K_FING_QUALITY
+    public class NW_AN2K_FING_QUALITY : NW_AN2K_SUBFIELD
     {
         public string fing_id;
         public byte quality;
@@ -34,7 +42,7 @@ namespace AN2K_NET_WRAPPER
             this.quality = quality;
         }
 
-        internal string[] Items()
+        string[] NW_AN2K_SUBFIELD.Items()
         {
             return new[] { fing_id, quality.ToString() };
         }
@@ -44,7 +52,7 @@ namespace AN2K_NET_WRAPPER
     /// A quality from another algorithm (an SQM or FQM subfield): the value, the vendor
     /// identification written as four hexadecimal digits, and the product code.
     /// </summary>
-    public class NW_AN2K_ALT_QUAL
+    public class NW_AN2K_ALT_QUAL : NW_AN2K_SUBFIELD
     {
         public string fing_id;
         public byte quality;
@@ -59,7 +67,7 @@ namespace AN2K_NET_WRAPPER
             this.algorithm_id = algorithm_id;
         }
 
-        internal string[] Items()
+        string[] NW_AN2K_SUBFIELD.Items()
         {
             return new[] { fing_id, quality.ToString(), vendor_id.ToString("X4"), algorithm_id.ToString() };
         }
@@ -68,7 +76,7 @@ namespace AN2K_NET_WRAPPER
     /// <summary>
     /// The box of one finger in a slap image, in pixels (a SEG subfield).
     /// </summary>
-    public class NW_AN2K_FING_SEGMENT
+    public class NW_AN2K_FING_SEGMENT : NW_AN2K_SUBFIELD
     {
         public string fing_id;
         public short left;
@@ -85,7 +93,7 @@ namespace AN2K_NET_WRAPPER
             this.bottom = bottom;
         }
 
-        internal string[] Items()
+        string[] NW_AN2K_SUBFIELD.Items()
         {
             return new[] { fing_id, left.ToString(), right.ToString(), top.ToString(), bottom.ToString() };
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Text;
 
 namespace AN2K_NET_WRAPPER
@@ -44,9 +43,16 @@ namespace AN2K_NET_WRAPPER
         /// </summary>
         internal static byte[] Text(string value)
         {
-            if (value == null || value.Any(c => c > 127 || (c >= FS && c <= US)))
+            if (value == null)
             {
                 throw new ArgumentException("field value is missing, not ASCII or holds a separator: " + value);
+            }
+            foreach (char c in value)
+            {
+                if (c > 127 || (c >= FS && c <= US))
+                {
+                    throw new ArgumentException("field value is missing, not ASCII or holds a separator: " + value);
+                }
             }
             return Encoding.ASCII.GetBytes(value);
         }
@@ -76,11 +82,16 @@ namespace AN2K_NET_WRAPPER
         }
 
         /// <summary>Sets a field from a list of items, or leaves it out when the list is null or empty.</summary>
-        internal void SetOptionalField<T>(int field, List<T> items, Func<T, string[]> toItems)
+        internal void SetOptionalField<T>(int field, List<T> items) where T : NW_AN2K_SUBFIELD
         {
             if (items != null && items.Count > 0)
             {
-                SetField(field, items.Select(toItems));
+                List<string[]> subfields = new List<string[]>();
+                foreach (T item in items)
+                {
+                    subfields.Add(item.Items());
+                }
+                SetField(field, subfields);
             }
         }
 
@@ -124,29 +135,19 @@ namespace AN2K_NET_WRAPPER
             return bytes;
         }
 
-        /// <summary>Runs a create function, turning its exceptions into the wrapper's codes.</summary>
-        internal static int Run(Action create)
+        /// <summary>
+        /// The wrapper's code for an exception of a create function, whose text is kept: a bad
+        /// argument gives NW_AN2K_DLL_BAD_PARAMETER, no memory NW_AN2K_DLL_MEMORY, any other
+        /// exception NW_AN2K_DLL_EXCEPTION.
+        /// </summary>
+        internal static int ErrorCode(Exception e)
         {
-            try
-            {
-                create();
-                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
-            }
-            catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException || e is IndexOutOfRangeException)
-            {
-                NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION_STRING = e.Message;
+            NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION_STRING = e.Message;
+            if (e is ArgumentException || e is FormatException || e is OverflowException || e is IndexOutOfRangeException)
                 return NW_AN2K_ERRORS.NW_AN2K_DLL_BAD_PARAMETER;
-            }
-            catch (OutOfMemoryException e)
-            {
-                NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION_STRING = e.Message;
+            if (e is OutOfMemoryException)
                 return NW_AN2K_ERRORS.NW_AN2K_DLL_MEMORY;
-            }
-            catch (Exception e)
-            {
-                NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION_STRING = e.Message;
-                return NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION;
-            }
+            return NW_AN2K_ERRORS.NW_AN2K_DLL_EXCEPTION;
         }
 
         internal static string Today()
@@ -167,12 +168,17 @@ namespace AN2K_NET_WRAPPER
 
         public int NW_CreateETFStype_2(string make, string model, string serial, List<NW_AN2K_FING_AMP> amputations)
         {
-            return Run(() =>
+            try
             {
                 Fields.Clear();
                 SetField(67, new[] { new[] { make, model, serial } });
-                SetOptionalField(84, amputations, a => a.Items());
-            });
+                SetOptionalField(84, amputations);
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return ErrorCode(e);
+            }
         }
     }
 
@@ -198,7 +204,7 @@ namespace AN2K_NET_WRAPPER
             List<NW_AN2K_FING_AMP> amputations, List<NW_AN2K_FING_SEGMENT> segments, List<NW_AN2K_FING_QUALITY> nistQualities,
             List<NW_AN2K_ALT_QUAL> segmentQualities, List<NW_AN2K_ALT_QUAL> fingerQualities)
         {
-            return Run(() =>
+            try
             {
                 if (imageData == null || imageLength <= 0 || imageLength > imageData.Length || width <= 0 || height <= 0 ||
                     bitsPerPixel <= 0 || pixelsPerMm <= 0 || impression < 0)
@@ -218,17 +224,24 @@ namespace AN2K_NET_WRAPPER
                 SetField(11, compression);
                 SetField(12, bitsPerPixel.ToString());
                 SetField(13, fingerPosition);
-                SetOptionalField(18, amputations, a => a.Items());
+                SetOptionalField(18, amputations);
                 if (comment != null)
                 {
                     SetField(20, comment);
                 }
-                SetOptionalField(21, segments, s => s.Items());
-                SetOptionalField(22, nistQualities, q => q.Items());
-                SetOptionalField(23, segmentQualities, q => q.Items());
-                SetOptionalField(24, fingerQualities, q => q.Items());
-                Fields[999] = imageData.Take(imageLength).ToArray();
-            });
+                SetOptionalField(21, segments);
+                SetOptionalField(22, nistQualities);
+                SetOptionalField(23, segmentQualities);
+                SetOptionalField(24, fingerQualities);
+                byte[] image = new byte[imageLength];
+                Array.Copy(imageData, image, imageLength);
+                Fields[999] = image;
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return ErrorCode(e);
+            }
         }
     }
 
@@ -256,7 +269,7 @@ namespace AN2K_NET_WRAPPER
         public int NW_image2ETFStype_4(byte[] imageData, int imageLength, int impression, string fingerPosition,
             int resolution, int width, int height, int compression)
         {
-            return Run(() =>
+            try
             {
                 if (imageData == null || imageLength <= 0 || imageLength > imageData.Length ||
                     !byte.TryParse(fingerPosition, NumberStyles.None, CultureInfo.InvariantCulture, out position) ||
@@ -270,8 +283,14 @@ namespace AN2K_NET_WRAPPER
                 this.width = (ushort)width;
                 this.height = (ushort)height;
                 this.compression = (byte)compression;
-                data = imageData.Take(imageLength).ToArray();
-            });
+                data = new byte[imageLength];
+                Array.Copy(imageData, data, imageLength);
+                return NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR;
+            }
+            catch (Exception e)
+            {
+                return ErrorCode(e);
+            }
         }
 
         internal override byte[] Serialize()
