@@ -537,7 +537,8 @@ int32_t IXMEZA_GetFullFingerMedialProximalJointBoundingBox(int32_t index, int32_
     return NO_ERROR;
 }
 
-/* A band at the top of the palm, with its completeness and quality. */
+/* A band at the top of the palm, with its completeness and quality: the mean over its blocks with
+ * ridges of their contrast (full from 50), weighed by how clearly their ridges flow. */
 static int32_t palmBand(double height, int32_t *l, int32_t *r, int32_t *t, int32_t *b, int32_t *completeness, int32_t *quality)
 {
     if (!l || !r || !t || !b || !completeness || !quality)
@@ -546,10 +547,21 @@ static int32_t palmBand(double height, int32_t *l, int32_t *r, int32_t *t, int32
     if (!last.valid || !last.count || !isPalm(last.type))
         return ERROR_PARAMETER;
     Box area = band(last.boxes[0], 0, height);
-    double contrast;
+    double sum = 0;
+    int fg = 0;
     setBox(area, l, r, t, b);
-    *completeness = (int32_t)percent(boxShare(area, &contrast, NULL));
-    *quality = (int32_t)percent(contrast / 50);
+    *completeness = (int32_t)percent(boxShare(area, NULL, NULL));
+    for (int by = area.t / last.block; by <= area.b / last.block && by < last.bh; by++)
+        for (int bx = area.l / last.block; bx <= area.r / last.block && bx < last.bw; bx++)
+        {
+            int i = by * last.bw + bx;
+            if (last.fg[i])
+            {
+                sum += fmin(last.sd[i] / 50, 1) * last.coherence[i];
+                fg++;
+            }
+        }
+    *quality = (int32_t)percent(fg ? sum / fg : 0);
     return NO_ERROR;
 }
 

@@ -347,6 +347,7 @@ static double nextRandom(uint32_t *seed)
 }
 
 #define VORTICES 40
+#define ROLL_SLIP 3 /* pixels a rolled finger slides down from the start to the end of the roll */
 
 /* Draws one finger (or palm) of ridges in the ellipse (cx, cy, a, b), dark ridges on white. The
  * ridges circle a core; each vortex, a point where the ridge phase turns once around, makes a
@@ -629,19 +630,32 @@ static void *acquire(void *unused)
     pthread_mutex_unlock(&lock);
     deliver(AE_PREVIEW_PHASE_END, OK, 0, NULL, 0, 0, 1 / period, nominal, 0);
 
-    /* a roll: the print is composed stripe by stripe in the rolling direction */
+    /* a roll: the print is composed stripe by stripe in the rolling direction, into `final`. The
+     * finger slides down a pixel every few frames: where a new stripe shows the ridges already
+     * composed at other places, the composition marks an artefact it has not wiped. */
     if (roll && !(endInfo & EI_STOP_TYPE))
     {
         int left = (options & AO_FORCE_ROLL_TO_LEFT) != 0;
         diagnostic = left ? DM_ROLL_DIRECTION_LEFT : DM_ROLL_DIRECTION_RIGHT;
+        memcpy(drawn, final, (size_t)fx * fy); /* the turned print, which the stripes show */
+        memset(final, 255, (size_t)fx * fy);
         for (int r = 1; r <= rollFrames; r++)
         {
             uint8_t *f = frames[r & 1];
-            int32_t edge = (int32_t)(fx * r / rollFrames);
+            int32_t edge = (int32_t)(fx * r / rollFrames), before = (int32_t)(fx * (r - 1) / rollFrames);
             int32_t from = left ? (int32_t)fx - edge : 0, to = left ? (int32_t)fx : edge;
+            uint32_t slip = (uint32_t)(ROLL_SLIP * r / rollFrames);
             for (uint32_t y = 0; y < fy; y++)
-                for (uint32_t x = 0; x < fx; x++)
-                    f[(size_t)y * fx + x] = (int32_t)x >= from && (int32_t)x < to ? final[(size_t)y * fx + x] : 255;
+                for (int32_t x = before - 40 < 0 ? 0 : before - 40; x < edge; x++)
+                {
+                    size_t at = (size_t)y * fx + (left ? fx - 1 - x : x);
+                    uint8_t seen = y < slip ? 255 : drawn[at - (size_t)slip * fx];
+                    if (x >= before)
+                        final[at] = seen;
+                    else if (abs(seen - final[at]) > 48)
+                        artefact[at] = 128; /* JALBELIX_ARTEFACT_REGION_MARKED */
+                }
+            memcpy(f, final, (size_t)fx * fy);
             pthread_mutex_lock(&lock);
             S.stripeLeft = left ? from : (edge > 40 ? edge - 40 : 0);
             S.stripeRight = left ? (from + 40 < (int32_t)fx ? from + 40 : (int32_t)fx) : to;
@@ -1480,6 +1494,17 @@ int LORVAZA_SetFingerIndicatorVUIState(uint32_t mask, int32_t color, int32_t bli
             S.ledColor[i] = (uint32_t)color;
             S.ledBlink = blink ? S.ledBlink | (1u << i) : S.ledBlink & ~(1u << i);
         }
+    pthread_mutex_unlock(&lock);
+    return OK;
+}
+
+/* Not one of the driver's entry points: the colour of one indicator light, where a test looks
+ * for what the lights of a real scanner show. */
+int LORVAZA_GetFingerIndicatorVUIState(uint32_t index, int32_t *color)
+{
+    CHECK(index < 12 && color);
+    pthread_mutex_lock(&lock);
+    *color = (int32_t)S.ledColor[index];
     pthread_mutex_unlock(&lock);
     return OK;
 }

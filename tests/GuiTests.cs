@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using GBMSGUI_NET;
 using Xunit;
 
@@ -101,6 +104,71 @@ namespace FingerprintTests
             }
             finally
             {
+                gui.StopSession();
+            }
+        }
+
+        [DllImport("LORVAZA.dll")]
+        static extern int LORVAZA_GetFingerIndicatorVUIState(uint index, out int color);
+
+        [Fact]
+        public void Gui013_ThresholdsTheCaptureCannotMeetAreRefusedWithTheirCodes()
+        {
+            var gui = new GBMSGUI();
+            int x, y, dpi;
+            Assert.Equal(GBMSGUI.NO_ERROR, gui.StartSession(0, "P1", 0));
+            try
+            {
+                // a threshold the simulated capture cannot meet, the same unset, the object and the refusal
+                var checks = new (Func<int> set, Func<int> unset, uint scannedObject, int refusal)[]
+                {
+                    (() => gui.SetPatternValidityThreshold(100), () => gui.SetPatternValidityThreshold(0), 23, GBMSGUI.ERROR_PATTERN_VALIDITY),
+                    (() => gui.SetArtefactsThresholds(0, 0), () => gui.SetArtefactsThresholds(0, 100), 12, GBMSGUI.ERROR_ARTEFACTS),
+                    (() => gui.SetInterdigitalCompletenessThreshold(100), () => gui.SetInterdigitalCompletenessThreshold(0), 29, GBMSGUI.ERROR_INCOMPLETE),
+                    (() => gui.SetInterdigitalQualityThresholds(100, 100), () => gui.SetInterdigitalQualityThresholds(0, 0), 29, GBMSGUI.ERROR_LOW_QUALITY),
+                    (() => gui.SetFingerPhalangesCompletenessThreshold(100), () => gui.SetFingerPhalangesCompletenessThreshold(0), 27, GBMSGUI.ERROR_INCOMPLETE),
+                    (() => gui.SetFingerPhalangesQualityThresholds(100, 100), () => gui.SetFingerPhalangesQualityThresholds(0, 0), 27, GBMSGUI.ERROR_LOW_QUALITY),
+                    (() => gui.SetPalmInclinationThreshold(0), () => gui.SetPalmInclinationThreshold(90), 28, GBMSGUI.ERROR_INCLINATION),
+                    // both right half palms are in the session now, and they are not one hand's
+                    (() => gui.SetUpperLowerPalmIdentityCheckThreshold(100), () => gui.SetUpperLowerPalmIdentityCheckThreshold(0), 27, GBMSGUI.ERROR_PALM_IDENTITY),
+                };
+                foreach (var check in checks)
+                {
+                    Assert.Equal(GBMSGUI.NO_ERROR, check.set());
+                    Assert.Equal(check.refusal, gui.Acquire(check.scannedObject, 0, null, out x, out y, out dpi));
+                    Assert.Equal(check.refusal, gui.GetErrorCode());
+                    Assert.Equal(GBMSGUI.NO_ERROR, check.unset());
+                    Assert.Equal(GBMSGUI.NO_ERROR, gui.Acquire(check.scannedObject, 0, null, out x, out y, out dpi));
+                }
+
+                // the finger lights are red while the contrast holds auto-capture, green once nothing does
+                int color = -1;
+                Assert.Equal(GBMSGUI.NO_ERROR, gui.EnableBlockAutocaptureLedColorFeedback(1));
+                Assert.Equal(GBMSGUI.NO_ERROR, gui.SetBlockAutoCaptureContrast(true));
+                Assert.Equal(GBMSGUI.NO_ERROR, gui.SetContrastThresholds(7, 255, 255));
+                GlobalObjects.AfterStartCallback = () =>
+                {
+                    Timer timer = new Timer { Interval = 1000 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Dispose();
+                        LORVAZA_GetFingerIndicatorVUIState(1, out color);
+                        Application.OpenForms.OfType<GBMSGUI_CaptureForm>().Single().Close();
+                    };
+                    timer.Start();
+                };
+                Assert.Equal(GBMSGUI.ERROR_CANCELLED, gui.Acquire(7, 0, null, out x, out y, out dpi));
+                Assert.Equal(2, color);
+                GlobalObjects.AfterStartCallback = null;
+                Assert.Equal(GBMSGUI.NO_ERROR, gui.SetBlockAutoCaptureContrast(false));
+                Assert.Equal(GBMSGUI.NO_ERROR, gui.SetContrastThresholds(7, 0, 0));
+                Assert.Equal(GBMSGUI.NO_ERROR, gui.Acquire(7, 0, null, out x, out y, out dpi));
+                Assert.Equal(0, LORVAZA_GetFingerIndicatorVUIState(1, out color));
+                Assert.Equal(1, color);
+            }
+            finally
+            {
+                GlobalObjects.AfterStartCallback = null;
                 gui.StopSession();
             }
         }

@@ -4,10 +4,12 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 
+using BOZORTH_NET_WRAPPER;
 using GBNFIQ_NET_WRAPPER;
 using JALBELIX.JALBELIX_Defines.JALBELIX_AcquisitionProcessDefines;
 using JALBELIX.JALBELIX_Defines.JALBELIX_DeviceCharacteristicsDefines;
 using JALBELIX.JALBELIX_LibraryFunctions;
+using LFS_NET_WRAPPER;
 using QUATEDOR;
 using RENMEVIO;
 
@@ -17,7 +19,9 @@ namespace GBMSGUI_NET
     /// Guided capture of one person's fingers and palms: a session per person, and for each
     /// scanned object a capture window that drives the scanner through JALBELIX, shows the live
     /// frames and checks the final image against the thresholds set for that object. Slaps are
-    /// segmented into fingers (RENMEVIO); qualities come from GBNFIQ (NFIQ) or QUATEDOR (NFIQ2).
+    /// segmented into fingers (RENMEVIO); qualities come from GBNFIQ (NFIQ) or QUATEDOR (NFIQ2). A
+    /// roll is checked for the artefacts of its composition, and a half palm through RENMEVIO and,
+    /// once both half palms of a hand are taken, by matching them (LFS minutiae, BOZORTH).
     /// Every call returns 0 or one of the error codes below, which GetErrorCode gives back.
     /// </summary>
     public class GBMSGUI
@@ -41,6 +45,9 @@ namespace GBMSGUI_NET
         internal const int ERROR_UNAVAILABLE = 13;
         internal const int ERROR_BUFFER_TOO_SMALL = 14;
         internal const int ERROR_QUALITY = 15;
+        internal const int ERROR_PATTERN_VALIDITY = 16;
+        internal const int ERROR_ARTEFACTS = 17;
+        internal const int ERROR_PALM_IDENTITY = 18;
 
         internal const int QUALITY_NFIQ = 1;
         internal const int QUALITY_NFIQ2 = 2;
@@ -90,7 +97,7 @@ namespace GBMSGUI_NET
         readonly Dictionary<uint, Result> results = new Dictionary<uint, Result>();
 
         // The capture settings, each under the name of its entry point; unset, each changes nothing.
-        int artefactsThreshold1, artefactsThreshold2;
+        int artefactsThreshold1, artefactsThreshold2 = 100;
         int qualityAlgorithm = QUALITY_NFIQ;
         int patternValidityThreshold;
         int patternCompletenessThreshold;
@@ -232,6 +239,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>The artefacts of a roll, in percent of its print: above the second threshold the roll is refused.</summary>
         public int SetArtefactsThresholds(int threshold1, int threshold2)
         {
             if (!Ordered(0, threshold1, threshold2, 100))
@@ -250,6 +258,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>The least pattern validity, in percent, of every finger of a slap.</summary>
         public int SetPatternValidityThreshold(int threshold)
         {
             if (threshold < 0 || threshold > 100)
@@ -434,7 +443,7 @@ namespace GBMSGUI_NET
             uint block = blockAutoCaptureMask & ~ignoreDiagnosticMask;
             int contrastNeeded = Threshold1(contrastThresholds, scannedObjectId);
             GBMSGUI_CaptureForm form = new GBMSGUI_CaptureForm(scannedObjectId, options, texts, IsRolled(scannedObjectId), personId,
-                block, blockAutoCaptureContrast ? contrastNeeded : 0, global::GlobalObjects.AfterStartCallback);
+                block, blockAutoCaptureContrast ? contrastNeeded : 0, blockAutocaptureLedColorFeedback == 1, global::GlobalObjects.AfterStartCallback);
             form.StartPosition = FormStartPosition.Manual;
             form.Bounds = window;
             form.WindowState = maximized ? FormWindowState.Maximized : FormWindowState.Normal;
@@ -470,6 +479,18 @@ namespace GBMSGUI_NET
             if (IsSlap(scannedObjectId))
             {
                 ret = Segmentation(scannedObjectId, result, qualityAlgorithm);
+                if (ret != NO_ERROR)
+                    return Done(ret);
+            }
+            if (IsRolled(scannedObjectId))
+            {
+                ret = RollArtefacts();
+                if (ret != NO_ERROR)
+                    return Done(ret);
+            }
+            if (IsLowerPalm(scannedObjectId) || IsUpperPalm(scannedObjectId))
+            {
+                ret = HalfPalm(scannedObjectId, result);
                 if (ret != NO_ERROR)
                     return Done(ret);
             }
@@ -539,6 +560,8 @@ namespace GBMSGUI_NET
                     continue;
                 if (found.SegPatternCompletness < patternCompletenessThreshold)
                     return ERROR_INCOMPLETE;
+                if (found.SegPatternValidity < patternValidityThreshold)
+                    return ERROR_PATTERN_VALIDITY;
                 if (Math.Abs(found.SegInclination) > inclinationThreshold)
                     return ERROR_INCLINATION;
                 Segment segment = result.Segments[index];
@@ -557,6 +580,91 @@ namespace GBMSGUI_NET
                     return ERROR_LOW_QUALITY;
             }
             return NO_ERROR;
+        }
+
+        /// <summary>
+        /// The artefacts of the roll just taken, as a percentage of its print: above the second
+        /// artefacts threshold the roll is refused.
+        /// </summary>
+        int RollArtefacts()
+        {
+            if (artefactsThreshold2 == 100)
+                return NO_ERROR;
+            uint artefactSize, compositeSize, flatSize, sizeX, sizeY;
+            byte[] marker, notWiped;
+            byte compositeContrast;
+            if (JALBELIX_EndAcquisitionRoutines.JALBELIX_ROLL_GetCompositeImageInfo2(out artefactSize, out marker, out notWiped, out compositeSize,
+                out compositeContrast, out flatSize, out sizeX, out sizeY) != 0)
+                return ERROR_SCANNER;
+            return (long)artefactSize * 100 > (long)artefactsThreshold2 * compositeSize ? ERROR_ARTEFACTS : NO_ERROR;
+        }
+
+        /// <summary>
+        /// Segments a half palm through RENMEVIO as the half palm of its hand and checks its
+        /// inclination, and the completeness and quality of its interdigital area (lower half) or
+        /// of its finger phalanges (upper half). Once the other half palm of the hand is in the
+        /// session, the two must match.
+        /// </summary>
+        int HalfPalm(uint palm, Result result)
+        {
+            bool upper = IsUpperPalm(palm);
+            int completenessNeeded = upper ? fingerPhalangesCompletenessThreshold : interdigitalCompletenessThreshold;
+            int qualityNeeded = upper ? fingerPhalangesQualityThreshold1 : interdigitalQualityThreshold1;
+            if (completenessNeeded > 0 || qualityNeeded > 0 || palmInclinationThreshold < 90)
+            {
+                bool left = palm == JALBELIX_ScannableObjects.JALBELIX_SO_UPPER_HALF_PALM_LEFT || palm == JALBELIX_ScannableObjects.JALBELIX_SO_LOWER_HALF_PALM_LEFT;
+                uint imageType = upper ? (left ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_HALF_PALM_UPPER : NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_RIGHT_HAND_HALF_PALM_UPPER)
+                    : left ? NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_HALF_PALM : NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_RIGHT_HAND_HALF_PALM;
+                NW_IXMEZA_OutputData output;
+                int boxL, boxR, boxT, boxB, completeness, quality, ret;
+                try
+                {
+                    output = new NW_IXMEZA_ProcessImage(new NW_IXMEZA_InputData(result.Image, (uint)result.Width, (uint)result.Height, imageType, null,
+                        NW_IXMEZA_SEGMENTATION_OPTIONS.NW_IXMEZA_PALM_PRINT_IMAGE_QUALITY_CALCULATION, (uint)result.Width, (uint)result.Height)).OutputAfterProcess;
+                    if (upper)
+                        ret = NW_IXMEZA_ProcessImage.IXMEZA_GetUpperPalmFingerPhalangesBoundingBox(out boxL, out boxR, out boxT, out boxB, out completeness, out quality);
+                    else
+                        ret = NW_IXMEZA_ProcessImage.IXMEZA_GetPalmPrintInterdigitalAreaBoundingBox(out boxL, out boxR, out boxT, out boxB, out completeness, out quality);
+                }
+                catch (Exception)
+                {
+                    return ERROR_SEGMENTATION;
+                }
+                if (ret != 0 || output.Segment_List.Count == 0)
+                    return ERROR_SEGMENTATION;
+                if (Math.Abs(output.Segment_List[0].SegInclination) > palmInclinationThreshold)
+                    return ERROR_INCLINATION;
+                if (completeness < completenessNeeded)
+                    return ERROR_INCOMPLETE;
+                if (quality < qualityNeeded)
+                    return ERROR_LOW_QUALITY;
+            }
+            // the upper and lower half palms of one hand lie two codes apart
+            Result other;
+            if (upperLowerPalmIdentityCheckThreshold == 0 || !results.TryGetValue(upper ? palm + 2 : palm - 2, out other))
+                return NO_ERROR;
+            int score;
+            try
+            {
+                score = new NW_BOZORTH_MatchScoreCalculator(Minutiae(result), Minutiae(other)).NW_boz_direct_call(200);
+            }
+            catch (Exception)
+            {
+                return ERROR_PALM_IDENTITY;
+            }
+            return score < upperLowerPalmIdentityCheckThreshold ? ERROR_PALM_IDENTITY : NO_ERROR;
+        }
+
+        /// <summary>The minutiae of an image, which BOZORTH matches as 001 matches a roll against its flat finger.</summary>
+        static List<NW_LFS_MINUTIA> Minutiae(Result result)
+        {
+            NW_LFS_get_minutiae_InputData input = new NW_LFS_get_minutiae_InputData();
+            input.Frame = result.Image;
+            input.Width = result.Width;
+            input.Height = result.Height;
+            input.PixelPermm = 19.69;
+            input.BitsPerPixel = 8;
+            return new NW_LFS_get_minutiae(input).minutiae;
         }
 
         /// <summary>The image centred in a width x height image on white, cut where it is larger.</summary>
@@ -691,6 +799,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>1 lights the finger lights red while auto-capture is blocked, green otherwise.</summary>
         public int EnableBlockAutocaptureLedColorFeedback(int enable)
         {
             if (enable != 0 && enable != 1)
@@ -699,6 +808,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>The least match score of the upper and lower half palms of one hand.</summary>
         public int SetUpperLowerPalmIdentityCheckThreshold(int threshold)
         {
             if (threshold < 0 || threshold > 100)
@@ -707,6 +817,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>The largest inclination, in degrees from the vertical, of a half palm.</summary>
         public int SetPalmInclinationThreshold(int threshold)
         {
             if (threshold < 0 || threshold > 90)
@@ -715,6 +826,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>The least completeness, in percent, of the interdigital area of a lower half palm.</summary>
         public int SetInterdigitalCompletenessThreshold(int threshold)
         {
             if (threshold < 0 || threshold > 100)
@@ -723,6 +835,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>The least completeness, in percent, of the finger phalanges of an upper half palm.</summary>
         public int SetFingerPhalangesCompletenessThreshold(int threshold)
         {
             if (threshold < 0 || threshold > 100)
@@ -731,6 +844,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>Below the first threshold (0 to 100) the quality of the interdigital area refuses a lower half palm.</summary>
         public int SetInterdigitalQualityThresholds(int threshold1, int threshold2)
         {
             if (!Ordered(0, threshold1, threshold2, 100))
@@ -740,6 +854,7 @@ namespace GBMSGUI_NET
             return NO_ERROR;
         }
 
+        /// <summary>Below the first threshold (0 to 100) the quality of the finger phalanges refuses an upper half palm.</summary>
         public int SetFingerPhalangesQualityThresholds(int threshold1, int threshold2)
         {
             if (!Ordered(0, threshold1, threshold2, 100))

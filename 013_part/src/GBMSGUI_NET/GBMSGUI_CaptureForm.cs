@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using JALBELIX.JALBELIX_Defines.JALBELIX_AcquisitionProcessDefines;
+using JALBELIX.JALBELIX_Defines.JALBELIX_VisualInterfaceLEDsDefines;
 using JALBELIX.JALBELIX_LibraryFunctions;
 
 namespace GBMSGUI_NET
@@ -12,9 +13,10 @@ namespace GBMSGUI_NET
     /// <summary>
     /// The capture window of one acquisition: it starts the scanner when it is shown, draws the
     /// live frames with their contrast and size, blocks auto-capture while the caller's rule says
-    /// so, and closes with the final image once the scanner ends. Cancel, or closing the window,
-    /// stops the scanner. The scanner's events come on its own thread, so the window is only
-    /// touched through BeginInvoke.
+    /// so (the finger lights red meanwhile, else green, when the caller asks for it), and closes
+    /// with the final image once the scanner ends. Cancel, or closing the window, stops the
+    /// scanner. The scanner's events come on its own thread, so the window is only touched
+    /// through BeginInvoke.
     /// </summary>
     internal class GBMSGUI_CaptureForm : Form
     {
@@ -25,6 +27,9 @@ namespace GBMSGUI_NET
         /// <summary>The diagnostics that block auto-capture, and the contrast it waits for.</summary>
         readonly uint blockMask;
         readonly int blockContrast;
+        readonly bool ledFeedback;
+        /// <summary>The ten finger lights of JALBELIX_LEDMaskValues, thumb right to little left.</summary>
+        const uint FingerLights = 1023;
         readonly GBMSGUI.AfterStartCallback afterStart;
         /// <summary>Held here so that the scanner's callback stays reachable while it runs.</summary>
         readonly JALBELIX_AcquisitionEventsManagerCallback callback;
@@ -45,13 +50,14 @@ namespace GBMSGUI_NET
         internal uint Diagnostic;
 
         internal GBMSGUI_CaptureForm(uint scannedObjectId, uint options, string[] texts, bool rolled, string personId,
-            uint blockMask, int blockContrast, GBMSGUI.AfterStartCallback afterStart)
+            uint blockMask, int blockContrast, bool ledFeedback, GBMSGUI.AfterStartCallback afterStart)
         {
             this.scannedObjectId = scannedObjectId;
             this.options = options;
             this.texts = texts;
             this.blockMask = blockMask;
             this.blockContrast = blockContrast;
+            this.ledFeedback = ledFeedback;
             this.afterStart = afterStart;
             callback = new JALBELIX_AcquisitionEventsManagerCallback(OnScannerEvent);
             Text = texts[0] + " - " + personId;
@@ -153,7 +159,11 @@ namespace GBMSGUI_NET
                 uint size;
                 JALBELIX_ValidFrameAcquiredRoutines.JALBELIX_GetFingerprintContrast(out contrast);
                 JALBELIX_ValidFrameAcquiredRoutines.JALBELIX_GetFingerprintSize(out size);
-                JALBELIX_ValidFrameAcquiredRoutines.JALBELIX_SetAutoCaptureBlocking(BlocksAutoCapture(diagnostic, contrast));
+                bool blocked = BlocksAutoCapture(diagnostic, contrast);
+                JALBELIX_ValidFrameAcquiredRoutines.JALBELIX_SetAutoCaptureBlocking(blocked);
+                if (ledFeedback)
+                    JALBELIX_ExternalDevicesControlRoutines.JALBELIX_SetFingerIndicatorVUIState(FingerLights,
+                        blocked ? JALBELIX_LEDColors.JALBELIX_COLOR_RED : JALBELIX_LEDColors.JALBELIX_COLOR_GREEN, false);
                 // a frame is drawn only when the one before it has been: the scanner never waits
                 if (!drawing)
                 {
