@@ -349,12 +349,14 @@ static double nextRandom(uint32_t *seed)
 #define VORTICES 40
 #define ROLL_SLIP 3 /* pixels a rolled finger slides down from the start to the end of the roll */
 
-/* Draws one finger (or palm) of ridges in the ellipse (cx, cy, a, b), dark ridges on white. The
- * ridges circle a core; each vortex, a point where the ridge phase turns once around, makes a
- * ridge ending or a bifurcation, as minutiae do. */
+/* Draws one finger (or palm) of ridges in the ellipse (cx, cy, a, b), turned clockwise by turn
+ * degrees, dark ridges on white. The ridges circle a core; each vortex, a point where the ridge
+ * phase turns once around, makes a ridge ending or a bifurcation, as minutiae do. */
 static void drawRidges(uint8_t *img, int w, int h, double cx, double cy, double a, double b,
-                       double period, uint32_t seed)
+                       double turn, double period, uint32_t seed)
 {
+    double c = cos(turn * M_PI / 180), s = sin(turn * M_PI / 180);
+    double hx = sqrt(a * a * c * c + b * b * s * s), hy = sqrt(a * a * s * s + b * b * c * c);
     double kx = cx + (nextRandom(&seed) - 0.5) * 0.2 * a, ky = cy - 0.15 * b;
     double vx[VORTICES], vy[VORTICES], vs[VORTICES];
     int n = 0;
@@ -371,10 +373,11 @@ static void drawRidges(uint8_t *img, int w, int h, double cx, double cy, double 
         vy[n] = y;
         vs[n++] = nextRandom(&seed) < 0.5 ? -1 : 1;
     }
-    for (int y = (int)(cy - b) < 0 ? 0 : (int)(cy - b); y < h && y <= cy + b; y++)
-        for (int x = (int)(cx - a) < 0 ? 0 : (int)(cx - a); x < w && x <= cx + a; x++)
+    for (int y = (int)(cy - hy) < 0 ? 0 : (int)(cy - hy); y < h && y <= cy + hy; y++)
+        for (int x = (int)(cx - hx) < 0 ? 0 : (int)(cx - hx); x < w && x <= cx + hx; x++)
         {
-            double ex = (x - cx) / a, ey = (y - cy) / b, e = ex * ex + ey * ey;
+            double ex = ((x - cx) * c + (y - cy) * s) / a, ey = ((y - cy) * c - (x - cx) * s) / b;
+            double e = ex * ex + ey * ey;
             if (e >= 1)
                 continue;
             double phase = 2 * M_PI * hypot(x - kx, (y - ky) * 1.25) / period;
@@ -386,7 +389,8 @@ static void drawRidges(uint8_t *img, int w, int h, double cx, double cy, double 
         }
 }
 
-/* The final frame of an object: one ridge area per finger, or one for a palm or joint. */
+/* The final frame of an object: one ridge area per finger, or one for a palm or joint. A palm is
+ * taller than wide and lies a little turned, a left one clockwise and a right one the other way. */
 static void renderObject(uint8_t *img, int w, int h, uint32_t object, uint32_t type)
 {
     memset(img, 255, (size_t)w * h);
@@ -395,13 +399,14 @@ static void renderObject(uint8_t *img, int w, int h, uint32_t object, uint32_t t
     {
         double slot = (double)w / fingers;
         int palm = (type & PALM_TYPES) != 0;
-        double a = slot * (palm ? 0.46 : 0.36), b = h * (palm ? 0.46 : 0.4);
+        double a = slot * (palm ? 0.38 : 0.36), b = h * (palm ? 0.46 : 0.4);
         if (b > a * 1.6 && !palm)
             b = a * 1.6;
         /* the middle fingers of a slap stand higher than the outer ones */
         double cy = h * 0.5 - (fingers == 4 && (i == 1 || i == 2) ? h * 0.08 : 0);
         double period = palm ? 11 : 8.5 + ((object * 7 + i * 3) % 5) * 0.5;
-        drawRidges(img, w, h, slot * (i + 0.5), cy, a, b, period, object * 16 + i + 1);
+        double turn = palm ? (object % 2 == 0 ? 10 : -10) : 0;
+        drawRidges(img, w, h, slot * (i + 0.5), cy, a, b, turn, period, object * 16 + i + 1);
     }
 }
 

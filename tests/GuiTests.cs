@@ -128,7 +128,7 @@ namespace FingerprintTests
                     (() => gui.SetInterdigitalQualityThresholds(100, 100), () => gui.SetInterdigitalQualityThresholds(0, 0), 29, GBMSGUI.ERROR_LOW_QUALITY),
                     (() => gui.SetFingerPhalangesCompletenessThreshold(100), () => gui.SetFingerPhalangesCompletenessThreshold(0), 27, GBMSGUI.ERROR_INCOMPLETE),
                     (() => gui.SetFingerPhalangesQualityThresholds(100, 100), () => gui.SetFingerPhalangesQualityThresholds(0, 0), 27, GBMSGUI.ERROR_LOW_QUALITY),
-                    (() => gui.SetPalmInclinationThreshold(0), () => gui.SetPalmInclinationThreshold(90), 28, GBMSGUI.ERROR_INCLINATION),
+                    (() => gui.SetPalmInclinationThreshold(0), () => gui.SetPalmInclinationThreshold(30), 28, GBMSGUI.ERROR_INCLINATION),
                     // both right half palms are in the session now, and they are not one hand's
                     (() => gui.SetUpperLowerPalmIdentityCheckThreshold(100), () => gui.SetUpperLowerPalmIdentityCheckThreshold(0), 27, GBMSGUI.ERROR_PALM_IDENTITY),
                 };
