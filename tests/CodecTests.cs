@@ -78,6 +78,12 @@ namespace FingerprintTests
             Assert.InRange(rate10.Length, pixels.Length / 11, pixels.Length / 9);
             byte[] lossy = Decode(rate10, NW_SOLRIRIA_ALGORITHMS_DEFINITIONS.NW_SOLRIRIA_COMP_ALG_JPEG2000, out info);
             Assert.True(pixels.Zip(lossy, (a, b) => Math.Abs(a - b)).Average() < 8);
+
+            // a 24 bits per pixel colour image comes back whole, three bytes a pixel
+            byte[] colour = pixels.Concat(pixels).Concat(pixels).Select((p, i) => (byte)(p ^ i % 3)).ToArray();
+            byte[] jp2 = new NW_SOLRIRIA_JPX_Encode(colour, width, height) { BitPerPixel = 24 }.Encoded;
+            Assert.Equal(colour, Decode(jp2, NW_SOLRIRIA_ALGORITHMS_DEFINITIONS.NW_SOLRIRIA_COMP_ALG_JPEG2000, out info));
+            Assert.Equal((byte)24, info.BitsPerPixel);
         }
 
         [Fact]

@@ -44,7 +44,10 @@ namespace JPEG_NET_WRAPPER
                 // Only 8-bit indexed bitmaps are read; the frame holds palette indices, not grey
                 // levels.
                 if (_Bmp.PixelFormat != PixelFormat.Format8bppIndexed)
+                {
+                    _Bmp.Dispose();
                     throw new NullReferenceException("NW_SOLRIRIA_BmpReader Buffer get(): 8bpp only is accepted");
+                }
 
                 NW_SOLRIRIA_BmpReader_OutputData Output = new NW_SOLRIRIA_BmpReader_OutputData();
 
@@ -66,7 +69,7 @@ namespace JPEG_NET_WRAPPER
                 Output.SizeX = _Bmp.Width;
                 Output.SizeY = _Bmp.Height;
 
-                // If an exception is thrown before this point, the bitmap is not disposed here.
+                // If LockBits or the copy throws, the bitmap is not disposed here.
                 _Bmp.Dispose();
 
                 return Output;

@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 namespace JPEG_NET_WRAPPER
 {
     /// <summary>
-    /// Decoding output. RawImage holds exactly ImageWidth * ImageHeight bytes, whatever
-    /// BitsPerPixel reports.
+    /// Decoding output. RawImage holds ImageWidth * ImageHeight pixels of BitsPerPixel / 8 bytes
+    /// each.
     /// </summary>
     public class NW_SOLRIRIA_DecoderInfo 
     {
@@ -72,16 +72,16 @@ namespace JPEG_NET_WRAPPER
                     throw new Exception("Cannot Decode: low level decoder returned " + iRes);
                 }
 
-                // Sized as w * h, one byte per pixel. The uint product wraps around if w * h
+                // Sized as w * h pixels of bpp / 8 bytes each. The uint product wraps around if it
                 // exceeds 4294967295.
-                DecoderInfo.RawImage = new byte[w * h];
+                DecoderInfo.RawImage = new byte[w * h * (uint)(bpp / 8)];
 
                 // The pointer is read before the slot is freed; the buffer it points to stays
                 // native until SOLRIRIA_Free is called below.
                 IntPtr ptr1 = Marshal.ReadIntPtr(ptrRawImage);
                 Marshal.FreeHGlobal(ptrRawImage);
 
-                Marshal.Copy(ptr1, DecoderInfo.RawImage, 0, (int)(w * h));
+                Marshal.Copy(ptr1, DecoderInfo.RawImage, 0, DecoderInfo.RawImage.Length);
 
                 DecoderInfo.ImageWidth = (int)w;
                 DecoderInfo.ImageHeight = (int)h;
