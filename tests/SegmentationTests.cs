@@ -53,10 +53,17 @@ namespace FingerprintTests
         [Fact]
         public void FastCount_GivesTheCountWithoutCrops()
         {
-            NW_IXMEZA_OutputData output = Segment(TestImages.FourFingers(41), 1600, 1200,
-                NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_4, 0, fast: true);
+            var input = new NW_IXMEZA_InputData(TestImages.FourFingers(41), 1600, 1200, NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_4, null, 0, 1600, 1200);
+            var process = new NW_IXMEZA_ProcessImage(input);
+            NW_IXMEZA_OutputData output = process.OutputAfterFastProcess;
             Assert.Equal(4u, output.Segment_Number);
             Assert.True(output.Segment_List == null || output.Segment_List.All(s => s.Frame == null));
+
+            // the full process afterwards, on the same input, still gives the crops
+            output = process.OutputAfterProcess;
+            Assert.Equal(4, output.Segment_List.Count);
+            Assert.All(output.Segment_List, s => Assert.Contains(s.Frame, p => p < 64));
+            Assert.Equal(0u, input.SegmentationOption);
         }
 
         [Fact]

@@ -650,8 +650,8 @@ namespace RENMEVIO
                     Exception e = new Exception("OutputAfterFastProcess exception: Not enough memory"); //And throw an exception
                     throw e;
                 }
-                //Add the option for faster processing, only number of segments will be given
-                FinImg_Input.SegmentationOption |= NW_IXMEZA_SEGMENTATION_OPTIONS.NW_IXMEZA_FAST_PROCESSING_SEGMENT_NUMBER_ONLY;
+                //Add the option for faster processing, only number of segments will be given; the input keeps its own options
+                UInt32 FastSegmentationOption = FinImg_Input.SegmentationOption | NW_IXMEZA_SEGMENTATION_OPTIONS.NW_IXMEZA_FAST_PROCESSING_SEGMENT_NUMBER_ONLY;
 
                 IxmeZaNetLogger.LogString("OutputAfterFastProcess", "6");
                 UInt32 SegmentNum, DiagnosticCode;
@@ -659,7 +659,7 @@ namespace RENMEVIO
                     FinImg_Input.ImageSizeX,
                     FinImg_Input.ImageSizeY,
                     FinImg_Input.ImageType,
-                    FinImg_Input.SegmentationOption,
+                    FastSegmentationOption,
                     SegmentImageList, //These will not be used in this case but need not to be null
                     FinImg_Input.SegmentImageSizeX,
                     FinImg_Input.SegmentImageSizeY,
@@ -749,16 +749,17 @@ namespace RENMEVIO
         {
             try
             {
-                // Any earlier buffer is freed first, so repeated calls replace the buffer rather
-                // than stacking them. If the new allocation throws, the global pointer still
-                // refers to the memory that was just freed.
+                // The cast to Int32 means sizes above Int32.MaxValue become negative and make
+                // AllocHGlobal throw. The catch below turns that into a wrapped exception, and the
+                // earlier buffer then stays in place.
+                IntPtr NewRotationBuffer = Marshal.AllocHGlobal((Int32)RotationBufferSize);
+                // Any earlier buffer is freed, so repeated calls replace the buffer rather than
+                // stacking them.
                 if (IXMEZA_Globals.RotationBuffer1000Dpi != IntPtr.Zero)
                 {
                     Marshal.FreeHGlobal(IXMEZA_Globals.RotationBuffer1000Dpi);
                 }
-                // The cast to Int32 means sizes above Int32.MaxValue become negative and make
-                // AllocHGlobal throw. The catch below turns that into a wrapped exception.
-                IXMEZA_Globals.RotationBuffer1000Dpi = Marshal.AllocHGlobal((Int32)RotationBufferSize);
+                IXMEZA_Globals.RotationBuffer1000Dpi = NewRotationBuffer;
 
                 if (IXMEZA_Globals.RotationBuffer1000Dpi == IntPtr.Zero)
                 {
