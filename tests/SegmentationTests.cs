@@ -141,9 +141,14 @@ namespace FingerprintTests
             return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
+        static object Call(object form, string method, params object[] args)
+        {
+            return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
         static void Click(object form, string handler)
         {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            Call(form, handler, null, EventArgs.Empty);
         }
 
         [Fact]
@@ -168,6 +173,14 @@ namespace FingerprintTests
                     Assert.Equal(new[] { "RIGHT_INDEX", "RIGHT_MIDDLE", "RIGHT_RING", "RIGHT_LITTLE" }, messages.Where(m => m.StartsWith("RIGHT_")));
                     Assert.Equal(4, Directory.GetFiles(folder, "*_*_*.raw").Length);
                     Assert.All(Enumerable.Range(0, 4), i => Assert.True(File.Exists(Path.Combine(folder, i + ".bmp"))));
+
+                    // an odd width is cut to a multiple of 4, every row kept, and the picture outlives a collection
+                    byte[] pixels = TestImages.Ridges(301, 120, 150, 60, 9);
+                    TestImages.WriteBmp(Path.Combine(folder, "odd.bmp"), pixels, 301, 120);
+                    object opened = Call(form, "LoadBmpFromFile", Path.Combine(folder, "odd.bmp"));
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
+                    Assert.Equal(Enumerable.Range(0, 300 * 120).Select(i => pixels[i / 300 * 301 + i % 300]), (byte[])Call(form, "readPixelsFromBmp", opened));
                 }
             }
             finally

@@ -410,8 +410,9 @@ namespace IxmeZaExample_Cs
         }
 
         /// <summary>
-        /// Fast processing with segments excludes the 180 degree check and the joint bounding
-        /// boxes. When it is turned off, both return to whatever the object type allows.
+        /// Fast processing with segments excludes the 180 degree check, the joint bounding boxes
+        /// and incomplete slap generation. When it is turned off, they return to whatever the
+        /// object type allows.
         /// </summary>
         private void FastProcessWithSegmentCheckBox_CheckedChanged(object sender, EventArgs e)
         {
@@ -419,11 +420,13 @@ namespace IxmeZaExample_Cs
             {
                 Check180RotationCheckBox.Enabled = false;
                 cbGetJointFingerBoundingBox.Enabled = false;
+                IncompleteSlapDataGenerationCheckBox.Enabled = false;
             }
             else
             {
                 Check180RotationCheckBox.Enabled = ObjAllows180DegRotationCheck;
                 cbGetJointFingerBoundingBox.Enabled = ObjAllowsJointFingerBoundingBoxCalculation;
+                IncompleteSlapDataGenerationCheckBox.Enabled = ObjAllowsIncompleteSlapDetection;
             }
         }
 
@@ -947,6 +950,8 @@ namespace IxmeZaExample_Cs
                                         }
                                         else
                                         {
+                                            mBBL[i] = -1; mBBR[i] = -1; mBBT[i] = -1; mBBB[i] = -1;
+                                            pBBL[i] = -1; pBBR[i] = -1; pBBT[i] = -1; pBBB[i] = -1;
                                             UserMessagesListBox.Items.Add("IXMEZA_GetFullFingerMedialProximalJointBoundingBox for index "+i+" returned " +res);
                                         }
                                     }
@@ -1195,7 +1200,7 @@ namespace IxmeZaExample_Cs
 
             // Order matters here. EnableOptionsCheckBox first re-enables the joint bounding box
             // box from the object type, then the fast-with-segments rule runs and may disable it
-            // again along with the 180 degree check.
+            // again along with the 180 degree check and incomplete slap generation.
             this.EnableOptionsCheckBox();
             // The handler is called directly with null arguments. It reads neither argument, so
             // this simply re-applies its enable rules for the new object type.
@@ -1225,6 +1230,7 @@ namespace IxmeZaExample_Cs
                         tply,
                         dimx,
                         dimy);
+                    palmRectPen.Dispose();
                 }
 
                 if ((UpperPalmFingerPhalangesBBL > 0) && (UpperPalmFingerPhalangesBBR > 0) && (UpperPalmFingerPhalangesBBT > 0) && (UpperPalmFingerPhalangesBBB > 0))
@@ -1236,6 +1242,7 @@ namespace IxmeZaExample_Cs
 
                     Pen palmRectPen = new Pen(Color.Fuchsia, 3);
                     e.Graphics.DrawRectangle(palmRectPen, tplx, tply, dimx, dimy);
+                    palmRectPen.Dispose();
                 }
 
                 for (int i = 0; i < NumberOfSegmentsDetected; i++)
@@ -1275,6 +1282,7 @@ namespace IxmeZaExample_Cs
                             e.Graphics.DrawRectangle(fPen, tplx2, tply2, dimx2, dimy2);
                         }
                     }
+                    fPen.Dispose();
                 }
             }
         }
@@ -1313,13 +1321,25 @@ namespace IxmeZaExample_Cs
 
         private Bitmap LoadBmpFromFile(string fn)
         {
-            // Returns null for an empty name or for any format other than 8bpp indexed.
+            // Returns null for an empty name, a file that is not an image, or any format other than
+            // 8bpp indexed.
             if ((fn != null) && (fn != ""))
             {
                 FileStream l = new FileStream(fn, FileMode.Open, FileAccess.Read);
-                Bitmap bmp = new Bitmap(l);
+                Bitmap bmp = null;
+                bool is8bppIndexed = false;
+                try
+                {
+                    bmp = new Bitmap(l);
+                    is8bppIndexed = (bmp.PixelFormat == PixelFormat.Format8bppIndexed);
+                }
+                catch (ArgumentException)
+                {
+                    // Not an image: the constructor, or under Mono the first read of the format,
+                    // throws. The file is closed below and null is returned.
+                }
                 l.Close();
-                if ((bmp != null) && (bmp.PixelFormat == PixelFormat.Format8bppIndexed))
+                if ((bmp != null) && is8bppIndexed)
                 {
 
                     BitmapData bmd = null;
@@ -1515,7 +1535,11 @@ namespace IxmeZaExample_Cs
                 ipImg = Marshal.AllocHGlobal(imgWidth * imgHeight);
                 Marshal.Copy(bArray, 0, ipImg, imgHeight * imgWidth);
                 Bitmap newBitmap = get8BitBitmapFromArray(ipImg, imgWidth, imgHeight);
-                return newBitmap;
+                // The clone holds its own copy of the pixels, so the unmanaged buffer is freed.
+                Bitmap ownBitmap = newBitmap.Clone(new Rectangle(0, 0, imgWidth, imgHeight), PixelFormat.Format8bppIndexed);
+                newBitmap.Dispose();
+                Marshal.FreeHGlobal(ipImg);
+                return ownBitmap;
             }
             catch (System.Exception ex)
             {
@@ -1551,7 +1575,7 @@ namespace IxmeZaExample_Cs
                     // searched.
                     string[] files = System.IO.Directory.GetFiles(dlg.SelectedPath, "*.bmp");
                     string outputResFile = dlgRes.FileName;
-                    string outputResFileSubSampled = Path.GetFileNameWithoutExtension(dlgRes.FileName) + "_subsampled" + Path.GetExtension(dlgRes.FileName);
+                    string outputResFileSubSampled = Path.Combine(Path.GetDirectoryName(dlgRes.FileName), Path.GetFileNameWithoutExtension(dlgRes.FileName) + "_subsampled" + Path.GetExtension(dlgRes.FileName));
 
                     UserMessagesListBox.Items.Clear();
 
