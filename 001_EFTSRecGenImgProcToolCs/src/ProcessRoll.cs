@@ -134,6 +134,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
                 // A null result signals a failed encoding; the check below covers it.
                 byte[] Compressedimage = JPXEncoder.Encoded;
+                int CompressionAlgorithm = NW_AN2K_COMP_ALGORITHMS.NW_BIN_COMP_JPEG2KL;
 
                 // If Compressed image is NULL then an error occurred
                 if (Compressedimage == null)
@@ -141,9 +142,10 @@ namespace EFTSRecGen_ImgProcTool_Cs
                     Console.WriteLine("Errors in JPEG 2000 compression:");
                     Console.WriteLine(NW_SOLRIRIA_ERRORS.NW_SOLRIRIA_ERROR_EXCEPTION_STRING);
                     Console.WriteLine("Original image will be used for storage");
-                    // The uncompressed frame is stored instead, yet the record below is still
-                    // labelled as lossless JPEG 2000.
+                    // The uncompressed frame is stored instead, and the record is labelled as
+                    // uncompressed.
                     Compressedimage = BmpArray;
+                    CompressionAlgorithm = NW_AN2K_COMP_ALGORITHMS.NW_BIN_COMP_NONE;
                 }
                 #endregion
 
@@ -160,7 +162,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
                                                             NW_AN2K_TYPE_4_RESOLUTION_PARAMETERS.NW_ETFS_TYPE4_MAX_RES_VAL,
                                                             tmpWidth,
                                                             tmpHeight,
-                                                            NW_AN2K_COMP_ALGORITHMS.NW_BIN_COMP_JPEG2KL);
+                                                            CompressionAlgorithm);
                 // Any code other than NW_AN2K_DLL_NO_ERROR is treated as a failure, and no partly
                 // built record is returned.
                 if (SetResult != NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR)

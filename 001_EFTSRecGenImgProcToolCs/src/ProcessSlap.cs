@@ -273,9 +273,11 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 WSQCompression.WSQComment = "Finger Slap # " + NW_AN2K_FINGER_POSITIONS.NW_ETFS_14_FGP_LEFT_4_FING;
                 
                 byte[] CompressedImage = WSQCompression.Encoded;
+                string CompressionAlgorithm = NW_AN2K_COMP_ALGORITHMS.NW_COMP_WSQ;
                 if (CompressedImage == null)
                 {
                     CompressedImage = Image;
+                    CompressionAlgorithm = NW_AN2K_COMP_ALGORITHMS.NW_COMP_NONE;
                 }
 
                 Console.WriteLine("Image succesfully compressed");
@@ -286,7 +288,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 NW_AN2K_Type14_RECORD LeftSlapRecord = new NW_AN2K_Type14_RECORD();
 
                 int rv = LeftSlapRecord.NW_image2ETFStype_14(CompressedImage, CompressedImage.Length,
-                    SizeX, SizeY, 8, 19.69, NW_AN2K_COMP_ALGORITHMS.NW_COMP_WSQ,
+                    SizeX, SizeY, 8, 19.69, CompressionAlgorithm,
                     NW_AN2K_IMPRESSION_CODES.NW_ETFS_14_LIVE_SCAN_PLAN, "CalviNex DS84",
                     "Finger Slap # " + NW_AN2K_FINGER_POSITIONS.NW_ETFS_14_FGP_LEFT_4_FING,
                     NW_AN2K_FINGER_POSITIONS.NW_ETFS_14_FGP_LEFT_4_FING,
@@ -607,12 +609,14 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 WSQCompression.WSQComment = "Finger Slap # " + WSQImageName;
 
                 byte[] CompressedImage = WSQCompression.Encoded;
+                string CompressionAlgorithm = NW_AN2K_COMP_ALGORITHMS.NW_COMP_WSQ;
                 if (CompressedImage == null)
                 {
                     Console.WriteLine("Errors in WSQ compression:");
                     Console.WriteLine(NW_WSQPACK_ERRORS.NW_WSQPACK_ERROR_EXCEPTION_STRING);
                     Console.WriteLine("Original image will be used for storage");
                     CompressedImage = Image;
+                    CompressionAlgorithm = NW_AN2K_COMP_ALGORITHMS.NW_COMP_NONE;
                 }
 
                 Console.WriteLine("Image compression performed");
@@ -625,7 +629,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 int rv;
 
                 rv = SlapRecord.NW_image2ETFStype_14(CompressedImage, CompressedImage.Length,
-                   SizeX, SizeY, 8, 19.69, NW_AN2K_COMP_ALGORITHMS.NW_COMP_WSQ,
+                   SizeX, SizeY, 8, 19.69, CompressionAlgorithm,
                    NW_AN2K_IMPRESSION_CODES.NW_ETFS_14_LIVE_SCAN_PLAN, "CalviNex DS84",
                    "XXXXXXX",
                    WSQImageName,

@@ -80,8 +80,12 @@ namespace AN2K_NET_WRAPPER
     public class NW_AN2K_COMP_ALGORITHMS
     {
         public const string NW_COMP_WSQ = "WSQ20";
+        /// <summary>Uncompressed pixels.</summary>
+        public const string NW_COMP_NONE = "NONE";
         /// <summary>Lossless JPEG 2000.</summary>
         public const int NW_BIN_COMP_JPEG2KL = 5;
+        /// <summary>Uncompressed pixels.</summary>
+        public const int NW_BIN_COMP_NONE = 0;
     }
 
     /// <summary>
