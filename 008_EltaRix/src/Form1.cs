@@ -805,7 +805,7 @@ namespace EltaRix
             cbGetMissingDeltaNumber.Enabled = ObjAllowsMissingDeltaCalculation;
             cbGetRolledFingerTopCornerPercent.Enabled = ObjAllowsRolledFingerTopCornerPercentCalculation;
             cbJointFingerIsThumb.Enabled = ObjAllowsJointFingerIsThumbOption;
-            ObjAllows180DegRotationCheck = false;
+            Check180RotationCheckBox.Enabled = ObjAllows180DegRotationCheck;
             IncompleteSlapDataGenerationCheckBox.Enabled = ObjAllowsIncompleteSlapDetection;
         }
 
@@ -975,8 +975,8 @@ namespace EltaRix
         }
 
         /// <summary>
-        /// When this box is unchecked, the 180-degree and joint bounding-box boxes go back to what
-        /// the current object type allows.
+        /// When this box is unchecked, the 180-degree, joint bounding-box and incomplete slap boxes
+        /// go back to what the current object type allows.
         /// </summary>
         private void FastProcessWithSegmentCheckBox_CheckedChanged(object sender, EventArgs e)
         {
@@ -984,11 +984,13 @@ namespace EltaRix
             {
                 Check180RotationCheckBox.Enabled = false;
                 cbGetJointFingerBoundingBox.Enabled = false;
+                IncompleteSlapDataGenerationCheckBox.Enabled = false;
             }
             else
             {
                 Check180RotationCheckBox.Enabled = ObjAllows180DegRotationCheck;
                 cbGetJointFingerBoundingBox.Enabled = ObjAllowsJointFingerBoundingBoxCalculation;
+                IncompleteSlapDataGenerationCheckBox.Enabled = ObjAllowsIncompleteSlapDetection;
             }
         }
 
@@ -1063,6 +1065,7 @@ namespace EltaRix
                     float bbh = (float)(PalmPrintInterdigitalAreaBBB - PalmPrintInterdigitalAreaBBT) * zoomy;
                     Pen myPenBlue = new Pen(Color.Aquamarine, 3);
                     e.Graphics.DrawRectangle(myPenBlue, bbl, bbt, bbw, bbh);
+                    myPenBlue.Dispose();
                 }
 
                 if ((UpperPalmFingerPhalangesBBL > 0) && (UpperPalmFingerPhalangesBBR > 0) && (UpperPalmFingerPhalangesBBT > 0)
@@ -1074,6 +1077,7 @@ namespace EltaRix
                     float bbh = (float)(UpperPalmFingerPhalangesBBB - UpperPalmFingerPhalangesBBT) * zoomy;
                     Pen myPenBlue = new Pen(Color.Fuchsia, 3);
                     e.Graphics.DrawRectangle(myPenBlue, bbl, bbt, bbw, bbh);
+                    myPenBlue.Dispose();
                 }
 
                 // The box arrays and FingerColorForLegenda hold 4 entries, so
@@ -1108,6 +1112,7 @@ namespace EltaRix
                         if (pBBL[i] > 0 && pBBT[i] > 0 && pBBR[i] > 0 && pBBB[i] > 0)
                             e.Graphics.DrawRectangle(myPenGreen, l2l, t2l, w2l, h2l);
                     }
+                    myPenGreen.Dispose();
                 }
             }
         }
