@@ -62,9 +62,16 @@ namespace LORVAZA_GettingStarted_CS_Example
 
                     // The copy into FramePtr above must happen before Save, or the file would hold
                     // whatever bytes the unmanaged block started with.
-                    image.Save(FileName, System.Drawing.Imaging.ImageFormat.Bmp);
-
-                    Marshal.FreeHGlobal(FramePtr);
+                    try
+                    {
+                        image.Save(FileName, System.Drawing.Imaging.ImageFormat.Bmp);
+                    }
+                    finally
+                    {
+                        // The bitmap is released before the memory it wraps, even when Save throws.
+                        image.Dispose();
+                        Marshal.FreeHGlobal(FramePtr);
+                    }
                 }
             }
         }

@@ -47,8 +47,8 @@ namespace LORVAZA_GettingStarted_CS_Example
 
                 Console.WriteLine("Starting Acquisition for object");
 
-                // The delegate is created inline and passed to unmanaged code. It stays reachable
-                // only through this call expression during the wait loop.
+                // The delegate is created inline; JALBELIX_StartAcquisition keeps it in a static
+                // field, so it stays reachable during the wait loop.
                 ErrorCode = JALBELIX.JALBELIX_LibraryFunctions.JALBELIX_ScanningRoutines.JALBELIX_StartAcquisition(ObjectName, 1,
                                                             new JALBELIX_AcquisitionEventsManagerCallback(CaptureUtils.AcquisitionCallback),
                                                             IntPtr.Zero,

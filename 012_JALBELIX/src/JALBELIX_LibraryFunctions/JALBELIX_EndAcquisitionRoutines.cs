@@ -47,12 +47,19 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 // allocation.
                 IntPtr imgPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal((sizeX * sizeY));
                 if (imgPtr == IntPtr.Zero) { throw new Exception("Not enough memory to alloc imgPtr"); }
-                System.Runtime.InteropServices.Marshal.Copy(img, 0, imgPtr, (sizeX * sizeY));
+                int Ret;
+                try
+                {
+                    System.Runtime.InteropServices.Marshal.Copy(img, 0, imgPtr, (sizeX * sizeY));
 
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_SoftwareFakeFingerDetection(imgPtr, sizeX, sizeY, out FFD);
-                // Freed only once the driver has returned, because it reads the image from this
-                // buffer during the call.
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(imgPtr);
+                    Ret = JALBELIX_DLL_WRAPPER.LORVAZA_SoftwareFakeFingerDetection(imgPtr, sizeX, sizeY, out FFD);
+                }
+                finally
+                {
+                    // Freed only once the driver has returned, because it reads the image from this
+                    // buffer during the call; freed too when a short array or the call throws.
+                    System.Runtime.InteropServices.Marshal.FreeHGlobal(imgPtr);
+                }
                 if (FFD != 0) { FfdFlag = true; }
                 return Ret;
             }

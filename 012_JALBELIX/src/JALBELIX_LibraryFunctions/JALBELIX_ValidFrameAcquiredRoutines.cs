@@ -164,7 +164,16 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 if (ImgPtr == IntPtr.Zero) { throw new Exception("Cannot alloc space for FramePtr"); }
                 System.Runtime.InteropServices.Marshal.Copy(BackgroundImage, 0, ImgPtr, BackgroundImage.Length);
 
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_UpdateBackgroundImage(ImgPtr, out Diagnostic);
+                int Ret;
+                try
+                {
+                    Ret = JALBELIX_DLL_WRAPPER.LORVAZA_UpdateBackgroundImage(ImgPtr, out Diagnostic);
+                }
+                finally
+                {
+                    // Freed in finally so the buffer is released even when the driver call throws.
+                    System.Runtime.InteropServices.Marshal.FreeHGlobal(ImgPtr);
+                }
                 return Ret;
             }
 
