@@ -98,6 +98,7 @@ namespace TestGBFIR_GUI_CS
                     if (img.PixelFormat != System.Drawing.Imaging.PixelFormat.Format8bppIndexed)
                     {
                         this.ShowException("OpenImageFileButton_Click", "ERROR IN LOADING IMAGE, INCORRECT PIXEL FORMAT");
+                        img.Dispose();
                         return;
                     }
 
@@ -146,6 +147,7 @@ namespace TestGBFIR_GUI_CS
                     else
                     {
                         this.ShowException("OpenImageFileButton_Click", "ERROR IN LOADING IMAGE, RAW FORMAT NOT SUPPORTED");
+                        img.Dispose();
                         return;
                     }
 
@@ -179,6 +181,7 @@ namespace TestGBFIR_GUI_CS
                     {
                         this.ShowError("GBFIR_CreateFIR", retVal);
                         Marshal.FreeHGlobal(garr_Image);
+                        img.Dispose();
                         return;
                     }
                     this.MessagesListBox.Items.Add("FIR created succesfully");
@@ -226,10 +229,12 @@ namespace TestGBFIR_GUI_CS
                                             // Impression type N/A for 19794-4, ANSI/INCITS 381
                                             0		// 0: not applicable, 1-14 impression type
                                             );
+                    img.Dispose();
                     if (retVal != 0)
                     {
                         this.ShowError("GBFIR_AddImageToFIR", retVal);
                         Marshal.FreeHGlobal(garr_Image);
+                        GBFIR_NET_WRAPPER.GBFIR_DllWrapper.GBFIR_FreeFIR();
                         return;
                     }
                     this.MessagesListBox.Items.Add("image added to FIR succesfully");
@@ -250,6 +255,7 @@ namespace TestGBFIR_GUI_CS
                     {
                         this.ShowError("GBFIR_WriteFIRToBuffer", retVal);
                         Marshal.FreeHGlobal(garr_Image);
+                        GBFIR_NET_WRAPPER.GBFIR_DllWrapper.GBFIR_FreeFIR();
                         return;
                     }
                     this.MessagesListBox.Items.Add("FIR written to buffer succesfully");
@@ -270,6 +276,7 @@ namespace TestGBFIR_GUI_CS
                     // The record bytes sit in the buffer allocated here, so they are still
                     // readable after GBFIR_FreeFIR.
                     Marshal.Copy(garr_Image, arr_Image, 0, fir_length);
+                    Marshal.FreeHGlobal(garr_Image);
                     System.IO.File.WriteAllBytes(firPath, arr_Image);  // Requires System.IO
                     this.MessagesListBox.Items.Add("FIR saved in " + firPath);
                 }
@@ -362,10 +369,12 @@ namespace TestGBFIR_GUI_CS
                                 out pixelDepth,
                                 out imageCompressionAlgorithm
                     );
+                    Marshal.FreeHGlobal(ptRecordHeaderFormatIdentifier);
                     if (retVal != 0)
                     {
                         this.ShowError("GBFIR_GetFIRHeaderFields", retVal);
                         Marshal.FreeHGlobal(garr_FIR);
+                        GBFIR_NET_WRAPPER.GBFIR_DllWrapper.GBFIR_FreeFIR();
                         return;
                     }
                     this.MessagesListBox.Items.Add("FIR fields got succesfully");
@@ -405,6 +414,7 @@ namespace TestGBFIR_GUI_CS
 		                if (retVal!=0)
 		                {
 			                this.ShowError("GBFIR_GetFingerRecordHeaderFields", retVal);
+			                GBFIR_NET_WRAPPER.GBFIR_DllWrapper.GBFIR_FreeFIR();
 			                return;
 		                }
 
@@ -419,6 +429,7 @@ namespace TestGBFIR_GUI_CS
 		                if (retVal!=0)
 		                {
                             this.ShowError("GBFIR_GetFingerImageSize", retVal);
+			                GBFIR_NET_WRAPPER.GBFIR_DllWrapper.GBFIR_FreeFIR();
 			                return;
 		                }
                         // The size must be fetched first: GBFIR_GetFingerImage writes into this
@@ -429,6 +440,7 @@ namespace TestGBFIR_GUI_CS
 		                {
 			                this.ShowError("GBFIR_GetFingerImage", retVal);
 			                Marshal.FreeHGlobal(img);
+			                GBFIR_NET_WRAPPER.GBFIR_DllWrapper.GBFIR_FreeFIR();
 			                return;
                         }
                         this.MessagesListBox.Items.Add("    Image Width = " + image_width);
@@ -469,6 +481,7 @@ namespace TestGBFIR_GUI_CS
                             bmp.Palette = cp;
                             imagePath += ".bmp";
                             bmp.Save(imagePath, System.Drawing.Imaging.ImageFormat.Bmp);
+                            bmp.Dispose();
                             this.MessagesListBox.Items.Add("    Image file saved: " + imagePath);
                         }
                         else

@@ -350,15 +350,18 @@ namespace GbAnEngineExample_Console_Cs
                         // item fails the whole read.
                         if (strTmpArray.Length < 2)
                         {
-				            GbAnEngineExample_Console_Cs.ShowError(ret, "GB_AN_ENGINE_EXAMPLE_Record2: subfieldsList[i] GetValuesFromItems strArray.Length < 2 PLR");
+				            GbAnEngineExample_Console_Cs.ShowError(NW_AN2K_ERRORS.NW_AN2K_DLL_BAD_PARAMETER, "GB_AN_ENGINE_EXAMPLE_Record2: subfieldsList[i] GetValuesFromItems strArray.Length < 2 PLR");
 				            return NW_AN2K_ERRORS.NW_AN2K_DLL_BAD_PARAMETER;
                         }
 
                         polRecArray[i] = new GB_AN_ENGINE_EXAMPLE_PoliceRecordStruct();
                         polRecArray[i].dor = new An2k2011_Date();
-			            // The result of this Parse is not checked, so a bad police date does not
-			            // stop the read, unlike birth and court dates.
-			            polRecArray[i].dor.Parse(strTmpArray[0]);
+			            ret = polRecArray[i].dor.Parse(strTmpArray[0]);
+			            if (ret != NW_AN2K_ERRORS.NW_AN2K_DLL_NO_ERROR)
+                        {
+				            GbAnEngineExample_Console_Cs.ShowError(ret, "GB_AN_ENGINE_EXAMPLE_Record2: dor.Parse for PLR");
+				            return ret;
+                        }
 			            polRecArray[i].rsr = strTmpArray[1];
                     }
                 }

@@ -126,7 +126,9 @@ namespace BrilaTec
                             System.Runtime.InteropServices.Marshal.Copy(rgbValues, 0, ptr, (bitmap.Height * newWidth));
                             bitmap.UnlockBits(bitmapData);
 
-                            bitmap = LoadBmpFromByteArray(rgbValues, newWidth, bitmap.Height);
+                            Bitmap compacted = LoadBmpFromByteArray(rgbValues, newWidth, bitmap.Height);
+                            bitmap.Dispose();
+                            bitmap = compacted;
                         }
                         else {
                             bitmap.UnlockBits(bitmapData);
@@ -146,6 +148,7 @@ namespace BrilaTec
                         return bitmap;
                     }//end_if
 
+                    bitmap.Dispose();
                     return null;
                 }//end_if !=""
                 return null;
@@ -242,7 +245,12 @@ namespace BrilaTec
             this.pbImageToShow.Location = pbLocation;
             this.pbImageToShow.Size = pbSize;
 
+            Image previous = this.pbImageToShow.Image;
             this.pbImageToShow.Image = x;
+            if ((previous != null))
+            {
+                previous.Dispose();
+            }
             this.pbImageToShow.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
         }//end-SetupImagePbFromBitmap
 
@@ -424,7 +432,13 @@ namespace BrilaTec
 
         private void openImageForCompressToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            OpenImageFile();
+            try {
+                OpenImageFile();
+            } catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("openImageForCompressToolStripMenuItem_Click: Exception " + ex.Message);
+                this.lbLog.Items.Add("openImageForCompressToolStripMenuItem_Click: Exception " + ex.Message);
+            }
         }
 
         private void saveUncompressedImageToolStripMenuItem_Click(object sender, EventArgs e)
