@@ -279,7 +279,12 @@ namespace BrilaTec
                 }//end_if
             } else {
                 //no image cleaning
+                Image previous = this.pbImageToShow.Image;
                 this.pbImageToShow.Image = null;
+                if ((previous != null))
+                {
+                    previous.Dispose();
+                }
             }
         }//end_OpenImageFile
 
