@@ -41,8 +41,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 }
                 if (BmpArray == null)
                 {
-                    Exception e = new Exception("Cannot load Image File for roll");
-                    throw e;
+                    throw new Exception("Cannot load Image File for roll");
                 }
 
                 Console.WriteLine("Image Loaded...\nCalculating NIST Quality...");
@@ -50,12 +49,12 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 IQA_AddData.Frame = BmpArray;
                 IQA_AddData.Width = tmpWidth;
                 IQA_AddData.Height = tmpHeight;
-                NW_GBNFIQ_ImageQuality_Info GBNFIQ_METOD;
+                NW_GBNFIQ_ImageQuality_Info GBNFIQ_Method;
                 NW_GBNFIQ_ImageQuality_Info_OutputData OutputGBNFIQ;
                 try
                 {
-                    GBNFIQ_METOD = new NW_GBNFIQ_ImageQuality_Info(IQA_AddData);
-                    OutputGBNFIQ = GBNFIQ_METOD.NW_GBNFIQ_GetImageQuality();
+                    GBNFIQ_Method = new NW_GBNFIQ_ImageQuality_Info(IQA_AddData);
+                    OutputGBNFIQ = GBNFIQ_Method.NW_GBNFIQ_GetImageQuality();
                 }
                 catch (Exception e)
                 {

@@ -39,8 +39,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 if (Image == null)
                 {
                   
-                    Exception ex = new Exception("Cannot load Image File for left slap");
-                    throw ex;
+                    throw new Exception("Cannot load Image File for left slap");
                 }
                 Console.WriteLine("Image Loaded...\nCalculating segmentation...");
 
@@ -147,7 +146,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
                     string DiagSegmString = "";
 
-                    if ((ulong)ProcessImageOutput.Segment_List[j].PatternValidity < SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH)
+                    if (ProcessImageOutput.Segment_List[j].PatternValidity < SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH)
                     {
                         DiagSegmString = "WARNING: ";
                     }
@@ -156,14 +155,14 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
                     Console.WriteLine(DiagSegmString);
 
-                    if ((ulong)ProcessImageOutput.Segment_List[j].PatternValidity < SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH)
+                    if (ProcessImageOutput.Segment_List[j].PatternValidity < SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH)
                     {
                         Console.WriteLine("Should be >= " + SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH);
                     }
 
                     DiagSegmString = "";
 
-                    if ((ulong)ProcessImageOutput.Segment_List[j].PatternCompletness < SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH)
+                    if (ProcessImageOutput.Segment_List[j].PatternCompletness < SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH)
                     {
                         DiagSegmString = "WARNING: ";
                     }
@@ -172,7 +171,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
                     Console.WriteLine(DiagSegmString);
 
-                    if ((ulong)ProcessImageOutput.Segment_List[j].PatternCompletness < SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH)
+                    if (ProcessImageOutput.Segment_List[j].PatternCompletness < SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH)
                     {
                         Console.WriteLine("Should be >= " + SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH);
                     }
@@ -267,7 +266,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 Console.WriteLine("Compressing image in WSQ format...");
                 NW_WSQPACK_Compress WSQCompression = new NW_WSQPACK_Compress(Image,SizeX,SizeY);
 
-                WSQCompression.BitPerPixel = 8;
+                WSQCompression.BitPerPixel = NW_WSQPACK_PIXEL_DEPTH_DEFINITIONS.NW_WSQPACK_8_BITS_PER_PIXEL;
                 WSQCompression.CompressionRate = NW_WSQPACK_RATE_DEFINITIONS.NW_WSQPACK_RECOMMENDED;
                 WSQCompression.ImageResolution = 500;
                 WSQCompression.WSQComment = "Finger Slap # " + NW_AN2K_FINGER_POSITIONS.NW_ETFS_14_FGP_LEFT_4_FING;
@@ -351,8 +350,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
                 if (Image == null)
                 {
-                    Exception ex = new Exception("Cannot load Image File for slap");
-                    throw ex;
+                    throw new Exception("Cannot load Image File for slap");
                 }
                 Console.WriteLine("Image Loaded...\nCalculating segmentation...");
 
@@ -486,7 +484,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
                     string DiagSegmString = "";
 
-                    if ((ulong)ProcessImageOutput.Segment_List[j].PatternValidity < SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH)
+                    if (ProcessImageOutput.Segment_List[j].PatternValidity < SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH)
                     {
                         DiagSegmString = "WARNING: ";
                     }
@@ -495,14 +493,14 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
                     Console.WriteLine(DiagSegmString);
 
-                    if ((ulong)ProcessImageOutput.Segment_List[j].PatternValidity < SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH)
+                    if (ProcessImageOutput.Segment_List[j].PatternValidity < SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH)
                     {
                         Console.WriteLine("Should be >= " + SegmentationRecommendedThresholds.GB_PATTERN_VALIDITY_MIN_THRESH);
                     }
 
                     DiagSegmString = "";
 
-                    if ((ulong)ProcessImageOutput.Segment_List[j].PatternCompletness < SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH)
+                    if (ProcessImageOutput.Segment_List[j].PatternCompletness < SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH)
                     {
                         DiagSegmString = "WARNING: ";
                     }
@@ -511,7 +509,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
 
                     Console.WriteLine(DiagSegmString);
 
-                    if ((ulong)ProcessImageOutput.Segment_List[j].PatternCompletness < SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH)
+                    if (ProcessImageOutput.Segment_List[j].PatternCompletness < SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH)
                     {
                         Console.WriteLine("Should be >= " + SegmentationRecommendedThresholds.GB_PATTERN_COMPLETENESS_MIN_THRESH);
                     }
@@ -603,7 +601,7 @@ namespace EFTSRecGen_ImgProcTool_Cs
                 Console.WriteLine("Compressing image in WSQ format...");
                 NW_WSQPACK_Compress WSQCompression = new NW_WSQPACK_Compress(Image, SizeX, SizeY);
 
-                WSQCompression.BitPerPixel = 8;
+                WSQCompression.BitPerPixel = NW_WSQPACK_PIXEL_DEPTH_DEFINITIONS.NW_WSQPACK_8_BITS_PER_PIXEL;
                 WSQCompression.CompressionRate = NW_WSQPACK_RATE_DEFINITIONS.NW_WSQPACK_RECOMMENDED;
                 WSQCompression.ImageResolution = 500;
                 WSQCompression.WSQComment = "Finger Slap # " + WSQImageName;
