@@ -125,7 +125,7 @@ namespace TestGBFIR_GUI_CS
                         img.UnlockBits(bitmapData);
                         // 0 marks uncompressed pixels; the reader uses the same codes (0 raw, 3
                         // .jpg, 5 .png).
-                        imageType=(byte)0;
+                        imageType=GBFIR_CompressionAlgorithms.GBFIR_CA_UNCOMPRESSED_NO_BIT_PACKING;
                     }
                     else if (fileExtension == ".jpg" || fileExtension == ".png")
                     {
@@ -137,11 +137,11 @@ namespace TestGBFIR_GUI_CS
                         Marshal.Copy(arr_Image, 0, garr_Image, arr_Image.Length);
                         if (fileExtension == ".jpg")
                         {
-                            imageType=(byte)3;
+                            imageType=GBFIR_CompressionAlgorithms.GBFIR_CA_COMPRESSED_JPEG;
                         }
                         else
                         {
-                            imageType = (byte)5;
+                            imageType = GBFIR_CompressionAlgorithms.GBFIR_CA_PNG;
                         }
                     }
                     else
@@ -155,24 +155,23 @@ namespace TestGBFIR_GUI_CS
                     // CREATE FIR DATA STRUCTURE
                     // --------------------------------
                     // 1: ISO/IEC 19794-4, 2: ANSI/INCITS 381
-                    int storageOption = (this.StorageOptionsComboBox.SelectedIndex == 0) ? 1 : 2;
-                    // Arguments are positional. NumberOfFingers is 1 to match the single
-                    // GBFIR_AddImageToFIR call below.
+                    int storageOption = (this.StorageOptionsComboBox.SelectedIndex == 0) ? GBFIR_Formats.GBFIR_FORMAT_ISO : GBFIR_Formats.GBFIR_FORMAT_ANSI;
+                    // Arguments are positional.
                     int retVal = GBFIR_NET_WRAPPER.GBFIR_DllWrapper.GBFIR_CreateFIR(storageOption, 
                                     31,
                                     IntPtr.Zero,  // null pointer, creation of CBEFF header is optional
-                                    0,            // if CBEFF header is not being added, CBEFFBuffLen becomes 0
-                                    1, 			  //NumberOfFingers
+                                    0,            //CaptureDeviceID
+                                    GBFIR_ScaleUnits.GBFIR_SU_PIXEL_PER_INCH, //ScaleUnits
                                     // Comment on (2) ScanResolution
                                     // ISO/IEC 19794-4 scan resolution is measured in pixels per centimeter, 
                                     // and represents the resolution at which the image was captured from the scanner. 
                                     // This field cannot be used to indicate the desired resolution of a reproduction of the image.
                                     // ANSI/INCITS 381 resolution(commonly known as resolution) is the scan resolution and is 
                                     // expressed in pixels per centimeter.
-                                    500, //Pixelsize1, 		
-                                    500, //Pixelsize2, 		
-                                    500, //IRHoriz, 
-                                    500, //IRVert,
+                                    500, //ScanResolutionH, 		
+                                    500, //ScanResolutionV, 		
+                                    500, //ImageResolutionH, 
+                                    500, //ImageResolutionV,
                                     8, 			   //PixelDepth
                                     imageType);	   //ImageType
                     // Each early return after the allocation frees the unmanaged image buffer
@@ -193,8 +192,8 @@ namespace TestGBFIR_GUI_CS
                                             arr_Image.Length, 
                                             img.Width,
                                             img.Height,
-                                            (Byte)1,
-                                            (Byte)1, //CountView, 
+                                            1, //CountView, 
+                                            1, //ViewNumber, 
                                             100, 		 //ImageQuality
                                             // COMMENTS ON finPosition:
                                             // ISO/IEC 19794-4: The highly recommended values to use for a finger number are as specified in NIST SML ELFT-EFS. 
@@ -225,7 +224,7 @@ namespace TestGBFIR_GUI_CS
                                             // Values 25 through 29 are reserved for palm support. 
                                             // Other values are undefined and values higher than 29 are considered reserved for this revision of the specification.
                                             // Default is 0
-                                            0, 	
+                                            GBFIR_FingerPositions.GBFIR_FP_UNKNOWN, 	
                                             // Impression type N/A for 19794-4, ANSI/INCITS 381
                                             0		// 0: not applicable, 1-14 impression type
                                             );
@@ -316,11 +315,11 @@ namespace TestGBFIR_GUI_CS
                     // the file contents, and the test is case-sensitive.
                     if (fileExtension == ".fir-iso")
                     {
-                            firStandard = 1;
+                            firStandard = GBFIR_Formats.GBFIR_FORMAT_ISO;
                     }
                     else if (fileExtension == ".fir-ansi")
                     {
-                            firStandard = 2;
+                            firStandard = GBFIR_Formats.GBFIR_FORMAT_ANSI;
                     }
                     else {
                             // Rejected before any unmanaged memory is allocated, so nothing needs
@@ -352,14 +351,14 @@ namespace TestGBFIR_GUI_CS
                     // ---------------------------------------
                     // FIR HEADER
                     // ---------------------------------------
-                    IntPtr ptRecordHeaderFormatIdentifier = Marshal.AllocHGlobal(4);
+                    IntPtr ptCBEFFProductId = Marshal.AllocHGlobal(GBFIR_Constants.CBEFF_PRODUCT_ID_LEN);
                     // Header values are read once and apply to every finger record;
                     // imageCompressionAlgorithm decides how each finger image is saved.
                     UInt16 imageAcquisitionLevel, captureDeviceID, scanResolutionH, scanResolutionV, imageResolutionH, imageResolutionV;
                     Byte scaleUnits,pixelDepth,imageCompressionAlgorithm;
                     retVal = GBFIR_NET_WRAPPER.GBFIR_DllWrapper.GBFIR_GetFIRHeaderFields(
                                 out imageAcquisitionLevel,
-                                ptRecordHeaderFormatIdentifier,
+                                ptCBEFFProductId,
                                 out captureDeviceID,
                                 out scaleUnits,
                                 out scanResolutionH,
@@ -369,7 +368,7 @@ namespace TestGBFIR_GUI_CS
                                 out pixelDepth,
                                 out imageCompressionAlgorithm
                     );
-                    Marshal.FreeHGlobal(ptRecordHeaderFormatIdentifier);
+                    Marshal.FreeHGlobal(ptCBEFFProductId);
                     if (retVal != 0)
                     {
                         this.ShowError("GBFIR_GetFIRHeaderFields", retVal);
@@ -449,7 +448,7 @@ namespace TestGBFIR_GUI_CS
                         string imagePath;
                         // Code 0 means raw pixels, matching the imageType written for BMP input;
                         // the header value applies to every finger.
-                        if (imageCompressionAlgorithm == 0)
+                        if (imageCompressionAlgorithm == GBFIR_CompressionAlgorithms.GBFIR_CA_UNCOMPRESSED_NO_BIT_PACKING)
                             // RAW FORMAT: image bytes belong to 8-bit grayscale image format
                         {
                             // CONVERT RAW FORMAT TO BITMAP TO EASILY MANAGE
@@ -491,19 +490,19 @@ namespace TestGBFIR_GUI_CS
                             imagePath = Path.GetDirectoryName(OFD.FileName) + @"/" + Path.GetFileNameWithoutExtension(OFD.FileName) + "_" + i;
                             // Codes 2 to 5 get a matching extension; any other code leaves the
                             // path without one, e.g. rec_0.
-                            if (imageCompressionAlgorithm == 3)
+                            if (imageCompressionAlgorithm == GBFIR_CompressionAlgorithms.GBFIR_CA_COMPRESSED_JPEG)
                             {
                                 imagePath += ".jpg";
                             }
-                            else if (imageCompressionAlgorithm == 5)
+                            else if (imageCompressionAlgorithm == GBFIR_CompressionAlgorithms.GBFIR_CA_PNG)
                             {
                                 imagePath += ".png";
                             }
-                            else if (imageCompressionAlgorithm == 2)
+                            else if (imageCompressionAlgorithm == GBFIR_CompressionAlgorithms.GBFIR_CA_COMPRESSED_WSQ)
                             {
                                 imagePath += ".wsq";
                             }
-                            else if (imageCompressionAlgorithm == 4)
+                            else if (imageCompressionAlgorithm == GBFIR_CompressionAlgorithms.GBFIR_CA_COMPRESSED_JPEG2000)
                             {
                                 imagePath += ".j2k";
                             }
