@@ -53,9 +53,9 @@ namespace JPEG_NET_WRAPPER
 
                 Output.Frame = new byte[_Bmp.Width*_Bmp.Height];
 
-                Rectangle r1 = new Rectangle(0, 0, _Bmp.Width, _Bmp.Height);
+                Rectangle rect = new Rectangle(0, 0, _Bmp.Width, _Bmp.Height);
 
-                BitmapData bmpdata = _Bmp.LockBits(r1, ImageLockMode.ReadWrite, _Bmp.PixelFormat);
+                BitmapData bmpdata = _Bmp.LockBits(rect, ImageLockMode.ReadWrite, _Bmp.PixelFormat);
 
                 IntPtr ptr = bmpdata.Scan0;
 

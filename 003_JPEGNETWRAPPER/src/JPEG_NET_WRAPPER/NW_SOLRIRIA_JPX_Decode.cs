@@ -78,17 +78,17 @@ namespace JPEG_NET_WRAPPER
 
                 // The pointer is read before the slot is freed; the buffer it points to stays
                 // native until SOLRIRIA_Free is called below.
-                IntPtr ptr1 = Marshal.ReadIntPtr(ptrRawImage);
+                IntPtr ptrDecodedImage = Marshal.ReadIntPtr(ptrRawImage);
                 Marshal.FreeHGlobal(ptrRawImage);
 
-                Marshal.Copy(ptr1, DecoderInfo.RawImage, 0, DecoderInfo.RawImage.Length);
+                Marshal.Copy(ptrDecodedImage, DecoderInfo.RawImage, 0, DecoderInfo.RawImage.Length);
 
                 DecoderInfo.ImageWidth = (int)w;
                 DecoderInfo.ImageHeight = (int)h;
                 DecoderInfo.BitsPerPixel = bpp;
 
 
-                Jpeg_Net_Wrapper_Utilities.Jpegdll_NetWrapper.SOLRIRIA_Free(ptr1);
+                Jpeg_Net_Wrapper_Utilities.Jpegdll_NetWrapper.SOLRIRIA_Free(ptrDecodedImage);
 
                 return DecoderInfo;
                 

@@ -41,7 +41,7 @@ namespace JPEG_NET_WRAPPER
         {
             get
             {
-                byte[] EncryptBuffer;
+                byte[] EncodedBuffer;
 
                 if (Original == null)
                     throw new Exception("Cannot Encode: Class not initialized");
@@ -59,18 +59,18 @@ namespace JPEG_NET_WRAPPER
 
                 int iRes;
 
-                IntPtr ptr;
+                IntPtr ptrImgBuffer;
 
                 // A single pointer-sized slot into which the native encoder writes the address of
                 // the buffer it allocates.
-                ptr = Marshal.AllocHGlobal(IntPtr.Size);
+                ptrImgBuffer = Marshal.AllocHGlobal(IntPtr.Size);
 
                 // Any value other than JPEG 2000 selects JPG; the setter allows only the two
                 // defined values.
                 if (CompressionAlgorithm == NW_SOLRIRIA_ALGORITHMS_DEFINITIONS.NW_SOLRIRIA_COMP_ALG_JPEG2000)
-                    iRes = Jpeg_Net_Wrapper_Utilities.Jpegdll_NetWrapper.SOLRIRIA_JP2_Encode(ptr, out iBuffLen, ptrRawImage, ImageW, ImageH, BitPerPixel, CompressionRate);
+                    iRes = Jpeg_Net_Wrapper_Utilities.Jpegdll_NetWrapper.SOLRIRIA_JP2_Encode(ptrImgBuffer, out iBuffLen, ptrRawImage, ImageW, ImageH, BitPerPixel, CompressionRate);
                 else
-                    iRes = Jpeg_Net_Wrapper_Utilities.Jpegdll_NetWrapper.SOLRIRIA_JPG_Encode(ptr, out iBuffLen, ptrRawImage, ImageW, ImageH, BitPerPixel, DPI, CompressionQuality);
+                    iRes = Jpeg_Net_Wrapper_Utilities.Jpegdll_NetWrapper.SOLRIRIA_JPG_Encode(ptrImgBuffer, out iBuffLen, ptrRawImage, ImageW, ImageH, BitPerPixel, DPI, CompressionQuality);
 
                 // The raw copy is freed whether encoding succeeded or not; the slot is released on
                 // both paths below.
@@ -78,23 +78,23 @@ namespace JPEG_NET_WRAPPER
 
                 if (iRes != NW_SOLRIRIA_ERRORS.NW_SOLRIRIA_OK)
                 {
-                    Marshal.FreeHGlobal(ptr);
+                    Marshal.FreeHGlobal(ptrImgBuffer);
                     throw new Exception("Cannot Encode: Low level encoder returned " + iRes);
                 }
 
                 // Reads the native output pointer before freeing the slot that holds it; reversing
                 // this order would read freed memory.
-                IntPtr ptr1 = Marshal.ReadIntPtr(ptr);
-                Marshal.FreeHGlobal(ptr);
-                EncryptBuffer = new byte[iBuffLen];
+                IntPtr ptrEncodedImage = Marshal.ReadIntPtr(ptrImgBuffer);
+                Marshal.FreeHGlobal(ptrImgBuffer);
+                EncodedBuffer = new byte[iBuffLen];
 
                 // Casting to int assumes the encoded length is below 2 GB.
-                Marshal.Copy(ptr1, EncryptBuffer, 0, (int)iBuffLen);
+                Marshal.Copy(ptrEncodedImage, EncodedBuffer, 0, (int)iBuffLen);
 
                 // Must be freed by the library that allocated it, not with FreeHGlobal.
-                Jpeg_Net_Wrapper_Utilities.Jpegdll_NetWrapper.SOLRIRIA_Free(ptr1);
+                Jpeg_Net_Wrapper_Utilities.Jpegdll_NetWrapper.SOLRIRIA_Free(ptrEncodedImage);
 
-                return EncryptBuffer;
+                return EncodedBuffer;
                 
             }
         }
