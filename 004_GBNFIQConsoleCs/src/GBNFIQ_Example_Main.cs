@@ -3,6 +3,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GBNFIQ_NET_WRAPPER;
+using Gbnfiq_Net_Wrapper_Utilities;
 using QUATEDOR;
 
 
@@ -24,11 +25,11 @@ namespace GBNFIQ_Console_Cs
         /// </summary>
         private static void ManageError(int ErrorCode, string FunctionName)
         {
-            if (ErrorCode == 1)
+            if (ErrorCode == GBNFIQ_Constants.GBNFIQ_EMPTY_IMG)
             {
                 Console.WriteLine("An error was detected in " + FunctionName + ": EMPTY IMAGE DETECTED");
             }
-            else if (ErrorCode == 2)
+            else if (ErrorCode == GBNFIQ_Constants.GBNFIQ_TOO_FEW_MINUTIAE)
             {
                 Console.WriteLine("An error was detected in " + FunctionName + ": TOO FEW MINUTIAE DETECTED");
             }
@@ -51,11 +52,11 @@ namespace GBNFIQ_Console_Cs
         /// </summary>
         private static void ManageErrorNfiq2(int ErrorCode, string FunctionName)
         {
-            if (ErrorCode == 1)
+            if (ErrorCode == Lanbevo_Net_ReturnCodes.ERROR_PARAMETER)
             {
                 Console.WriteLine("An error was detected in " + FunctionName + ": PARAMETER");
             }
-            else if (ErrorCode == 2)
+            else if (ErrorCode == Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION)
             {
                 Console.WriteLine("An exception was detected in " + FunctionName + ": " + Lanbevo_Net.ExceptionText);
             }
@@ -71,7 +72,7 @@ namespace GBNFIQ_Console_Cs
 
             // Allocates exactly bmpSX*bmpSY bytes (250000 for 500x500) of unmanaged memory; the
             // caller owns it and must release it with Marshal.FreeHGlobal.
-            IntPtr newFrame = Marshal.AllocHGlobal((int)(bmpSX * bmpSY));
+            IntPtr newFrame = Marshal.AllocHGlobal(bmpSX * bmpSY);
             // Copies at most the buffer size, so a longer file is truncated and a shorter one
             // leaves the remaining bytes uninitialized.
             Marshal.Copy(rawData, 0, newFrame, Math.Min(rawData.Length, bmpSX * bmpSY));
@@ -79,7 +80,7 @@ namespace GBNFIQ_Console_Cs
             return newFrame;
         }
 
-        private static byte[] GBNFIQ_NET_Example_Util_ByteArrayPtrFromRawFile(string rawFileName, int bmpSX, int bmpSY)
+        private static byte[] GBNFIQ_NET_Example_Util_ByteArrayFromRawFile(string rawFileName, int bmpSX, int bmpSY)
         {
             byte[] rawData = File.ReadAllBytes(rawFileName);
 
@@ -111,7 +112,7 @@ namespace GBNFIQ_Console_Cs
             // The file is read whole with no size check, so a file shorter or longer than 500*500
             // = 250000 bytes is passed on unchanged; the size arguments are not used by the
             // reader.
-            byte[] rawBuffer = GBNFIQ_NET_Example_Util_ByteArrayPtrFromRawFile(GBNFIQ_NET_ApplicationGlobals.SampleFileName,
+            byte[] rawBuffer = GBNFIQ_NET_Example_Util_ByteArrayFromRawFile(GBNFIQ_NET_ApplicationGlobals.SampleFileName,
                                                                                          GBNFIQ_NET_ApplicationGlobals.RawImageSizeX,
                                                                                          GBNFIQ_NET_ApplicationGlobals.RawImageSizeY);
 
