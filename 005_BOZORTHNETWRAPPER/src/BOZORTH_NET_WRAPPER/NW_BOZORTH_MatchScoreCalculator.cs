@@ -39,7 +39,7 @@ namespace BOZORTH_NET_WRAPPER
 			}
 			// The list is an array of pointers, one per minutia, each pointing to its own block.
 			Lfs_Net_Wrapper_Utilities.MINUTIAE probe = default(Lfs_Net_Wrapper_Utilities.MINUTIAE);
-			probe.list = System.Runtime.InteropServices.Marshal.AllocHGlobal(PrMin.Count * IntPtr.Size);
+			probe.list = Marshal.AllocHGlobal(PrMin.Count * IntPtr.Size);
 			if (probe.list == IntPtr.Zero) {
 				throw new Exception("NW_BOZORTH_MatchScoreCalculator NW_boz_direct_call: not enough memory");
 			}
@@ -52,7 +52,7 @@ namespace BOZORTH_NET_WRAPPER
 				m.type = PrMin[i].type;
 				m.x = PrMin[i].x;
 				m.y = PrMin[i].y;
-				IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(Marshal.SizeOf(m));
+				IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(m));
 				Marshal.StructureToPtr(m, ptr, false);
 				if (ptr == IntPtr.Zero) {
 					for (int j = 0; j < i; ++j) {
@@ -68,7 +68,7 @@ namespace BOZORTH_NET_WRAPPER
 			}
 			probe.num = PrMin.Count;
 			Lfs_Net_Wrapper_Utilities.MINUTIAE gallery = default(Lfs_Net_Wrapper_Utilities.MINUTIAE);
-			gallery.list = System.Runtime.InteropServices.Marshal.AllocHGlobal(GallMin.Count * IntPtr.Size);
+			gallery.list = Marshal.AllocHGlobal(GallMin.Count * IntPtr.Size);
 			if (gallery.list == IntPtr.Zero) {
 				throw new Exception("NW_BOZORTH_MatchScoreCalculator NW_boz_direct_call: not enough memory");
 			}
@@ -79,7 +79,7 @@ namespace BOZORTH_NET_WRAPPER
 				m.type = GallMin[i].type;
 				m.x = GallMin[i].x;
 				m.y = GallMin[i].y;
-				IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(Marshal.SizeOf(m));
+				IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(m));
 				if (ptr == IntPtr.Zero) {
 					for (int j = 0; j < i; ++j) {
 						IntPtr ptrFree = Marshal.ReadIntPtr(gallery.list, j * IntPtr.Size);
