@@ -236,8 +236,7 @@ namespace RENMEVIO
             {
                 // The cast to Byte keeps only the low 8 bits, so a SegQuality of 0xFFFFFFFF, the
                 // -1 N/A value, becomes 255.
-                NW_AN2K_ALT_QUAL NW_AQ = new NW_AN2K_ALT_QUAL(FingerID, (Byte)SegQuality, PelteLio.CalviNex_IBIA_Algorithms.GB_IBIA_IDENT, PelteLio.CalviNex_IBIA_Algorithms.GB_QUALITY_ALG_ID);
-                return NW_AQ;
+                return new NW_AN2K_ALT_QUAL(FingerID, (Byte)SegQuality, PelteLio.CalviNex_IBIA_Algorithms.GB_IBIA_IDENT, PelteLio.CalviNex_IBIA_Algorithms.GB_QUALITY_ALG_ID);
             }
         }
 
@@ -270,12 +269,10 @@ namespace RENMEVIO
             {
                 // The casts to short keep only the low 16 bits; every coordinate within the 5040
                 // limit fits.
-                NW_AN2K_FING_SEGMENT FS = new NW_AN2K_FING_SEGMENT(FingerID, (short)SegBoundingBoxL, 
+                return new NW_AN2K_FING_SEGMENT(FingerID, (short)SegBoundingBoxL, 
                                                                              (short)SegBoundingBoxR,
                                                                              (short)SegBoundingBoxT,
                                                                              (short)SegBoundingBoxB);
-
-                return FS;
             }
         }
 

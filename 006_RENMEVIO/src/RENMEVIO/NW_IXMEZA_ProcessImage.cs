@@ -147,8 +147,7 @@ namespace RENMEVIO
             // the parameterless constructor.
             if (null == Inp)
             {
-                Exception e = new Exception("NW_IXMEZA_ProcessImage consturctor exception: Inp parameter cannot be null");
-                throw e;
+                throw new Exception("NW_IXMEZA_ProcessImage consturctor exception: Inp parameter cannot be null");
             }
             // The reference is stored, not a copy. Later changes to the object, including the
             // option added by the fast-path getter, affect this instance.
@@ -170,8 +169,7 @@ namespace RENMEVIO
                 if (FinImg_Input == null) //In the case this method gets executed when FinImg_Input is not properly initialized, it shows an exception
                 {
                     IxmeZaNetLogger.LogString("OutputAfterProcess", "exception FinImg_Input null");
-                    Exception e = new Exception("OutputAfterProcess exception: Input parameters are set to null, try setting them again");
-                    throw e;
+                    throw new Exception("OutputAfterProcess exception: Input parameters are set to null, try setting them again");
                 }
                 IxmeZaNetLogger.LogString("OutputAfterProcess", "1");
                 // The size limit depends on the 1000 dpi option, 5040 pixels per side for print
@@ -180,21 +178,19 @@ namespace RENMEVIO
                 if ((FinImg_Input.SegmentationOption & NW_IXMEZA_SEGMENTATION_OPTIONS.NW_IXMEZA_1000DPI_PRINT_IMAGE_PROCESSING) != 0) //If the image is higher resolution (print image with 1000dpi)
                 {
                     //check if the input image size is not exceeding the maximum resolution for print images (5040x5040)
-                    if ((FinImg_Input.ImageSizeX > 5040) || (FinImg_Input.ImageSizeY > 5040))//If it is and it's higher resolution than allowed, it shows an exception
+                    if ((FinImg_Input.ImageSizeX > IXMEZA_Globals.MAX_INPUT_SIZE_X_1000) || (FinImg_Input.ImageSizeY > IXMEZA_Globals.MAX_INPUT_SIZE_Y_1000))//If it is and it's higher resolution than allowed, it shows an exception
                     {
                         IxmeZaNetLogger.LogString("OutputAfterProcess", "Input ImageSizeX or ImageSizeY overhead, 1000 dpi");
-                        Exception e = new Exception("OutputAfterProcess exception: Input ImageSizeX or ImageSizeY exceeds limits, try setting them again");
-                        throw e;
+                        throw new Exception("OutputAfterProcess exception: Input ImageSizeX or ImageSizeY exceeds limits, try setting them again");
                     }
                 }
                 else
                 {
                     //check if the input image size is not exceeding the maximum resolution for standard images (2520x2520)
-                    if ((FinImg_Input.ImageSizeX > 2520) || (FinImg_Input.ImageSizeY > 2520)) //If it is and it's higher resolution than allowed, it shows an exception
+                    if ((FinImg_Input.ImageSizeX > IXMEZA_Globals.MAX_INPUT_SIZE_X_500) || (FinImg_Input.ImageSizeY > IXMEZA_Globals.MAX_INPUT_SIZE_Y_500)) //If it is and it's higher resolution than allowed, it shows an exception
                     {
                         IxmeZaNetLogger.LogString("OutputAfterProcess", "Input ImageSizeX or ImageSizeY overhead, 500 dpi");
-                        Exception e = new Exception("OutputAfterProcess exception: Input ImageSizeX or ImageSizeY exceeds limits, try setting them again");
-                        throw e;
+                        throw new Exception("OutputAfterProcess exception: Input ImageSizeX or ImageSizeY exceeds limits, try setting them again");
                     }
                 
                 }
@@ -220,8 +216,7 @@ namespace RENMEVIO
                     if (InpImg == IntPtr.Zero) //If the allocation failed to allocate a buffer, it shows the exceptuion
                     {
                         IxmeZaNetLogger.LogString("OutputAfterProcess", "InpImg null, not enough memory");
-                        Exception e = new Exception("OutputAfterProcess exception: Not enough memory");
-                        throw e;
+                        throw new Exception("OutputAfterProcess exception: Not enough memory");
                     }
 
                 IxmeZaNetLogger.LogString("OutputAfterProcess", "3");
@@ -236,10 +231,9 @@ namespace RENMEVIO
                 {
                     IxmeZaNetLogger.LogString("OutputAfterProcess", "TempBuffer alloc");
                     // The same byte count is passed as the last argument of IXMEZA_ProcessImage.
-                    // If one changes, the other must change with it. A buffer set through
-                    // NW_IXMEZA_SetProcessImageTemporaryBuffer is assumed to be at least this
-                    // large.
-                    TempBuf = Marshal.AllocHGlobal(21708951);
+                    // A buffer set through NW_IXMEZA_SetProcessImageTemporaryBuffer is assumed
+                    // to be at least this large.
+                    TempBuf = Marshal.AllocHGlobal(GBTempBuffConstants.IXMEZA_MEMORY_BUFFER_SIZE);
                 }
                 else//Otherwise copy the customer's address for the buffer defined in a local pointer for use in low level code
                 {
@@ -257,8 +251,7 @@ namespace RENMEVIO
                         {
                             Marshal.FreeHGlobal(InpImg);
                         }
-                        Exception e = new Exception("OutputAfterProcess exception: TempBuffer, Not enough memory"); //And throw an exception
-                        throw e;
+                        throw new Exception("OutputAfterProcess exception: TempBuffer, Not enough memory"); //And throw an exception
                     }
                 IxmeZaNetLogger.LogString("OutputAfterProcess", "5");
                 // The array holds 4 descriptors, matching the 4 static segment buffer slots.
@@ -275,8 +268,7 @@ namespace RENMEVIO
                         Marshal.FreeHGlobal(TempBuf);
                     }
                     IxmeZaNetLogger.LogString("OutputAfterProcess", "SegmentImageList null, not enough memory");
-                    Exception e = new Exception("OutputAfterProcess exception: SegmentImageList, Not enough memory"); //And throw an exception
-                    throw e;                
+                    throw new Exception("OutputAfterProcess exception: SegmentImageList, Not enough memory"); //And throw an exception
                 }
 
                 IxmeZaNetLogger.LogString("OutputAfterProcess", "6");
@@ -313,7 +305,7 @@ namespace RENMEVIO
                             {
                                 if (ProcessImageBuffersForSegment[j] == IntPtr.Zero) //Free only the buffers that are allocated by this method, do not free ones defined by the customer
                                 {
-                                    Marshal.FreeHGlobal((IntPtr)SegmentImageList[j].SegmentImagePtr);
+                                    Marshal.FreeHGlobal(SegmentImageList[j].SegmentImagePtr);
                                 }
                             }
                             if (ProcessImageBufferForImage == IntPtr.Zero)
@@ -325,8 +317,7 @@ namespace RENMEVIO
                                 Marshal.FreeHGlobal(TempBuf);
                             }
 
-                            Exception e = new Exception("OutputAfterProcess exception: Not enough memory"); //And throw exception
-                            throw e;
+                            throw new Exception("OutputAfterProcess exception: Not enough memory"); //And throw exception
                         }
                     }
                 }
@@ -352,7 +343,7 @@ namespace RENMEVIO
                             {
                                 if (ProcessImageBuffersForSegment[i] == IntPtr.Zero)
                                 {
-                                    Marshal.FreeHGlobal((IntPtr)SegmentImageList[i].SegmentImagePtr);
+                                    Marshal.FreeHGlobal(SegmentImageList[i].SegmentImagePtr);
                                 }
                             }
                         }
@@ -365,8 +356,7 @@ namespace RENMEVIO
                         {
                             Marshal.FreeHGlobal(TempBuf);
                         }
-                        Exception e = new Exception("OutputAfterProcess exception: Not enough memory"); //And throw an exception
-                        throw e;
+                        throw new Exception("OutputAfterProcess exception: Not enough memory"); //And throw an exception
                     }
                     //Fill the allocated buffer with the managed info buffer
                     for (Int32 index = 0; index < (Int32)ExternalInfoCount; ++index)
@@ -397,7 +387,7 @@ namespace RENMEVIO
                     ExternalInfoList,
                     ExternalInfoCount,
                     TempBuf,
-                    21708951u);
+                    GBTempBuffConstants.IXMEZA_MEMORY_BUFFER_SIZE);
                 IxmeZaNetLogger.LogString("OutputAfterProcess", "9");
                 // On a native error every buffer this getter allocated is released before
                 // throwing. Caller-owned buffers are left untouched.
@@ -410,7 +400,7 @@ namespace RENMEVIO
                         {
                             if (ProcessImageBuffersForSegment[i] == IntPtr.Zero)
                             {
-                                Marshal.FreeHGlobal((IntPtr)SegmentImageList[i].SegmentImagePtr);
+                                Marshal.FreeHGlobal(SegmentImageList[i].SegmentImagePtr);
                             }
                         }
                     }
@@ -423,8 +413,7 @@ namespace RENMEVIO
                         Marshal.FreeHGlobal(TempBuf);
                     }
 
-                    Exception e = new Exception("OutputAfterProcess exception: Low level IXMEZA_ProcessImage() function returned " + ProcessingResult); //And throw an exception
-                    throw e;
+                    throw new Exception("OutputAfterProcess exception: Low level IXMEZA_ProcessImage() function returned " + ProcessingResult); //And throw an exception
                 }
                 IxmeZaNetLogger.LogString("OutputAfterProcess", "10");
                 NW_IXMEZA_OutputData ObjToReturn = new NW_IXMEZA_OutputData();
@@ -445,7 +434,7 @@ namespace RENMEVIO
                             {
                                 if (ProcessImageBuffersForSegment[i] == IntPtr.Zero)
                                 {
-                                    Marshal.FreeHGlobal((IntPtr)SegmentImageList[i].SegmentImagePtr);
+                                    Marshal.FreeHGlobal(SegmentImageList[i].SegmentImagePtr);
                                 }
                             }
                         }
@@ -458,8 +447,7 @@ namespace RENMEVIO
                             Marshal.FreeHGlobal(TempBuf);
                         }
 
-                        Exception e = new Exception("OutputAfterProcess exception: Not enough memory"); //And throw an exception
-                        throw e;
+                        throw new Exception("OutputAfterProcess exception: Not enough memory"); //And throw an exception
                     }
                     IxmeZaNetLogger.LogString("OutputAfterProcess", "12");
                     // Only the first SegmentNum descriptors are read. The remaining ones keep the
@@ -505,7 +493,7 @@ namespace RENMEVIO
                         {
                             if (ProcessImageBuffersForSegment[i] == IntPtr.Zero)
                             {
-                                Marshal.FreeHGlobal((IntPtr)SegmentImageList[i].SegmentImagePtr);
+                                Marshal.FreeHGlobal(SegmentImageList[i].SegmentImagePtr);
                             }
                         }
                     }
@@ -517,8 +505,7 @@ namespace RENMEVIO
                     {
                         Marshal.FreeHGlobal(TempBuf);
                     }
-                    Exception e = new Exception("OutputAfterProcess exception: memory allocation failed"); //And throw an exception
-                    throw e;
+                    throw new Exception("OutputAfterProcess exception: memory allocation failed"); //And throw an exception
                 }
                 IxmeZaNetLogger.LogString("OutputAfterProcess", "15");
                 Marshal.Copy(InpImg, ObjToReturn.OutputFrame, 0, FinImg_Input.ImageFrame.Length); //Copy the buffer data from unmanaged memory in managed memory
@@ -532,7 +519,7 @@ namespace RENMEVIO
                     {
                         if (ProcessImageBuffersForSegment[i] == IntPtr.Zero)
                         {
-                            Marshal.FreeHGlobal((IntPtr)SegmentImageList[i].SegmentImagePtr);
+                            Marshal.FreeHGlobal(SegmentImageList[i].SegmentImagePtr);
                         }
                     }
                 }
@@ -562,27 +549,24 @@ namespace RENMEVIO
                 IxmeZaNetLogger.LogString("OutputAfterFastProcess", "1");
                 if (FinImg_Input == null) //In the case this method gets executed when FinImg_Input is not properly initialized, it shows an exception
                 {
-                    Exception e = new Exception("OutputAfterProcess exception: Input parameters are set to null, try setting them again");
-                    throw e;
+                    throw new Exception("OutputAfterProcess exception: Input parameters are set to null, try setting them again");
                 }
                 if ((FinImg_Input.SegmentationOption & NW_IXMEZA_SEGMENTATION_OPTIONS.NW_IXMEZA_1000DPI_PRINT_IMAGE_PROCESSING) != 0) //if the image is higher resolution (print image with 1000dpi)
                 {
                     //check if the input image size is not exceeding the maximum resolution for print images (5040x5040)
-                    if ((FinImg_Input.ImageSizeX > 5040) || (FinImg_Input.ImageSizeY > 5040))//If it is higher resolution than allowed, it shows an exception
+                    if ((FinImg_Input.ImageSizeX > IXMEZA_Globals.MAX_INPUT_SIZE_X_1000) || (FinImg_Input.ImageSizeY > IXMEZA_Globals.MAX_INPUT_SIZE_Y_1000))//If it is higher resolution than allowed, it shows an exception
                     {
                         IxmeZaNetLogger.LogString("OutputAfterFastProcess", "Input ImageSizeX or ImageSizeY, 1000 dpi");
-                        Exception e = new Exception("OutputAfterProcess exception: Input ImageSizeX or ImageSizeY exceeds limits, try setting them again");
-                        throw e;
+                        throw new Exception("OutputAfterProcess exception: Input ImageSizeX or ImageSizeY exceeds limits, try setting them again");
                     }
                 }
                 else
                 {
                     //check if the input image size is not exceeding the maximum resolution for standard images (2520x2520)
-                    if ((FinImg_Input.ImageSizeX > 2520) || (FinImg_Input.ImageSizeY > 2520))
+                    if ((FinImg_Input.ImageSizeX > IXMEZA_Globals.MAX_INPUT_SIZE_X_500) || (FinImg_Input.ImageSizeY > IXMEZA_Globals.MAX_INPUT_SIZE_Y_500))
                     {
                         IxmeZaNetLogger.LogString("OutputAfterFastProcess", "Input ImageSizeX or ImageSizeY, 500 dpi");
-                        Exception e = new Exception("OutputAfterProcess exception: Input ImageSizeX or ImageSizeY exceeds limits, try setting them again");
-                        throw e;
+                        throw new Exception("OutputAfterProcess exception: Input ImageSizeX or ImageSizeY exceeds limits, try setting them again");
                     }
                 }
                 IxmeZaNetLogger.LogString("OutputAfterFastProcess", "2");
@@ -601,8 +585,7 @@ namespace RENMEVIO
                     if (InpImg == IntPtr.Zero) //If the allocation failed to allocate a buffer, it shows the exceptuion
                     {
                         IxmeZaNetLogger.LogString("OutputAfterFastProcess", "InpImg null, not enough memory");
-                        Exception e = new Exception("OutputAfterFastProcess exception: Not enough memory");
-                        throw e;
+                        throw new Exception("OutputAfterFastProcess exception: Not enough memory");
                     }
                     
                 IxmeZaNetLogger.LogString("OutputAfterFastProcess", "3");
@@ -612,7 +595,7 @@ namespace RENMEVIO
                 if (ProcessImageTemporaryBuffer == IntPtr.Zero) //If not buffer was provided by the customer for this purpose, allocate one
                 {
                     IxmeZaNetLogger.LogString("OutputAfterFastProcess", "TempBuffer alloc");
-                    TempBuf = Marshal.AllocHGlobal(21708951);
+                    TempBuf = Marshal.AllocHGlobal(GBTempBuffConstants.IXMEZA_MEMORY_BUFFER_SIZE);
                 }
                 else //Otherwise copy the customer's address for the buffer defined in a local pointer for use in low level code
                 {
@@ -627,8 +610,7 @@ namespace RENMEVIO
                         {
                             Marshal.FreeHGlobal(InpImg);
                         }
-                        Exception e = new Exception("OutputAfterFastProcess exception: TempBuffer, Not enough memory"); //And throw an exception
-                        throw e;
+                        throw new Exception("OutputAfterFastProcess exception: TempBuffer, Not enough memory"); //And throw an exception
                     }
                     
                 IxmeZaNetLogger.LogString("OutputAfterFastProcess", "5");
@@ -647,8 +629,7 @@ namespace RENMEVIO
                     {
                         Marshal.FreeHGlobal(TempBuf);
                     }
-                    Exception e = new Exception("OutputAfterFastProcess exception: Not enough memory"); //And throw an exception
-                    throw e;
+                    throw new Exception("OutputAfterFastProcess exception: Not enough memory"); //And throw an exception
                 }
                 //Add the option for faster processing, only number of segments will be given; the input keeps its own options
                 UInt32 FastSegmentationOption = FinImg_Input.SegmentationOption | NW_IXMEZA_SEGMENTATION_OPTIONS.NW_IXMEZA_FAST_PROCESSING_SEGMENT_NUMBER_ONLY;
@@ -668,7 +649,7 @@ namespace RENMEVIO
                     null,
                     0,
                     TempBuf,
-                    21708951u);
+                    GBTempBuffConstants.IXMEZA_MEMORY_BUFFER_SIZE);
                 IxmeZaNetLogger.LogString("OutputAfterFastProcess", "7");
 
                 // Only the image and temporary buffers can be owned by this getter in fast mode,
@@ -685,8 +666,7 @@ namespace RENMEVIO
                     {
                         Marshal.FreeHGlobal(TempBuf);
                     }
-                    Exception e = new Exception("OutputAfterFastProcess exception: Low level IXMEZA_ProcessImage() function returned " + ProcessingResult); //And throw an exception
-                    throw e;
+                    throw new Exception("OutputAfterFastProcess exception: Low level IXMEZA_ProcessImage() function returned " + ProcessingResult); //And throw an exception
                 }
                 IxmeZaNetLogger.LogString("OutputAfterFastProcess", "8");
                 NW_IXMEZA_OutputData ObjToReturn = new NW_IXMEZA_OutputData();
@@ -701,8 +681,7 @@ namespace RENMEVIO
                     {
                         Marshal.FreeHGlobal(TempBuf);
                     }
-                    Exception e = new Exception("OutputAfterFastProcess exception: ObjToReturn null, not enough memory");
-                    throw e;
+                    throw new Exception("OutputAfterFastProcess exception: ObjToReturn null, not enough memory");
                 }
 
                 IxmeZaNetLogger.LogString("OutputAfterFastProcess", "9");
@@ -734,8 +713,7 @@ namespace RENMEVIO
                 // to null.
                 if (null == value)
                 {
-                    Exception e = new Exception("InputToSet property set exception: value to set cannot be null");
-                    throw e;
+                    throw new Exception("InputToSet property set exception: value to set cannot be null");
                 }
                 FinImg_Input = value;
             }
@@ -868,8 +846,7 @@ namespace RENMEVIO
                 // assigned first only because C# requires out parameters to be set on every path.
                 MissingDeltaNumber = -1;
                 MissingDeltaMask = 0;
-                Int32 RetVal = IXMEZAdll_NetWrapper.IXMEZA_GetMissingDeltaNumber(SegmentIndex, out MissingDeltaNumber, out MissingDeltaMask);
-                return RetVal;
+                return IXMEZAdll_NetWrapper.IXMEZA_GetMissingDeltaNumber(SegmentIndex, out MissingDeltaNumber, out MissingDeltaMask);
             }
             catch (Exception e)
             {
@@ -897,8 +874,7 @@ namespace RENMEVIO
                 // -1 marks "not set", in case the native call throws before writing.
                 LeftTopCornerFillingPercent = -1;
                 RightTopCornerFillingPercent = -1;
-                Int32 RetVal = IXMEZAdll_NetWrapper.IXMEZA_GetRolledFingerprintTopCornerFillingPercent(out LeftTopCornerFillingPercent, out RightTopCornerFillingPercent);
-                return RetVal;
+                return IXMEZAdll_NetWrapper.IXMEZA_GetRolledFingerprintTopCornerFillingPercent(out LeftTopCornerFillingPercent, out RightTopCornerFillingPercent);
             }
             catch (Exception e)
             {
@@ -940,10 +916,9 @@ namespace RENMEVIO
                 ProximalJoint_BoundingBoxB = -1;
                 ProximalJoint_Completeness = -1;
 
-                Int32 RetVal = IXMEZAdll_NetWrapper.IXMEZA_GetFullFingerMedialProximalJointBoundingBox(
+                return IXMEZAdll_NetWrapper.IXMEZA_GetFullFingerMedialProximalJointBoundingBox(
                     FingerIndex, out MedialJoint_BoundingBoxL, out MedialJoint_BoundingBoxR, out MedialJoint_BoundingBoxT, out MedialJoint_BoundingBoxB,
                     out MedialJoint_Completeness, out ProximalJoint_BoundingBoxL, out ProximalJoint_BoundingBoxR, out ProximalJoint_BoundingBoxT, out ProximalJoint_BoundingBoxB, out ProximalJoint_Completeness);
-                return RetVal;
             }
             catch (Exception e)
             {
@@ -976,8 +951,7 @@ namespace RENMEVIO
                 Completeness = -1;
                 Quality = -1;
 
-                Int32 RetVal = IXMEZAdll_NetWrapper.IXMEZA_GetPalmPrintInterdigitalAreaBoundingBox(out BoundingBoxL, out BoundingBoxR, out BoundingBoxT, out BoundingBoxB, out Completeness, out Quality);
-                return RetVal;
+                return IXMEZAdll_NetWrapper.IXMEZA_GetPalmPrintInterdigitalAreaBoundingBox(out BoundingBoxL, out BoundingBoxR, out BoundingBoxT, out BoundingBoxB, out Completeness, out Quality);
             }
             catch (Exception e)
             {
@@ -1009,8 +983,7 @@ namespace RENMEVIO
                 Completeness = -1;
                 Quality = -1;
 
-                Int32 RetVal = IXMEZAdll_NetWrapper.IXMEZA_GetUpperPalmFingerPhalangesBoundingBox(out BoundingBoxL, out BoundingBoxR, out BoundingBoxT, out BoundingBoxB, out Completeness, out Quality);
-                return RetVal;
+                return IXMEZAdll_NetWrapper.IXMEZA_GetUpperPalmFingerPhalangesBoundingBox(out BoundingBoxL, out BoundingBoxR, out BoundingBoxT, out BoundingBoxB, out Completeness, out Quality);
             }
             catch (Exception e)
             {

@@ -1,4 +1,5 @@
 using System;
+using PelteLio;
 
 namespace RENMEVIO
 {
@@ -29,8 +30,7 @@ namespace RENMEVIO
         {
             get
             {
-                // The masks match IXMEZA_DiagConstants bits 0, 1 and 2.
-                if ((DiagnosticWord & (UInt32)0x0001) != 0)
+                if ((DiagnosticWord & IXMEZA_DiagConstants.IXMEZA_SEGMENTATION_FAIL_LEFT_RIGHT_HAND_MIX) != 0)
                     return true;
                 else
                     return false;
@@ -44,7 +44,7 @@ namespace RENMEVIO
         {
             get
             {
-                if ((DiagnosticWord & (UInt32)0x0002) != 0)
+                if ((DiagnosticWord & IXMEZA_DiagConstants.IXMEZA_SEGMENTATION_FAIL_INCOMPLETE_SLAP) != 0)
                     return true;
                 else
                     return false;
@@ -58,7 +58,7 @@ namespace RENMEVIO
         {
             get
             {
-                if ((DiagnosticWord & (UInt32)0x0004) != 0)
+                if ((DiagnosticWord & IXMEZA_DiagConstants.IXMEZA_SEGMENTATION_FAIL_AMBIGUOUS_SLAP) != 0)
                     return true;
                 else
                     return false;
