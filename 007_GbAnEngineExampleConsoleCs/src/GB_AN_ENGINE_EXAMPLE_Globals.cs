@@ -13,9 +13,7 @@ namespace GbAnEngineExample_Console_Cs
 
         public static int GB_AN_ENGINE_EXAMPLE_CreateImageBuffer(out byte [] imgBuff, out int pSx, out int pSy)
         {
-            // The buffer holds 250000 bytes, exactly 500 x 500, so the fill loop below stays in
-            // bounds only while IMG_SX * IMG_SY does not exceed that.
-            imgBuff = new byte[2500 * 100];
+            imgBuff = new byte[IMG_SX * IMG_SY];
             if (imgBuff == null)
             {
                 pSx = -1;
