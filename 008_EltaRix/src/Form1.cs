@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Security.Permissions;
-using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
 
@@ -241,12 +240,11 @@ namespace EltaRix
         /// Disposes the designer component container. The null check covers the case where no
         /// container was created.
         /// </summary>
-        private void em()
+        private void DisposeComponents()
         {
-            System.ComponentModel.Container container = components;
-            if (container != null)
+            if (components != null)
             {
-                ((IDisposable)container).Dispose();
+                components.Dispose();
             }
         }
 
@@ -254,14 +252,13 @@ namespace EltaRix
         /// With disposing true, managed components are released first. The finally block ensures
         /// base.Dispose still runs if that throws. The finalizer path only calls the base.
         /// </summary>
-        [HandleProcessCorruptedStateExceptionsAttribute]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
-                    em();
+                    DisposeComponents();
                 }
                 finally
                 {
@@ -686,7 +683,7 @@ namespace EltaRix
         /// Switches between slow and fast option sets. SlowProcessOptionsEnabled is written last,
         /// and GetProcessOptions branches on it.
         /// </summary>
-        void EnableSlowProcessOptions([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool Enable)
+        void EnableSlowProcessOptions(bool Enable)
         {
             RotationCheckBox.Enabled = Enable;
             HaloCheckBox.Enabled = Enable;
@@ -738,27 +735,27 @@ namespace EltaRix
                     OptionsMask |= RotationCheckBox.Checked == true ? (UInt32)2 : 0;
 
                 if (HaloCheckBox.Enabled && HaloCheckBox.Checked)
-                    OptionsMask |= (UInt32)1;
+                    OptionsMask |= 1;
 
                 if (PalmQualCheckBox.Enabled && PalmQualCheckBox.Checked)
-                    OptionsMask |= (UInt32)8;
+                    OptionsMask |= 8;
 
                 if (ImageRes1000DpiCheckBox.Checked)
-                    OptionsMask |= (UInt32)16;
+                    OptionsMask |= 16;
 
                 if (DeleteFingersCheckBox.Enabled && DeleteFingersCheckBox.Checked)
-                    OptionsMask |= (UInt32)4;
+                    OptionsMask |= 4;
 
                 if (LeftRightCheckBox.Checked)
-                    OptionsMask |= (UInt32)64;
+                    OptionsMask |= 64;
 
                 if (FastProcessWithSegmentCheckBox.Checked)
-                    OptionsMask |= (UInt32)128;
+                    OptionsMask |= 128;
 
                 // 320 is 256 | 64, so this also sets bit 64, the same bit LeftRightCheckBox adds,
                 // whether or not that box is checked.
                 if (IncompleteSlapDataGenerationCheckBox.Enabled && IncompleteSlapDataGenerationCheckBox.Checked)
-                    OptionsMask |= (UInt32)320; // This options contains IDENTIFY_FINGERS and SFO_INCOMPLETE_SEGMENTS masks
+                    OptionsMask |= 320; // This options contains IDENTIFY_FINGERS and SFO_INCOMPLETE_SEGMENTS masks
             }
             else
             {
@@ -766,32 +763,32 @@ namespace EltaRix
                     OptionsMask |= FastProcessCheckBox.Checked == true ? (UInt32)32 : 0;
 
                 if (LeftRightCheckBox.Checked)
-                    OptionsMask |= (UInt32)64;
+                    OptionsMask |= 64;
 
                 if (ImageRes1000DpiCheckBox.Checked)
-                    OptionsMask |= (UInt32)16;
+                    OptionsMask |= 16;
             }
 
             // These bits from 0x0200 to 0x8000 are added in both modes, after the mode-specific
             // block.
             if (RefineDryFingerCheckBox.Enabled && RefineDryFingerCheckBox.Checked)
-                OptionsMask |= (UInt32)0x0200;
+                OptionsMask |= 0x0200;
 
             if (RefineFpContrastCleanBgCheckBox.Enabled && RefineFpContrastCleanBgCheckBox.Checked)
-                OptionsMask |= (UInt32)0x0800;
+                OptionsMask |= 0x0800;
 
             if (cbDoNotCorrectAgeCreases.Enabled && cbDoNotCorrectAgeCreases.Checked)
-                OptionsMask |= (UInt32)0x1000;
+                OptionsMask |= 0x1000;
 
             if (cbPaperInkPrint.Enabled && cbPaperInkPrint.Checked)
-                OptionsMask |= (UInt32)0x2000;
+                OptionsMask |= 0x2000;
 
             if (cbJointFingerIsThumb.Enabled && cbJointFingerIsThumb.Checked)
-                OptionsMask |= (UInt32)0x4000;
+                OptionsMask |= 0x4000;
 
             // This is the only refinement bit that ignores the Enabled state.
             if (cbSegmentAsBB.Checked)
-                OptionsMask |= (UInt32)0x8000;
+                OptionsMask |= 0x8000;
 
             return OptionsMask;
         }
@@ -1014,27 +1011,27 @@ namespace EltaRix
                 {
                     pbLocation = pbOriginalPoint;
 
-                    double d1 = ((double)pbOriginalSize.Width);
-                    double d2 = ((double)pbOriginalSize.Height) * (((double)imsy) / ((double)imsx));
+                    double boxWidth = pbOriginalSize.Width;
+                    double boxHeight = pbOriginalSize.Height * (((double)imsy) / ((double)imsx));
 
-                    pbSize.Width = (int)d1;
-                    pbSize.Height = (int)d2;
+                    pbSize.Width = (int)boxWidth;
+                    pbSize.Height = (int)boxHeight;
                 }
                 else // Vertical
                 {
-                    double sx = (double)pbOriginalSize.Width;
-                    double sy = (double)pbOriginalSize.Height;
+                    double sx = pbOriginalSize.Width;
+                    double sy = pbOriginalSize.Height;
 
-                    double pox = (double)pbOriginalPoint.X;
-                    double poy = (double)pbOriginalPoint.Y;
+                    double pox = pbOriginalPoint.X;
+                    double poy = pbOriginalPoint.Y;
 
-                    double d1 = (double)imsx / (double)imsy * sx;
-                    double d2 = sy;
+                    double boxWidth = (double)imsx / (double)imsy * sx;
+                    double boxHeight = sy;
 
-                    pbSize.Width = (int)d1;
-                    pbSize.Height = (int)d2;
+                    pbSize.Width = (int)boxWidth;
+                    pbSize.Height = (int)boxHeight;
 
-                    pbLocation.X = (int)((sx - d1) * 0.5 + pox);
+                    pbLocation.X = (int)((sx - boxWidth) * 0.5 + pox);
                     pbLocation.Y = (int)poy;
                 }
             }
@@ -1059,25 +1056,25 @@ namespace EltaRix
                 if ((PalmPrintInterdigitalAreaBBL > 0) && (PalmPrintInterdigitalAreaBBR > 0) && (PalmPrintInterdigitalAreaBBT > 0)
                     && (PalmPrintInterdigitalAreaBBB > 0))
                 {
-                    float bbl = (float)PalmPrintInterdigitalAreaBBL * zoomx;
-                    float bbt = (float)PalmPrintInterdigitalAreaBBT * zoomy;
-                    float bbw = (float)(PalmPrintInterdigitalAreaBBR - PalmPrintInterdigitalAreaBBL) * zoomx;
-                    float bbh = (float)(PalmPrintInterdigitalAreaBBB - PalmPrintInterdigitalAreaBBT) * zoomy;
-                    Pen myPenBlue = new Pen(Color.Aquamarine, 3);
-                    e.Graphics.DrawRectangle(myPenBlue, bbl, bbt, bbw, bbh);
-                    myPenBlue.Dispose();
+                    float bbl = PalmPrintInterdigitalAreaBBL * zoomx;
+                    float bbt = PalmPrintInterdigitalAreaBBT * zoomy;
+                    float bbw = (PalmPrintInterdigitalAreaBBR - PalmPrintInterdigitalAreaBBL) * zoomx;
+                    float bbh = (PalmPrintInterdigitalAreaBBB - PalmPrintInterdigitalAreaBBT) * zoomy;
+                    Pen palmRectPen = new Pen(Color.Aquamarine, 3);
+                    e.Graphics.DrawRectangle(palmRectPen, bbl, bbt, bbw, bbh);
+                    palmRectPen.Dispose();
                 }
 
                 if ((UpperPalmFingerPhalangesBBL > 0) && (UpperPalmFingerPhalangesBBR > 0) && (UpperPalmFingerPhalangesBBT > 0)
                     && (UpperPalmFingerPhalangesBBB > 0))
                 {
-                    float bbl = (float)UpperPalmFingerPhalangesBBL * zoomx;
-                    float bbt = (float)UpperPalmFingerPhalangesBBT * zoomy;
-                    float bbw = (float)(UpperPalmFingerPhalangesBBR - UpperPalmFingerPhalangesBBL) * zoomx;
-                    float bbh = (float)(UpperPalmFingerPhalangesBBB - UpperPalmFingerPhalangesBBT) * zoomy;
-                    Pen myPenBlue = new Pen(Color.Fuchsia, 3);
-                    e.Graphics.DrawRectangle(myPenBlue, bbl, bbt, bbw, bbh);
-                    myPenBlue.Dispose();
+                    float bbl = UpperPalmFingerPhalangesBBL * zoomx;
+                    float bbt = UpperPalmFingerPhalangesBBT * zoomy;
+                    float bbw = (UpperPalmFingerPhalangesBBR - UpperPalmFingerPhalangesBBL) * zoomx;
+                    float bbh = (UpperPalmFingerPhalangesBBB - UpperPalmFingerPhalangesBBT) * zoomy;
+                    Pen palmRectPen = new Pen(Color.Fuchsia, 3);
+                    e.Graphics.DrawRectangle(palmRectPen, bbl, bbt, bbw, bbh);
+                    palmRectPen.Dispose();
                 }
 
                 // The box arrays and FingerColorForLegenda hold 4 entries, so
@@ -1086,33 +1083,33 @@ namespace EltaRix
                 for (int i = 0; i < NumberOfSegmentsDetected; i++)
                 {
                     // Segmentation BB
-                    float bbl = (float)BBL[i] * zoomx;
-                    float bbt = (float)BBT[i] * zoomy;
-                    float bbw = (float)(BBR[i] - BBL[i]) * zoomx;
-                    float bbh = (float)(BBB[i] - BBT[i]) * zoomy;
-                    Pen myPenGreen = new Pen(FingerColorForLegenda[i], 3);
-                    e.Graphics.DrawRectangle(myPenGreen, bbl, bbt, bbw, bbh);
+                    float bbl = BBL[i] * zoomx;
+                    float bbt = BBT[i] * zoomy;
+                    float bbw = (BBR[i] - BBL[i]) * zoomx;
+                    float bbh = (BBB[i] - BBT[i]) * zoomy;
+                    Pen fPen = new Pen(FingerColorForLegenda[i], 3);
+                    e.Graphics.DrawRectangle(fPen, bbl, bbt, bbw, bbh);
 
                     // The extra per-segment boxes are drawn only while the joint bounding-box
                     // option is both enabled and checked. Each box is skipped on its own if any
                     // edge is zero or negative.
                     if (cbGetJointFingerBoundingBox.Enabled && cbGetJointFingerBoundingBox.Checked)
                     {
-                        float l1l = (float)mBBL[i] * zoomx;
-                        float t1l = (float)mBBT[i] * zoomy;
-                        float w1l = (float)(mBBR[i] - mBBL[i]) * zoomx;
-                        float h1l = (float)(mBBB[i] - mBBT[i]) * zoomy;
+                        float l1l = mBBL[i] * zoomx;
+                        float t1l = mBBT[i] * zoomy;
+                        float w1l = (mBBR[i] - mBBL[i]) * zoomx;
+                        float h1l = (mBBB[i] - mBBT[i]) * zoomy;
                         if (mBBL[i] > 0 && mBBT[i] > 0 && mBBR[i] > 0 && mBBB[i] > 0)
-                            e.Graphics.DrawRectangle(myPenGreen, l1l, t1l, w1l, h1l);
+                            e.Graphics.DrawRectangle(fPen, l1l, t1l, w1l, h1l);
 
-                        float l2l = (float)pBBL[i] * zoomx;
-                        float t2l = (float)pBBT[i] * zoomy;
-                        float w2l = (float)(pBBR[i] - pBBL[i]) * zoomx;
-                        float h2l = (float)(pBBB[i] - pBBT[i]) * zoomy;
+                        float l2l = pBBL[i] * zoomx;
+                        float t2l = pBBT[i] * zoomy;
+                        float w2l = (pBBR[i] - pBBL[i]) * zoomx;
+                        float h2l = (pBBB[i] - pBBT[i]) * zoomy;
                         if (pBBL[i] > 0 && pBBT[i] > 0 && pBBR[i] > 0 && pBBB[i] > 0)
-                            e.Graphics.DrawRectangle(myPenGreen, l2l, t2l, w2l, h2l);
+                            e.Graphics.DrawRectangle(fPen, l2l, t2l, w2l, h2l);
                     }
-                    myPenGreen.Dispose();
+                    fPen.Dispose();
                 }
             }
         }
@@ -1121,8 +1118,7 @@ namespace EltaRix
         /// Object types whose result includes an interdigital area box: the lower and upper palm
         /// regions.
         /// </summary>
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        private bool ObjetcAllowsPalmPrintInterdigitalAreaBoundingBoxCalculation(uint ObjId)
+        private bool ObjectAllowsPalmPrintInterdigitalAreaBoundingBoxCalculation(uint ObjId)
         {
             if (ObjId == OBJECT_LEFT_LOWER_PALM ||
                 ObjId == OBJECT_RIGHT_LOWER_PALM ||
@@ -1136,8 +1132,7 @@ namespace EltaRix
         /// <summary>
         /// Only the upper palm regions report a finger phalanges box.
         /// </summary>
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        private bool ObjetcAllowsUpperPalmFingerPhalangesBoundingBoxCalculation(uint ObjId)
+        private bool ObjectAllowsUpperPalmFingerPhalangesBoundingBoxCalculation(uint ObjId)
         {
             if (ObjId == OBJECT_LEFT_PALM_UPPER_REGION ||
                 ObjId == OBJECT_RIGHT_PALM_UPPER_REGION)
