@@ -288,7 +288,7 @@ namespace IxmeZaExample_Cs
 
             // Buffer sizes are fixed here. No image size is compared against them before
             // processing.
-            ProcImgTempBuffer = Marshal.AllocHGlobal(21708951);
+            ProcImgTempBuffer = Marshal.AllocHGlobal(PelteLio.GBTempBuffConstants.IXMEZA_MEMORY_BUFFER_SIZE);
 
             if (ProcImgTempBuffer == IntPtr.Zero)
             {
@@ -675,7 +675,7 @@ namespace IxmeZaExample_Cs
 
         public static byte[] CutImage(byte[] FramePtr, int OrigSizeX, int OrigSizeY, int ClPosX, int ClPosY, int ClSizeX, int ClSizeY)
         {
-            byte[] msg = new byte[ClSizeX * ClSizeY];
+            byte[] clip = new byte[ClSizeX * ClSizeY];
             int offset = 0;
             int endX = ClPosX, endY = ClPosY;
 
@@ -689,7 +689,7 @@ namespace IxmeZaExample_Cs
                     for (int i = ClPosX; i <= endX; i++)
                     {
                         if (i < OrigSizeX)
-                            msg[offset++] = FramePtr[(UInt32)(j) * OrigSizeX + (UInt32)i];
+                            clip[offset++] = FramePtr[(UInt32)(j) * OrigSizeX + (UInt32)i];
                         else
                             i = endX + 1;
                     }
@@ -698,13 +698,13 @@ namespace IxmeZaExample_Cs
                     j = endY + 1;
             }
 
-            return msg;
+            return clip;
         }
 
         /// <summary>
         /// True for the lower and upper half-palm types.
         /// </summary>
-        private bool ObjetcAllowsPalmPrintInterdigitalAreaBoundingBoxCalculation(UInt32 ObjId)
+        private bool ObjectAllowsPalmPrintInterdigitalAreaBoundingBoxCalculation(UInt32 ObjId)
         {
             if (ObjId == NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_HALF_PALM)
             {
@@ -732,7 +732,7 @@ namespace IxmeZaExample_Cs
         /// <summary>
         /// True only for the upper half-palm types.
         /// </summary>
-        private bool ObjetcAllowsUpperPalmFingerPhalangesBoundingBoxCalculation(UInt32 ObjId)
+        private bool ObjectAllowsUpperPalmFingerPhalangesBoundingBoxCalculation(UInt32 ObjId)
         {
             if (ObjId == NW_IXMEZA_IMAGE_TYPES.NW_IXMEZA_INPUT_IMAGE_TYPE_LEFT_HAND_HALF_PALM_UPPER)
             {
@@ -843,10 +843,10 @@ namespace IxmeZaExample_Cs
                         TimeSpan dt = dte - dts;
 
                         #region Diagnostic
-                        UserMessagesListBox.Items.Add("No Diagnostic: " + ((ImageOutData.Diag.NW_RENMEVIO_NO_DIAG) ? "true" : "false").ToString());
-                        UserMessagesListBox.Items.Add("Ambiguous Slap: " + ((ImageOutData.Diag.NW_IXMEZA_SEGMENTATION_FAIL_AMBIGUOUS_SLAP) ? "true" : "false").ToString());
-                        UserMessagesListBox.Items.Add("Incomplete Slap: " + ((ImageOutData.Diag.NW_IXMEZA_SEGMENTATION_FAIL_INCOMPLETE_SLAP) ? "true" : "false").ToString());
-                        UserMessagesListBox.Items.Add("Left-Right mixup: " + ((ImageOutData.Diag.NW_IXMEZA_SEGMENTATION_FAIL_LEFT_RIGHT_HAND_MIX) ? "true" : "false").ToString());
+                        UserMessagesListBox.Items.Add("No Diagnostic: " + ((ImageOutData.Diag.NW_RENMEVIO_NO_DIAG) ? "true" : "false"));
+                        UserMessagesListBox.Items.Add("Ambiguous Slap: " + ((ImageOutData.Diag.NW_IXMEZA_SEGMENTATION_FAIL_AMBIGUOUS_SLAP) ? "true" : "false"));
+                        UserMessagesListBox.Items.Add("Incomplete Slap: " + ((ImageOutData.Diag.NW_IXMEZA_SEGMENTATION_FAIL_INCOMPLETE_SLAP) ? "true" : "false"));
+                        UserMessagesListBox.Items.Add("Left-Right mixup: " + ((ImageOutData.Diag.NW_IXMEZA_SEGMENTATION_FAIL_LEFT_RIGHT_HAND_MIX) ? "true" : "false"));
                         UserMessagesListBox.Items.Add("");
                         UserMessagesListBox.Items.Add("Total duration (in ms): " + dt.TotalMilliseconds);
                         UserMessagesListBox.Items.Add("");
@@ -959,7 +959,7 @@ namespace IxmeZaExample_Cs
 
                                 // The engine's out values replace the -1 markers set at the start
                                 // of the click.
-                                if (ObjetcAllowsPalmPrintInterdigitalAreaBoundingBoxCalculation(this.ObjToDetect))
+                                if (ObjectAllowsPalmPrintInterdigitalAreaBoundingBoxCalculation(this.ObjToDetect))
                                 {
                                     int PpIACompleteness = 0, PpIAQuality = 0;
 
@@ -973,7 +973,7 @@ namespace IxmeZaExample_Cs
                                     UserMessagesListBox.Items.Add("PpIAQuality: " + PpIAQuality);
                                 }
 
-                                if (ObjetcAllowsUpperPalmFingerPhalangesBoundingBoxCalculation(this.ObjToDetect))
+                                if (ObjectAllowsUpperPalmFingerPhalangesBoundingBoxCalculation(this.ObjToDetect))
                                 {
                                     int UpFPCompleteness = 0, UpFPQuality = 0;
 
@@ -1026,15 +1026,15 @@ namespace IxmeZaExample_Cs
                                         UserMessagesListBox.Items.Add(", MissingDeltaNumber = " + MissingDeltaNumber);
                                         // MissingDeltaType is a bitmask. Several delta kinds can
                                         // be reported for one segment.
-                                        if ((MissingDeltaType & 0x01) != 0)
+                                        if ((MissingDeltaType & NW_IXMEZA_DeltaMasks.LeftDelta) != 0)
                                         {
                                             UserMessagesListBox.Items.Add(", Left Delta");
                                         }
-                                        if ((MissingDeltaType & 0x02) != 0)
+                                        if ((MissingDeltaType & NW_IXMEZA_DeltaMasks.RightDelta) != 0)
                                         {
                                             UserMessagesListBox.Items.Add(", Right Delta");
                                         }
-                                        if ((MissingDeltaType & 0x04) != 0)
+                                        if ((MissingDeltaType & NW_IXMEZA_DeltaMasks.UnknownDelta) != 0)
                                         {
                                             UserMessagesListBox.Items.Add(", Unknown Delta");
                                         }
@@ -1350,20 +1350,20 @@ namespace IxmeZaExample_Cs
                     // with Width, so any padding bytes would shift each row against the next.
                     if (bmd.Stride != bmp.Width)
                     {  // Distorsion in bitmap, we need to eliminate added columns..
-                        IntPtr ImgImg = bmd.Scan0;
+                        IntPtr ImgPtr = bmd.Scan0;
                         int SizeX = 0, newWidth = 0, SizeY = 0;
 
                         SizeX = bmd.Stride;
                         SizeY = bmp.Height;
 
-                        int l1 = SizeX * SizeY;
-                        byte[] BImage = new byte[l1];
+                        int ImgLength = SizeX * SizeY;
+                        byte[] BImage = new byte[ImgLength];
 
-                        Marshal.Copy(ImgImg, BImage, 0, l1);
+                        Marshal.Copy(ImgPtr, BImage, 0, ImgLength);
 
                         EliminateStrideDistorsion(BImage, bmp.Width, bmd.Stride, out newWidth);
 
-                        Marshal.Copy(BImage, 0, ImgImg, SizeY * newWidth);
+                        Marshal.Copy(BImage, 0, ImgPtr, SizeY * newWidth);
                         bmp.UnlockBits(bmd);
 
                         Bitmap tmpBitmap = get8BitBitmapFromArray(BImage, newWidth, SizeY);
@@ -1408,16 +1408,16 @@ namespace IxmeZaExample_Cs
                 Rectangle orig = new Rectangle(0, 0, bmp.Width, bmp.Height);
                 bmd = bmp.LockBits(orig, ImageLockMode.ReadWrite, bmp.PixelFormat);
                 int SizeX = 0, SizeY = 0;
-                IntPtr ImgImg = bmd.Scan0;
+                IntPtr ImgPtr = bmd.Scan0;
 
                 SizeX = bmd.Stride;
                 SizeY = bmp.Height;
 
 
-                int l1 = SizeX * SizeY;
-                byte[] BImage = new byte[l1];
+                int ImgLength = SizeX * SizeY;
+                byte[] BImage = new byte[ImgLength];
 
-                Marshal.Copy(ImgImg, BImage, 0, l1);
+                Marshal.Copy(ImgPtr, BImage, 0, ImgLength);
 
                 bmp.UnlockBits(bmd);
 
