@@ -262,7 +262,7 @@ namespace GBFIR_NET_WRAPPER
         /// </summary>
         [DllImport("GBFIR.dll", EntryPoint = "GBFIR_GetFingerImage")]
         public static extern int GBFIR_GetFingerImage(int Index, IntPtr ImageBuffer, 
-            out int ImageWidth, out int ImaheHeight);
+            out int ImageWidth, out int ImageHeight);
 
         /// <summary>
         /// Releases the library's current record. Call it after writing or reading is done and
