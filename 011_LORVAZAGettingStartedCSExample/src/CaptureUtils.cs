@@ -101,13 +101,13 @@ namespace LORVAZA_GettingStarted_CS_Example
 
                     switch (OccurredEventCode)
                     {
-                        case 1:
+                        case JALBELIX_AcquisitionEvents.JALBELIX_AE_SCANNER_STARTED:
                             break;
 
-                        case 4:
+                        case JALBELIX_AcquisitionEvents.JALBELIX_AE_PREVIEW_PHASE_END:
                             // Bit 2 of ExternalEquipment selects the scanner's own sound output.
                             // Without that bit it falls back to DSBeep, which plays nothing here.
-                            if ((CaptureGlobals.ExternalEquipment & 2) != 0)
+                            if ((CaptureGlobals.ExternalEquipment & JALBELIX_OptionalExternalEquipment.JALBELIX_OED_SOUND) != 0)
                             {
                                 Console.WriteLine("END PREVIEW");
                                 JALBELIX.JALBELIX_LibraryFunctions.JALBELIX_ExternalDevicesControlRoutines.JALBELIX_Sound(12, 2, 1);
@@ -118,13 +118,13 @@ namespace LORVAZA_GettingStarted_CS_Example
                             }
                             break;
 
-                        case 2:
+                        case JALBELIX_AcquisitionEvents.JALBELIX_AE_VALID_FRAME_ACQUIRED:
                             // CaptureObject polls FrameNumber to stop non-rolled captures after 50
                             // frames, so this increment drives that limit.
                             CaptureGlobals.FrameNumber++;
-                            // The values 0, 0x80000000 and 0x40000000 are not printed. Every other
-                            // diagnostic value is written out.
-                            if ((GB_Diagnostic != 0) && (GB_Diagnostic != 0x80000000) && (GB_Diagnostic != 0x40000000))
+                            // The values 0 and the two roll direction flags are not printed. Every
+                            // other diagnostic value is written out.
+                            if ((GB_Diagnostic != 0) && (GB_Diagnostic != JALBELIX_DiagnosticMessages.JALBELIX_DM_VSROLL_ROLL_DIRECTION_LEFT) && (GB_Diagnostic != JALBELIX_DiagnosticMessages.JALBELIX_DM_VSROLL_ROLL_DIRECTION_RIGHT))
                             {
                                 Console.WriteLine("DIAGNOSTIC: " + GB_Diagnostic);
                             }
@@ -146,8 +146,8 @@ namespace LORVAZA_GettingStarted_CS_Example
                             CaptureGlobals.LastDiagnosticValue = GB_Diagnostic;
                             break;
 
-                        case 8:
-                            if ((CaptureGlobals.ExternalEquipment & 2) != 0)
+                        case JALBELIX_AcquisitionEvents.JALBELIX_AE_ACQUISITION_END:
+                            if ((CaptureGlobals.ExternalEquipment & JALBELIX_OptionalExternalEquipment.JALBELIX_OED_SOUND) != 0)
                             {
                                 Console.WriteLine("Calling JALBELIX_Sound at the end of acquisition");
                                 JALBELIX.JALBELIX_LibraryFunctions.JALBELIX_ExternalDevicesControlRoutines.JALBELIX_Sound(12, 4, 2);

@@ -49,7 +49,7 @@ namespace LORVAZA_GettingStarted_CS_Example
 
                 // The delegate is created inline; JALBELIX_StartAcquisition keeps it in a static
                 // field, so it stays reachable during the wait loop.
-                ErrorCode = JALBELIX.JALBELIX_LibraryFunctions.JALBELIX_ScanningRoutines.JALBELIX_StartAcquisition(ObjectName, 1,
+                ErrorCode = JALBELIX.JALBELIX_LibraryFunctions.JALBELIX_ScanningRoutines.JALBELIX_StartAcquisition(ObjectName, JALBELIX_AcquisitionOptions.JALBELIX_AO_AUTOCAPTURE,
                                                             new JALBELIX_AcquisitionEventsManagerCallback(CaptureUtils.AcquisitionCallback),
                                                             IntPtr.Zero,
                                                             0,
@@ -76,7 +76,7 @@ namespace LORVAZA_GettingStarted_CS_Example
                         Frame = CaptureGlobals.FrameNumber;
                     }
                     // Stop automatically the acquisition of non-rolled objects after 50 frames
-                    if (Frame > 50 && (ObjectType & 0x00000001) == 0)
+                    if (Frame > 50 && (ObjectType & JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_ROLL_SINGLE_FINGER) == 0)
                     {
                         // This is called on every loop pass after frame 50 until the callback sets
                         // AcquisitionEnded.
@@ -113,7 +113,7 @@ namespace LORVAZA_GettingStarted_CS_Example
                 
                 //Get the current attached devices list
                 JALBELIX_Defines.JALBELIX_DeviceCharacteristicsDefines.JALBELIX_DeviceInfoStruct[] DevList = 
-                    new JALBELIX_Defines.JALBELIX_DeviceCharacteristicsDefines.JALBELIX_DeviceInfoStruct[127];
+                    new JALBELIX_Defines.JALBELIX_DeviceCharacteristicsDefines.JALBELIX_DeviceInfoStruct[JALBELIX_DeviceInfoConstants.JALBELIX_MAX_PLUGGED_DEVICE_NUM];
                 
                 if (DevList == null)
                 {
@@ -122,9 +122,9 @@ namespace LORVAZA_GettingStarted_CS_Example
                     return;
                 }
 
-                // The list has 127 slots, and each slot is filled with an instance before the
-                // library call writes device information into the array.
-                for (Int32 i = 0; i < 127; i++)
+                // Each slot of the list is filled with an instance before the library call writes
+                // device information into the array.
+                for (Int32 i = 0; i < JALBELIX_DeviceInfoConstants.JALBELIX_MAX_PLUGGED_DEVICE_NUM; i++)
                 {
                     DevList[i] = new JALBELIX_Defines.JALBELIX_DeviceCharacteristicsDefines.JALBELIX_DeviceInfoStruct();
                     if (DevList[i] == null)
@@ -220,16 +220,15 @@ namespace LORVAZA_GettingStarted_CS_Example
 
                 /* Capture every object supported by the scanner */
 
-                if ((ScannerType & 0x00000020) != 0)
+                if ((ScannerType & JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_LOWER_HALF_PALM) != 0)
                 {
                     Console.WriteLine();
                     Console.WriteLine("-----------------------------------------");
                     Console.WriteLine("      ACQUIRING PALM");
                     Console.WriteLine("-----------------------------------------");
 
-                    // The numbers 28, 22, 21, 7 and 17 are the library's object identifiers. Each
-                    // one is paired with the scannable-type bit tested just above it.
-                    FinalResult = CaptureObject(28);
+                    // Each object is paired with the scannable-type bit tested just above it.
+                    FinalResult = CaptureObject(JALBELIX_ScannableObjects.JALBELIX_SO_LOWER_HALF_PALM_LEFT);
                     
                     if (FinalResult == 0)
                     {
@@ -237,14 +236,14 @@ namespace LORVAZA_GettingStarted_CS_Example
                     }
                 }
 
-                if ((ScannerType & 0x00000004) != 0)
+                if ((ScannerType & JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_SLAP_4) != 0)
                 {
                     Console.WriteLine();
                     Console.WriteLine("-----------------------------------------");
                     Console.WriteLine("       ACQUIRING SLAP-4");
                     Console.WriteLine("-----------------------------------------");
 
-                    FinalResult = CaptureObject(22);
+                    FinalResult = CaptureObject(JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_4_LEFT);
 
                     if (FinalResult == 0)
                     {
@@ -252,14 +251,14 @@ namespace LORVAZA_GettingStarted_CS_Example
                     }
                 }
 
-                if ((ScannerType & 0x00000010) != 0)
+                if ((ScannerType & JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_THUMBS_2) != 0)
                 {
                     Console.WriteLine();
                     Console.WriteLine("-----------------------------------------");
                     Console.WriteLine("       ACQUIRING THHUMBS-2");
                     Console.WriteLine("-----------------------------------------");
 
-                    FinalResult = CaptureObject(21);
+                    FinalResult = CaptureObject(JALBELIX_ScannableObjects.JALBELIX_SO_SLAP_2_THUMBS);
 
                     if (FinalResult == 0)
                     {
@@ -267,14 +266,14 @@ namespace LORVAZA_GettingStarted_CS_Example
                     }
                 }
 
-                if ((ScannerType & 0x00000002) != 0)
+                if ((ScannerType & JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_FLAT_SINGLE_FINGER) != 0)
                 {
                     Console.WriteLine();
                     Console.WriteLine("-----------------------------------------");
                     Console.WriteLine("       ACQUIRING SINGLE FLAT FINGER");
                     Console.WriteLine("-----------------------------------------");
 
-                    FinalResult = CaptureObject(7);
+                    FinalResult = CaptureObject(JALBELIX_ScannableObjects.JALBELIX_SO_FLAT_LEFT_INDEX);
 
                     if (FinalResult == 0)
                     {
@@ -282,14 +281,14 @@ namespace LORVAZA_GettingStarted_CS_Example
                     }
                 }
 
-                if ((ScannerType & 0x00000001) != 0)
+                if ((ScannerType & JALBELIX_ScannableBiometricTypes.JALBELIX_SBT_ROLL_SINGLE_FINGER) != 0)
                 {
                     Console.WriteLine();
                     Console.WriteLine("-----------------------------------------");
                     Console.WriteLine("       ACQUIRING ROLL FINGER");
                     Console.WriteLine("-----------------------------------------");
 
-                    FinalResult = CaptureObject(17);
+                    FinalResult = CaptureObject(JALBELIX_ScannableObjects.JALBELIX_SO_ROLL_LEFT_INDEX);
 
                     if (FinalResult == 0)
                     {
