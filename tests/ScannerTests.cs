@@ -338,7 +338,7 @@ namespace FingerprintTests
             byte[] input = { 10, 20, 30, 40, 50, 60, 70, 80, 90 };
             Assert.Equal(0, JALBELIX_ImageProcessingUtilities.JALBELIX_ConvertImageFrom1000to500DPI(input, out byte[] output, 3, 3));
             Assert.Equal(new byte[] { 30, 45, 75, 90 }, output);
-            Assert.Equal(JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION, JALBELIX_ImageProcessingUtilities.JALBELIX_ConvertImageFrom1000to500DPI(input, out output, 4, 4));
+            Assert.Equal(JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION, JALBELIX_ImageProcessingUtilities.JALBELIX_ConvertImageFrom1000to500DPI(input, out output, 4, 4));
         }
     }
 }

@@ -10,7 +10,7 @@ namespace JALBELIX
         /// <summary>
         /// Static pass-through wrappers over the native device library. No method throws: any
         /// managed exception is caught, its text stored in JALBELIX_ERROR_CODE_EXCEPTION_STRING,
-        /// and JALBELIX_ERRORCODE_EXCEPTION returned instead. Native error codes are returned
+        /// and JALBELIX_ERROR_CODE_EXCEPTION returned instead. Native error codes are returned
         /// unchanged, so callers must check every return value.
         /// </summary>
         public class JALBELIX_ExternalDevicesControlRoutines
@@ -39,15 +39,14 @@ namespace JALBELIX
                 // code and are passed straight to the native call.
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_Sound(Tone, Duration, Iterations);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_Sound(Tone, Duration, Iterations);
                 }
                 catch (Exception exc)
                 {
                     // The exception string is a single shared static. A later failing call in any
                     // wrapper overwrites it, so read it right after the failing call.
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_Sound: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -70,13 +69,12 @@ namespace JALBELIX
 
                     // IndicatorMask is passed as is. Bits above the low four are not masked off in
                     // managed code. For example, indicators 0 and 2 give 0x5.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_SetFingerIndicatorVUIState(IndicatorMask, Color, BlinkInt);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_SetFingerIndicatorVUIState(IndicatorMask, Color, BlinkInt);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetFingerIndicatorVUIState: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -93,8 +91,7 @@ namespace JALBELIX
                     // The value is meaningful only when this is called right after enumerating the
                     // device, as the summary requires. It stays set until the device is enumerated
                     // again.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_GetUsbLinkSpeed(out UsbLinkSpeed);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_GetUsbLinkSpeed(out UsbLinkSpeed);
                 }
                 catch (Exception exc)
                 {
@@ -103,7 +100,7 @@ namespace JALBELIX
                     // returned, which reads as "High" speed, so check the return code before
                     // trusting it.
                     UsbLinkSpeed = 0;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
             
@@ -118,8 +115,7 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_GetheaterMeanTempRange(out Max, out Default, out Min);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_GetheaterMeanTempRange(out Max, out Default, out Min);
                 }
                 catch (Exception exc)
                 {
@@ -127,7 +123,7 @@ namespace JALBELIX
                     // All three outputs are zeroed on failure. A range of 0/0/0 means the call
                     // failed and is not a real heater range.
                     Max = Default = Min = 0;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
             /// <summary>
@@ -140,8 +136,7 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_GetHeaterMeanTemp(out TempC);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_GetHeaterMeanTemp(out TempC);
                 }
                 catch (Exception exc)
                 {
@@ -149,7 +144,7 @@ namespace JALBELIX
                     // A 0 °C reading here means the call failed, not an actual temperature. Tell
                     // the two apart using the return code.
                     TempC = 0;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -166,13 +161,12 @@ namespace JALBELIX
                     // TempC is not checked against the range reported by
                     // JALBELIX_GetheaterMeanTempRange. Any limit is enforced natively, if at
                     // all.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_SetHeaterMeanTemp(TempC);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_SetHeaterMeanTemp(TempC);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "LORVAZA_SetHeaterMeanTemp: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
             /// <summary>
@@ -185,8 +179,7 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_CheckHeater(out Result);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_CheckHeater(out Result);
                 }
                 catch (Exception exc)
                 {
@@ -194,7 +187,7 @@ namespace JALBELIX
                     // A failed call reports "heater not mounted", the same value as a real
                     // absence, so the return code has to be checked.
                     Result = 0;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -220,7 +213,7 @@ namespace JALBELIX
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_CheckPedalState: " + exc.Message;
                     // On an exception the pedal is reported as released.
                     PedalState = false;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -236,13 +229,12 @@ namespace JALBELIX
                 {
                     // The string is passed unvalidated, and its marshalling, including for null,
                     // depends on the DLL_WRAPPER declaration.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetLanguage(ISO639Lang);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetLanguage(ISO639Lang);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetLanguage: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -256,8 +248,7 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_GetLcdFeatures(out LcdFeatures);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_GetLcdFeatures(out LcdFeatures);
                 }
                 catch (Exception exc)
                 {
@@ -265,7 +256,7 @@ namespace JALBELIX
                     // back to the most conservative LCD behaviour.
                     LcdFeatures = 0;
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_GetLcdFeatures: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -278,13 +269,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetLogoScreen();
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetLogoScreen();
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetLogoScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -298,13 +288,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetScannedObject(ObjToScan);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetScannedObject(ObjToScan);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetScannedObject: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -321,13 +310,12 @@ namespace JALBELIX
                 {
                     // MessageArea is forwarded unchecked, although only
                     // JALBELIX_LCD_ACQUISITION_AREA_CENTER is documented as allowed.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetPreloadedMessageOnStopScreen(MessageToSet, MessageArea);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetPreloadedMessageOnStopScreen(MessageToSet, MessageArea);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetPreloadedMessageOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -345,13 +333,12 @@ namespace JALBELIX
                     // MessageToSetType decides whether MessageToSet is treated as preloaded or
                     // custom. The text is not truncated here, so if it is too long for the screen,
                     // that must be handled by the caller, according to the LCD feature bit.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCustomerMessageOnStopScreen(MessageToSet, MessageToSetType);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCustomerMessageOnStopScreen(MessageToSet, MessageToSetType);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetCustomerMessageOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -365,13 +352,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_EnableOKButtonOnStopScreen();
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_EnableOKButtonOnStopScreen();
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_EnableOKButtonOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -391,13 +377,12 @@ namespace JALBELIX
                 {
                     // The Direction value picks whether a value above or below QualityLimit counts
                     // as a failure. It is forwarded unchecked.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetQualityLimitOnStopScreen(QualityLimit, Direction);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetQualityLimitOnStopScreen(QualityLimit, Direction);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetQualityLimitOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -411,13 +396,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetQualityIntermediateLimitOnStopScreen(Quality);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetQualityIntermediateLimitOnStopScreen(Quality);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetQualityIntermediateLimitOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
             /// <summary>
@@ -430,13 +414,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetQualityOnStopScreen(Quality);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetQualityOnStopScreen(Quality);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetQualityOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -455,13 +438,12 @@ namespace JALBELIX
                 {
                     // Artefact limits and values are ints, unlike the byte-sized quality, contrast
                     // and completeness values, so larger ranges pass through to the native side.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetArtefactLimitOnStopScreen(ArtefactLimit, Direction);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetArtefactLimitOnStopScreen(ArtefactLimit, Direction);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetArtefactLimitOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -475,13 +457,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetArtefactIntermediateLimitOnStopScreen(ArtefactLimit);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetArtefactIntermediateLimitOnStopScreen(ArtefactLimit);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetArtefactIntermediateLimitOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -495,13 +476,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetArtefactOnStopScreen(Artefact);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetArtefactOnStopScreen(Artefact);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetArtefactOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
             /// <summary>
@@ -519,13 +499,12 @@ namespace JALBELIX
                 {
                     // Each segment is a byte forwarded unchanged, and no percentage range is
                     // enforced in managed code.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetSegmentationOnStopScreen(Seg1, Seg2, Seg3, Seg4);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetSegmentationOnStopScreen(Seg1, Seg2, Seg3, Seg4);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetSegmentationOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
             /// <summary>
@@ -537,13 +516,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_EnableStartButtonOnLogoScreen();
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_EnableStartButtonOnLogoScreen();
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_EnableStartButtonOnLogoScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -559,14 +537,13 @@ namespace JALBELIX
                 {
                     // This reports only the button pressed since the last call, so calling it
                     // twice in a row loses the first result. On an exception the output is 0.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_GetPressedButton(out PressedButton);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_GetPressedButton(out PressedButton);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_GetPressedButton: " + exc.Message;
                     PressedButton = 0;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -580,13 +557,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastIntermediateLimit(ContrastValue);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastIntermediateLimit(ContrastValue);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetContrastIntermediateLimit: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -600,13 +576,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastValueOnAcquisitionScreen(ContrastValue);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastValueOnAcquisitionScreen(ContrastValue);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetContrastValueOnAcquisitionScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -622,13 +597,12 @@ namespace JALBELIX
                 {
                     // The parameter is named ContrastValue, but it is passed as the completeness
                     // intermediate limit.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessIntermediateLimit(ContrastValue);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessIntermediateLimit(ContrastValue);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetCompletenessIntermediateLimit: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -642,13 +616,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessValueOnAcquisitionScreen(CompletenessValue);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessValueOnAcquisitionScreen(CompletenessValue);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetCompletenessValueOnAcquisitionScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -662,13 +635,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastLimitOnStopScreen(ContrastLimit);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastLimitOnStopScreen(ContrastLimit);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetContrastLimitOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -682,13 +654,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastIntermediateLimitOnStopScreen(ContrastLimit);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastIntermediateLimitOnStopScreen(ContrastLimit);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetContrastIntermediateLimitOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
             /// <summary>
@@ -701,13 +672,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastValueOnStopScreen(ContrastValue);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetContrastValueOnStopScreen(ContrastValue);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetContrastValueOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -721,13 +691,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessLimitOnStopScreen(CompletenessLimit);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessLimitOnStopScreen(CompletenessLimit);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetCompletenessLimitOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -741,13 +710,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessIntermediateLimitOnStopScreen(CompletenessLimit);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessIntermediateLimitOnStopScreen(CompletenessLimit);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetCompletenessIntermediateLimitOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -762,13 +730,12 @@ namespace JALBELIX
                 try
                 {
                     // Only the values 0 to 3 are documented. Others are forwarded unchecked.
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetWetDryFingerDiagnosticIconOnStopScreen(DiagMessageToVisualize);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetWetDryFingerDiagnosticIconOnStopScreen(DiagMessageToVisualize);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "LORVAZA_VUI_LCD_SetWetDryFingerDiagnosticIconOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
 
@@ -782,13 +749,12 @@ namespace JALBELIX
             {
                 try
                 {
-                    int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessValueOnStopScreen(CompletenessValue);
-                    return RetVal;
+                    return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LCD_SetCompletenessValueOnStopScreen(CompletenessValue);
                 }
                 catch (Exception exc)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LCD_SetCompletenessValueOnStopScreen: " + exc.Message;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
             }
         }

@@ -32,7 +32,7 @@ namespace JALBELIX
                     {
                         JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "Length specified for input frame is more than <Input1000DPIFrame> parameter length";
                         Output500DPIFrame = null;
-                        return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                        return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                     }
 
                     UInt32 CopiedSizeX = InputSizeX;
@@ -59,7 +59,7 @@ namespace JALBELIX
                     {
                         JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "Cannot alloc memory";
                         Output500DPIFrame = null;
-                        return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                        return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                     }
 
                     // The rows are copied at the padded width, and the padding repeats the last
@@ -83,7 +83,7 @@ namespace JALBELIX
                         JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "Cannot alloc memory";
                         Output500DPIFrame = null;
                         Marshal.FreeHGlobal(Scanned);
-                        return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                        return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                     }
                     int RetVal = JALBELIX_DLL_WRAPPER.LORVAZA_ConvertImageFrom1000to500DPI(Scanned, OutFrame, InputSizeX, InputSizeY);
 
@@ -109,7 +109,7 @@ namespace JALBELIX
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ConvertImageFrom1000to500DPI: " + exc.Message;
                     Output500DPIFrame = null;
-                    return (int)JALBELIX_ErrorCodes.JALBELIX_ERRORCODE_EXCEPTION;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
 
             }

@@ -27,7 +27,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             {
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetUserDataSize: " + e.Message;
                 UserDataSize = 0;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -49,7 +49,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     if(ptrData == IntPtr.Zero)
                     {
                         JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ReadUserData: cannot alloc memory";
-                        return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                        return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                     }
                     int Res = JALBELIX_DLL_WRAPPER.LORVAZA_ReadUserData(Address, Size, ptrData);
                     // The copy runs whatever Res holds, so Data gets its first Size bytes from the
@@ -59,12 +59,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     Marshal.FreeHGlobal(ptrData);
                     return Res;
                 }
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_NET_ERROR_CODE_BAD_INPUT_PARAMETERS;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_PARAMETER;
             }
             catch (System.Exception e)
             {
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "LORVAZA_ReadUserData: " + e.Message;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -79,7 +79,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         	{
                 if (Data == null || Data.Length < Size)
                 {
-                     return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_NET_ERROR_CODE_BAD_INPUT_PARAMETERS;
+                     return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_PARAMETER;
                 }
                 // Only Size bytes are allocated and copied. For example, a 64-byte array with Size
                 // 16 sends just its first 16 bytes.
@@ -87,7 +87,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 if (ptrData == IntPtr.Zero)
                 {
                     JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_WriteUserData: cannot alloc memory";
-                    return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                    return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
                 Marshal.Copy(Data, 0, ptrData, (int)Size);
                 int Res = JALBELIX_DLL_WRAPPER.LORVAZA_WriteUserData(Address, Size, ptrData);
@@ -97,7 +97,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             catch (System.Exception e)
         	{
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_WriteUserData: " + e.Message;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
         	}
         }
 
@@ -116,12 +116,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     if(ptrCalibrationImage == IntPtr.Zero)
                     {
                         JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetCalibrationImage: cannot alloc memory";
-                        return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                        return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                     }
-                    Marshal.Copy(CalibrationImage, 0, ptrCalibrationImage, (int)CalibrationImage.Length);
+                    Marshal.Copy(CalibrationImage, 0, ptrCalibrationImage, CalibrationImage.Length);
                 }
                 int flatScanArea = (FlatScanArea) ? 1 : 0;
-                int Result = JALBELIX_DLL_WRAPPER.LORVAZA_SetCalibrationImage((int)flatScanArea, ptrCalibrationImage);
+                int Result = JALBELIX_DLL_WRAPPER.LORVAZA_SetCalibrationImage(flatScanArea, ptrCalibrationImage);
                 // The buffer is freed only if it was allocated. The null or empty image path never
                 // allocated one.
                 if (ptrCalibrationImage != IntPtr.Zero)
@@ -131,7 +131,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             catch (System.Exception e)
             {
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetCalibrationImage: " + e.Message;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -150,9 +150,9 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     if (ptrCalibrationImage == IntPtr.Zero)
                     {
                         JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetCalibrationImage2: cannot alloc memory";
-                        return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                        return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                     }
-                    Marshal.Copy(CalibrationImage, 0, ptrCalibrationImage, (int)CalibrationImage.Length);
+                    Marshal.Copy(CalibrationImage, 0, ptrCalibrationImage, CalibrationImage.Length);
                 }
                 int Result = JALBELIX_DLL_WRAPPER.LORVAZA_SetCalibrationImage2(ScanArea, ptrCalibrationImage);
                 if (ptrCalibrationImage != IntPtr.Zero)
@@ -162,7 +162,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             catch (System.Exception e)
             {
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetCalibrationImage2: " + e.Message;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -178,12 +178,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             {
                 uint ImageWidth, ImageHeight;
                 int Res = JALBELIX_DeviceCharacteristicsRoutines.JALBELIX_GetCalibrationImageSize(FlatScanArea, out ImageWidth, out ImageHeight);
-                if (Res != (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_NO_ERROR)
+                if (Res != JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_NO_ERROR)
                 {
                     JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImage: cannot get image size; JALBELIX_GetImageSize returned " + Res;
                     CalibrationImage = null;
 	                CalibrationDiagnostic = 0;
-                    return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                    return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
                 // Width times height is computed as uint and then cast to int, so the allocation
                 // is exactly the pixel count the device reported.
@@ -193,13 +193,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImage: cannot alloc memory";
                     CalibrationImage = null;
 	                CalibrationDiagnostic = 0;
-                    return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                    return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
-				int flatScanArea = (FlatScanArea) ? (int)1 : (int)0;
+				int flatScanArea = (FlatScanArea) ? 1 : 0;
                 // On a native error the outputs are set to null and 0, but the native code is
                 // returned as is and no message is stored.
                 Res = JALBELIX_DLL_WRAPPER.LORVAZA_GetCalibrationImage(flatScanArea, ptrCalibrationImage, out CalibrationDiagnostic);
-                if (Res != (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_NO_ERROR)
+                if (Res != JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_NO_ERROR)
                 {
                     CalibrationImage = null;
 	            	CalibrationDiagnostic = 0;
@@ -216,7 +216,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                             JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImage: cannot alloc memory";
                             CalibrationImage = null;
 							CalibrationDiagnostic = 0;
-                            return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                            return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
 						}
                         Marshal.Copy(ptrCalibrationImage, CalibrationImage, 0, CalibrationImage.Length);
 				}
@@ -230,7 +230,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImage: " + e.Message;
                 CalibrationImage = null;
 				CalibrationDiagnostic = 0;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -245,12 +245,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             {
                 uint ImageWidth, ImageHeight;
                 int Res = JALBELIX_DeviceCharacteristicsRoutines.JALBELIX_GetCalibrationImageSize2(ScanArea, out ImageWidth, out ImageHeight);
-                if (Res != (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_NO_ERROR)
+                if (Res != JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_NO_ERROR)
                 {
                     JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImage2: cannot get image size; JALBELIX_GetCalibrationImageSize2 returned " + Res;
                     CalibrationImage = null;
                     CalibrationDiagnostic = 0;
-                    return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                    return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
                 IntPtr ptrCalibrationImage = Marshal.AllocHGlobal((int)(ImageWidth * ImageHeight));
                 if (ptrCalibrationImage == IntPtr.Zero)
@@ -258,10 +258,10 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImage: cannot alloc memory";
                     CalibrationImage = null;
                     CalibrationDiagnostic = 0;
-                    return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                    return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
                 Res = JALBELIX_DLL_WRAPPER.LORVAZA_GetCalibrationImage2(ScanArea, ptrCalibrationImage, out CalibrationDiagnostic);
-                if (Res != (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_NO_ERROR)
+                if (Res != JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_NO_ERROR)
                 {
                     CalibrationImage = null;
                     CalibrationDiagnostic = 0;
@@ -275,7 +275,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                         JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImage2: cannot alloc memory";
                         CalibrationImage = null;
                         CalibrationDiagnostic = 0;
-                        return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                        return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                     }
                     Marshal.Copy(ptrCalibrationImage, CalibrationImage, 0, CalibrationImage.Length);
                 }
@@ -287,7 +287,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImage2: " + e.Message;
                 CalibrationImage = null;
                 CalibrationDiagnostic = 0;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -327,10 +327,10 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     VersionField3 = 0;
                     VersionField4 = 0;
                 	LowLevelDllName = null;
-                	return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                	return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
 	            Res = JALBELIX_DLL_WRAPPER.LORVAZA_GetUnderlyingLibraryDllVersion(out VersionField1, out VersionField2, out VersionField3, out VersionField4, Target_);
-                if(Res == (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_NO_ERROR)
+                if(Res == JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_NO_ERROR)
                 {
 	                // The name is read only on success. On failure the native side's partial
 	                // output is discarded.
@@ -354,7 +354,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 VersionField3 = 0;
                 VersionField4 = 0;
                 LowLevelDllName = null;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
            }
         }
 
@@ -366,14 +366,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
         	try
         	{
-            	int Res = JALBELIX_DLL_WRAPPER.LORVAZA_GetUSBErrorCode(out USBErrorCode);
-            	return Res;
+            	return JALBELIX_DLL_WRAPPER.LORVAZA_GetUSBErrorCode(out USBErrorCode);
             }
             catch (System.Exception e)
         	{
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetUSBErrorCode: " + e.Message;
                 USBErrorCode = 0;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
         	}        
         }
 
@@ -385,15 +384,14 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
         	try
         	{
-            	int Res = JALBELIX_DLL_WRAPPER.LORVAZA_GetScannerStatistics(out Counter, out ProductionDate);
-            	return Res;
+            	return JALBELIX_DLL_WRAPPER.LORVAZA_GetScannerStatistics(out Counter, out ProductionDate);
             }
             catch (System.Exception e)
         	{
                 JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetScannerStatistics: " + e.Message;
                 Counter = 0;
                 ProductionDate = 0;
-                return (int)JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
+                return JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
         	}        
         }        
 	}

@@ -24,7 +24,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             /// default ANSI charset that is 20 bytes. The terminator takes one slot, so at most 19
             /// characters come back, and longer values are cut off.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = JALBELIX.JALBELIX_Defines.JALBELIX_DeviceCharacteristicsDefines.JALBELIX_DeviceInfoConstants.JALBELIX_MAX_SN_LENGTH)]
             public string DeviceSerialNumber;
         };
 

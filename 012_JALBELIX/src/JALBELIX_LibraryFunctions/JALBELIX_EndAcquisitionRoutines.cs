@@ -29,7 +29,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_HardwareFakeFingerDetection: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -66,7 +66,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SoftwareFakeFingerDetection: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -79,7 +79,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             try
             {
                 IntPtr FramePtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(FrameToFinalize.Length);
-                if (FramePtr == IntPtr.Zero) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ImageFinalization: Cannot alloc memory"; return 255; }
+                if (FramePtr == IntPtr.Zero) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ImageFinalization: Cannot alloc memory"; return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION; }
 
                 System.Runtime.InteropServices.Marshal.Copy(FrameToFinalize, 0, FramePtr, FrameToFinalize.Length);
 
@@ -95,7 +95,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ImageFinalization: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -116,7 +116,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 IntPtr ColorImagePtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(3 * SizeX * SizeY);
                 IntPtr MonochromeImagePtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(MonochromeImage.Length);
 
-                if (MonochromeImagePtr == IntPtr.Zero || ColorImagePtr == IntPtr.Zero) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ColorReconstruction: Cannot alloc memory"; ColorImage = null; return 255; }
+                if (MonochromeImagePtr == IntPtr.Zero || ColorImagePtr == IntPtr.Zero) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ColorReconstruction: Cannot alloc memory"; ColorImage = null; return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION; }
 
                 Marshal.Copy(MonochromeImage, 0, MonochromeImagePtr, MonochromeImage.Length);
 
@@ -126,7 +126,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 if (Ret == 0)
                 {
                     ColorImage = new byte[(3 * SizeX * SizeY)];
-                    if (ColorImage == null) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ColorReconstruction: Cannot alloc memory"; ColorImage = null; return 255; }
+                    if (ColorImage == null) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ColorReconstruction: Cannot alloc memory"; ColorImage = null; return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION; }
 
                     Marshal.Copy(ColorImagePtr, ColorImage, 0, ColorImage.Length);
                 }
@@ -146,7 +146,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ColorReconstruction: " + e.Message;
                 ColorImage = null;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -154,15 +154,14 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_GetFrameStatistic(out AcquiredFrames, out LostFrames);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetFrameStatistic(out AcquiredFrames, out LostFrames);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetFrameStatistic: " + e.Message;
                 AcquiredFrames = 0;
                 LostFrames = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -192,7 +191,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     MarkerFrame = new byte[ImageSizeX * ImageSizeY];
                     NotWipedArtefactFrame = new byte[ImageSizeX * ImageSizeY];
 
-                    if (MarkerFrame == null || NotWipedArtefactFrame == null) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_GetCompositeImageInfo: Cannot alloc memory"; RolledArtefactSize = 0; MarkerFrame = null; NotWipedArtefactFrame = null; CompositeFingerprintSize = 0; CompositeFingerprintContrast = 0; FlatFingerprintSize = 0; return 255; }
+                    if (MarkerFrame == null || NotWipedArtefactFrame == null) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_GetCompositeImageInfo: Cannot alloc memory"; RolledArtefactSize = 0; MarkerFrame = null; NotWipedArtefactFrame = null; CompositeFingerprintSize = 0; CompositeFingerprintContrast = 0; FlatFingerprintSize = 0; return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION; }
 
                     // The product is cast to int for Marshal.Copy; for example 800 x 750 gives
                     // 600000 bytes per frame.
@@ -210,7 +209,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_GetCompositeImageInfo: " + e.Message;
                 RolledArtefactSize = 0; MarkerFrame = null; NotWipedArtefactFrame = null; CompositeFingerprintSize = 0; CompositeFingerprintContrast = 0; FlatFingerprintSize = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -235,7 +234,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
 
                     // This branch returns without zeroing ImageSizeX and ImageSizeY, so they keep
                     // the driver's values.
-                    if (MarkerFrame == null || NotWipedArtefactFrame == null) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_GetCompositeImageInfo: Cannot alloc memory"; RolledArtefactSize = 0; MarkerFrame = null; NotWipedArtefactFrame = null; CompositeFingerprintSize = 0; CompositeFingerprintContrast = 0; FlatFingerprintSize = 0; return 255; }
+                    if (MarkerFrame == null || NotWipedArtefactFrame == null) { JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_GetCompositeImageInfo: Cannot alloc memory"; RolledArtefactSize = 0; MarkerFrame = null; NotWipedArtefactFrame = null; CompositeFingerprintSize = 0; CompositeFingerprintContrast = 0; FlatFingerprintSize = 0; return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION; }
 
                     System.Runtime.InteropServices.Marshal.Copy(MarkerFrm, MarkerFrame, 0, (int)(ImageSizeX * ImageSizeY));
                     System.Runtime.InteropServices.Marshal.Copy(NotWipedArtefactFrm, NotWipedArtefactFrame, 0, (int)(ImageSizeX * ImageSizeY));
@@ -253,7 +252,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 // JALBELIX_ROLL_GetCompositeImageInfo.
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_GetCompositeImageInfo: " + e.Message;
                 RolledArtefactSize = 0; MarkerFrame = null; NotWipedArtefactFrame = null; CompositeFingerprintSize = 0; CompositeFingerprintContrast = 0; FlatFingerprintSize = 0; ImageSizeX = 0; ImageSizeY = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
     }

@@ -20,12 +20,11 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             // The native call always writes into a 127-slot buffer, so a caller list shorter than
             // that is refused up front with code 4, before any native work, and both out values
             // are zeroed.
-            if (AttachedDeviceList == null || AttachedDeviceList.Length < 127)
+            if (AttachedDeviceList == null || AttachedDeviceList.Length < JALBELIX_DeviceInfoConstants.JALBELIX_MAX_PLUGGED_DEVICE_NUM)
             {
                 USBErrorCode = 0;
                 AttachedDeviceNumber = 0;
-                result = 4;
-                return result;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_PARAMETER;
             }
 
             try
@@ -33,9 +32,8 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 // The native side fills its own struct layout. Entries are copied into the
                 // caller's array field by field afterwards, so the caller's array never crosses
                 // the interop boundary.
-                JALBELIX_DLL_WRAPPER.LORVAZA_DEVICE_INFO_STRUCT[] tmpAttachedDeviceList = new JALBELIX_DLL_WRAPPER.LORVAZA_DEVICE_INFO_STRUCT[127];
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetAttachedDeviceList = JALBELIX_DLL_WRAPPER.LORVAZA_GetAttachedDeviceList(tmpAttachedDeviceList, out AttachedDeviceNumber, out USBErrorCode);
-                result = nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetAttachedDeviceList;
+                JALBELIX_DLL_WRAPPER.LORVAZA_DEVICE_INFO_STRUCT[] tmpAttachedDeviceList = new JALBELIX_DLL_WRAPPER.LORVAZA_DEVICE_INFO_STRUCT[JALBELIX_DeviceInfoConstants.JALBELIX_MAX_PLUGGED_DEVICE_NUM];
+                result = JALBELIX_DLL_WRAPPER.LORVAZA_GetAttachedDeviceList(tmpAttachedDeviceList, out AttachedDeviceNumber, out USBErrorCode);
                 // The copy runs whatever the native result is, and it trusts AttachedDeviceNumber
                 // as the count. Slots at and beyond that count keep whatever the caller put there.
                 for (int nDevice = 0; nDevice < AttachedDeviceNumber; nDevice++)
@@ -55,7 +53,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 // The exception text goes into one shared static field that every routine here
                 // overwrites. Read it right after the 255 result, before calling anything else.
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetAttachedDeviceList: " + ex.Message;
-                result = 255;
+                result = JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
 
             return result;
@@ -67,18 +65,14 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         /// </summary>
         public static int JALBELIX_SetCurrentDevice(byte DeviceID, string DeviceSerialNumber)
         {
-            int result;
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetCurrentDevice = JALBELIX_DLL_WRAPPER.LORVAZA_SetCurrentDevice(DeviceID, DeviceSerialNumber);
-                result = nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetCurrentDevice;
-                return result;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetCurrentDevice(DeviceID, DeviceSerialNumber);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetCurrentDevice: " + ex.Message;
-                result = 255;
-                return result;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
             
         }
@@ -90,7 +84,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetCurrentDevice;
+                int nativeResult;
                 StringBuilder SBDeviceSerialNumber;
                 // The capacity of 21 characters is the room the native call gets for the serial
                 // number.
@@ -100,12 +94,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCurrentDevice: cannot alloc memory";
                     DeviceID = 0;
                     DeviceSerialNumber = null;
-                    return 255;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
                 // DeviceID is written straight by the native call. It is overwritten with 0 below
                 // if the call reports failure.
-                nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetCurrentDevice = JALBELIX_DLL_WRAPPER.LORVAZA_GetCurrentDevice(out DeviceID, SBDeviceSerialNumber);
-                if (nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetCurrentDevice == 0)
+                nativeResult = JALBELIX_DLL_WRAPPER.LORVAZA_GetCurrentDevice(out DeviceID, SBDeviceSerialNumber);
+                if (nativeResult == 0)
                 {
                     // The string is only built on success. A failed call may leave the buffer
                     // partly written.
@@ -116,14 +110,14 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     DeviceID = 0;
                     DeviceSerialNumber = null;
                 }
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetCurrentDevice;
+                return nativeResult;
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCurrentDevice: " + ex.Message;
                 DeviceID = 0;
                 DeviceSerialNumber = null;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
 
         }
@@ -135,18 +129,18 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetDeviceNameAndVersion;
+                int nativeResult;
                 StringBuilder SBNameAndVersion;
-                // The native call writes the name and version text into this 512-character buffer.
-                SBNameAndVersion = new StringBuilder(512);
+                // The native call writes the name and version text into this buffer.
+                SBNameAndVersion = new StringBuilder(JALBELIX_DeviceInfoConstants.JALBELIX_MAX_CHARS_IN_DEVICE_NAME_AND_INFO);
                 if (SBNameAndVersion == null)
                 {
                     JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetDeviceNameAndVersion: cannot alloc memory";
                     NameAndVersion = null;
-                    return 255;
+                    return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
                 }
-                nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetDeviceNameAndVersion = JALBELIX_DLL_WRAPPER.LORVAZA_GetDeviceNameAndVersion(SBNameAndVersion);
-                if (nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetDeviceNameAndVersion == 0)
+                nativeResult = JALBELIX_DLL_WRAPPER.LORVAZA_GetDeviceNameAndVersion(SBNameAndVersion);
+                if (nativeResult == 0)
                 {
                     NameAndVersion = SBNameAndVersion.ToString();
                 }
@@ -154,13 +148,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 {
                     NameAndVersion = null;
                 }
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetDeviceNameAndVersion;
+                return nativeResult;
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetDeviceNameAndVersion: " + ex.Message;
                 NameAndVersion = null;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
     }
@@ -179,28 +173,26 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetScannableTypes = JALBELIX_DLL_WRAPPER.LORVAZA_GetScannableTypes(out ScannableTypesMask);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetScannableTypes;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetScannableTypes(out ScannableTypesMask);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetScannableTypes: " + ex.Message;
                 ScannableTypesMask = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         public static int JALBELIX_GetSupportedScanAreas(out uint SupportedScanAreas)
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetSupportedScanAreas = JALBELIX_DLL_WRAPPER.LORVAZA_GetSupportedScanAreas(out SupportedScanAreas);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetSupportedScanAreas;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetSupportedScanAreas(out SupportedScanAreas);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetSupportedScanAreas: " + ex.Message;
                 SupportedScanAreas = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -212,13 +204,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             SupportedScanAreas = 0;
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetSupportedScanAreasByDevice = JALBELIX_DLL_WRAPPER.LORVAZA_GetSupportedScanAreasByDevice(DeviceID, out SupportedScanAreas);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetSupportedScanAreasByDevice;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetSupportedScanAreasByDevice(DeviceID, out SupportedScanAreas);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetSupportedScanAreasByDevice: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -229,14 +220,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetDeviceFeatures = JALBELIX_DLL_WRAPPER.LORVAZA_GetDeviceFeatures(out DeviceFeatures);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetDeviceFeatures;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetDeviceFeatures(out DeviceFeatures);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetDeviceFeatures: " + ex.Message;
                 DeviceFeatures = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -248,13 +238,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetRollAreaStandard = JALBELIX_DLL_WRAPPER.LORVAZA_SetRollAreaStandard(RollAreaStandard);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetRollAreaStandard;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetRollAreaStandard(RollAreaStandard);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetRollAreaStandard: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -262,14 +251,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetSupportedScanOptions = JALBELIX_DLL_WRAPPER.LORVAZA_GetSupportedScanOptions(out SupportedScanOptions);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetSupportedScanOptions;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetSupportedScanOptions(out SupportedScanOptions);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetSupportedScanOptions: " + ex.Message;
                 SupportedScanOptions = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -277,14 +265,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetOptionalExternalEquipment = JALBELIX_DLL_WRAPPER.LORVAZA_GetOptionalExternalEquipment(out OptionalExternalEquipment);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetOptionalExternalEquipment;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetOptionalExternalEquipment(out OptionalExternalEquipment);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetOptionalExternalEquipment: " + ex.Message;
                 OptionalExternalEquipment = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -296,14 +283,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetAvailableImageInfo = JALBELIX_DLL_WRAPPER.LORVAZA_GetAvailableImageInfo(ObjectTypeToScan, out AvailableImageInfo);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetAvailableImageInfo;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetAvailableImageInfo(ObjectTypeToScan, out AvailableImageInfo);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetAvailableImageInfo: " + ex.Message;
                 AvailableImageInfo = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -326,15 +312,14 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 else
                     nPreview = 0;
 
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetImageSize = JALBELIX_DLL_WRAPPER.LORVAZA_GetImageSize(ObjectTypeToScan, nFlatScanArea, nPreview, out ImageSizeX, out ImageSizeY);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetImageSize;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetImageSize(ObjectTypeToScan, nFlatScanArea, nPreview, out ImageSizeX, out ImageSizeY);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetImageSize: " + ex.Message;
                 ImageSizeX = 0;
                 ImageSizeY = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -351,15 +336,14 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 else
                     nPreview = 0;
 
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetImageSize2 = JALBELIX_DLL_WRAPPER.LORVAZA_GetImageSize2(ObjectTypeToScan, ScanArea, nPreview, out ImageSizeX, out ImageSizeY);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetImageSize2;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetImageSize2(ObjectTypeToScan, ScanArea, nPreview, out ImageSizeX, out ImageSizeY);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetImageSize2: " + ex.Message;
                 ImageSizeX = 0;
                 ImageSizeY = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -371,13 +355,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             FullResImageSizeX = 0; FullResImageSizeY = 0; PreviewImageSizeX = 0; PreviewImageSizeY = 0;
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetImageSize3 = JALBELIX_DLL_WRAPPER.LORVAZA_GetImageSize3(ObjectTypeToScan, OptionMask, ScanArea, out FullResImageSizeX, out FullResImageSizeY, out PreviewImageSizeX, out PreviewImageSizeY);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetImageSize3;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetImageSize3(ObjectTypeToScan, OptionMask, ScanArea, out FullResImageSizeX, out FullResImageSizeY, out PreviewImageSizeX, out PreviewImageSizeY);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetImageSize3: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -395,30 +378,28 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 else
                     nFlatScanArea = 0;
 
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetCalibrationImageSize = JALBELIX_DLL_WRAPPER.LORVAZA_GetCalibrationImageSize(nFlatScanArea, out ImageSizeX, out ImageSizeY);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetCalibrationImageSize;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetCalibrationImageSize(nFlatScanArea, out ImageSizeX, out ImageSizeY);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImageSize: " + ex.Message;
                 ImageSizeX = 0;
                 ImageSizeY = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         public static int JALBELIX_GetCalibrationImageSize2(uint ScanArea, out uint ImageSizeX, out uint ImageSizeY)
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetCalibrationImageSize2 = JALBELIX_DLL_WRAPPER.LORVAZA_GetCalibrationImageSize2(ScanArea, out ImageSizeX, out ImageSizeY);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetCalibrationImageSize2;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetCalibrationImageSize2(ScanArea, out ImageSizeX, out ImageSizeY);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetCalibrationImageSize2: " + ex.Message;
                 ImageSizeX = 0;
                 ImageSizeY = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
        
@@ -430,15 +411,14 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetMaxImageSize = JALBELIX_DLL_WRAPPER.LORVAZA_GetMaxImageSize(out ImageMaxSizeX, out ImageMaxSizeY);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetMaxImageSize;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetMaxImageSize(out ImageMaxSizeX, out ImageMaxSizeY);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetMaxImageSize: " + ex.Message;
                 ImageMaxSizeX = 0;
                 ImageMaxSizeY = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
     }
@@ -457,13 +437,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_EnableAutoCaptureBlockForDetectedFakes = JALBELIX_DLL_WRAPPER.LORVAZA_EnableAutoCaptureBlockForDetectedFakes(Flag);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_EnableAutoCaptureBlockForDetectedFakes;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_EnableAutoCaptureBlockForDetectedFakes(Flag);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_EnableAutoCaptureBlockForDetectedFakes: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -479,7 +458,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetDiagnosticFilterForLCD: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -490,13 +469,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetHardwareFakeFingerDetectionThreshold = JALBELIX_DLL_WRAPPER.LORVAZA_SetHardwareFakeFingerDetectionThreshold(FFDThreshold);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetHardwareFakeFingerDetectionThreshold;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetHardwareFakeFingerDetectionThreshold(FFDThreshold);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetHardwareFakeFingerDetectionThreshold: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -507,13 +485,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetSoftwareFakeFingerDetectionThreshold = JALBELIX_DLL_WRAPPER.LORVAZA_SetSoftwareFakeFingerDetectionThreshold(FFDThreshold);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetSoftwareFakeFingerDetectionThreshold;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetSoftwareFakeFingerDetectionThreshold(FFDThreshold);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetSoftwareFakeFingerDetectionThreshold: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         
@@ -525,13 +502,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetSelectImageTimeout = JALBELIX_DLL_WRAPPER.LORVAZA_SetSelectImageTimeout(SelectImageTimeout);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetSelectImageTimeout;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetSelectImageTimeout(SelectImageTimeout);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetSelectImageTimeout: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -543,13 +519,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetLowerHalfPalmCompletenessThreshold = JALBELIX_DLL_WRAPPER.LORVAZA_SetLowerHalfPalmCompletenessThreshold(CompletenessThreshold);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetLowerHalfPalmCompletenessThreshold;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetLowerHalfPalmCompletenessThreshold(CompletenessThreshold);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetLowerHalfPalmCompletenessThreshold: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -567,13 +542,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 else
                     nFlatScanArea = 0;
 
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetFrameRate = JALBELIX_DLL_WRAPPER.LORVAZA_SetFrameRate(nFlatScanArea, FrameRate);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetFrameRate;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetFrameRate(nFlatScanArea, FrameRate);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetFrameRate: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -584,13 +558,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetFrameRateComplete = JALBELIX_DLL_WRAPPER.LORVAZA_SetFrameRateComplete(FrameRateOptions, FrameRate);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetFrameRateComplete;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetFrameRateComplete(FrameRateOptions, FrameRate);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetFrameRateComplete: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -601,13 +574,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetFrameRate2 = JALBELIX_DLL_WRAPPER.LORVAZA_SetFrameRate2(ScanArea, FrameRateOptions, FrameRate);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetFrameRate2;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetFrameRate2(ScanArea, FrameRateOptions, FrameRate);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetFrameRate2: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -618,8 +590,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetFrameRateRange = JALBELIX_DLL_WRAPPER.LORVAZA_GetFrameRateRange(FrameRateOptions, out MaxFrameRate, out MinFrameRate, out DefFrameRate);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetFrameRateRange;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetFrameRateRange(FrameRateOptions, out MaxFrameRate, out MinFrameRate, out DefFrameRate);
             }
             catch (Exception ex)
             {
@@ -627,7 +598,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 MaxFrameRate = 0;
                 MinFrameRate = 0;
                 DefFrameRate = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         
@@ -639,8 +610,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetFrameRateRange_Global = JALBELIX_DLL_WRAPPER.LORVAZA_GetFrameRateRange_Global(DeviceID, FrameRateOptions, RollAreaStandard, out MaxFrameRate, out MinFrameRate, out DefFrameRate);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetFrameRateRange_Global;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetFrameRateRange_Global(DeviceID, FrameRateOptions, RollAreaStandard, out MaxFrameRate, out MinFrameRate, out DefFrameRate);
             }
             catch (Exception ex)
             {
@@ -648,7 +618,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 MaxFrameRate = 0;
                 MinFrameRate = 0;
                 DefFrameRate = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -659,8 +629,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetFrameRateRange2 = JALBELIX_DLL_WRAPPER.LORVAZA_GetFrameRateRange2(DeviceID, FrameRateOptions, ScanArea, out MaxFrameRate, out MinFrameRate, out DefFrameRate);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_GetFrameRateRange2;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetFrameRateRange2(DeviceID, FrameRateOptions, ScanArea, out MaxFrameRate, out MinFrameRate, out DefFrameRate);
             }
             catch (Exception ex)
             {
@@ -668,7 +637,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 MaxFrameRate = 0;
                 MinFrameRate = 0;
                 DefFrameRate = 0;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -684,13 +653,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     nEnable = 1;
                 else
                     nEnable = 0;
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_EnableManualLEDControl = JALBELIX_DLL_WRAPPER.LORVAZA_EnableManualLEDControl(nEnable);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_EnableManualLEDControl;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_EnableManualLEDControl(nEnable);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_EnableManualLEDControl: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         public static int JALBELIX_EnableLEDColorSettingDuringAcquisition(bool Enable)
@@ -702,26 +670,24 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     nEnable = 1;
                 else
                     nEnable = 0;
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_EnableLEDColorSettingDuringAcquisition = JALBELIX_DLL_WRAPPER.LORVAZA_EnableLEDColorSettingDuringAcquisition(nEnable);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_EnableLEDColorSettingDuringAcquisition;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_EnableLEDColorSettingDuringAcquisition(nEnable);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_EnableLEDColorSettingDuringAcquisition: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         public static int JALBELIX_SetImageRotation(int ImageRotation)
         {
             try
             {
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetImageRotation = JALBELIX_DLL_WRAPPER.LORVAZA_SetImageRotation(ImageRotation);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_SetImageRotation;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetImageRotation(ImageRotation);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetImageRotation: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         
@@ -738,13 +704,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                     nEnable = 1;
                 else
                     nEnable = 0;
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_EnableDrySkinImgEnhance = JALBELIX_DLL_WRAPPER.LORVAZA_EnableDrySkinImgEnhance(nEnable);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_EnableDrySkinImgEnhance;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_EnableDrySkinImgEnhance(nEnable);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_EnableDrySkinImgEnhance: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         /// <summary>
@@ -761,13 +726,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 else
                     nEnable = 0;
 
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_ROLL_EnableRollStripeAcquisition = JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_EnableRollStripeAcquisition(ScanArea, nEnable);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_ROLL_EnableRollStripeAcquisition;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_EnableRollStripeAcquisition(ScanArea, nEnable);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_EnableRollStripeAcquisition: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
         
@@ -785,13 +749,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 else
                     nEnable = 0;
 
-                int nativeMethodResult_DLL_LORVAZA_DALTANO_API_ROLL_EnableBlockComposition = JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_EnableBlockComposition(nEnable);
-                return nativeMethodResult_DLL_LORVAZA_DALTANO_API_ROLL_EnableBlockComposition;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_EnableBlockComposition(nEnable);
             }
             catch (Exception ex)
             {
                 JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_EnableBlockComposition: " + ex.Message;
-                return 255;
+                return JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
     }

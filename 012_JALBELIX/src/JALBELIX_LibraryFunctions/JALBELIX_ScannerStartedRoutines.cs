@@ -12,13 +12,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_SetClippingRegionSize(ClippingRegionWidth, ClippingRegionHeight);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetClippingRegionSize(ClippingRegionWidth, ClippingRegionHeight);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetClippingRegionSize: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -30,13 +29,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_SetDiagnosticSensitivity(FlatScanArea, ParameterType, ParameterValuePtr);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetDiagnosticSensitivity(FlatScanArea, ParameterType, ParameterValuePtr);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetDiagnosticSensitivity: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -48,13 +46,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_SetDiagnosticSensitivity2(ScanArea, ParameterType, ParameterValuePtr);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetDiagnosticSensitivity2(ScanArea, ParameterType, ParameterValuePtr);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetDiagnosticSensitivity2: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -65,13 +62,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_SetDiagnosticSensitivity(ParameterType, ParameterValuePtr);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_SetDiagnosticSensitivity(ParameterType, ParameterValuePtr);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_SetDiagnosticSensitivity: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -79,13 +75,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_SetPreviewTimeout(Timeout);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_SetPreviewTimeout(Timeout);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_SetPreviewTimeout: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -93,13 +88,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_SetArtefactCleaningDepth(ArtefactCleaningDepth);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_SetArtefactCleaningDepth(ArtefactCleaningDepth);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_SetArtefactCleaningDepth: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 

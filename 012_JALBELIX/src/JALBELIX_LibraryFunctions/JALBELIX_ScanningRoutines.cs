@@ -25,15 +25,14 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 // Set before the capture starts, so the adapter has a target from the very first
                 // event.
                 LORVAZA_AcquisitionCallbackInterface.FunctionToBeCalled = AcquisitionEventsManagerCallbackPtr;
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_StartAcquisition(ObjectToScan, OptionMask, Callback, AcquisitionEventsManagerParameters, DisplayOptionMask, ContrastLimitToDisplayOnLCD, CompletenessLimitToDisplayOnLCD);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_StartAcquisition(ObjectToScan, OptionMask, Callback, AcquisitionEventsManagerParameters, DisplayOptionMask, ContrastLimitToDisplayOnLCD, CompletenessLimitToDisplayOnLCD);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_StartAcquisition: " + e.Message;
                 // 255 marks an exception caught in managed code; other values are the driver's own
                 // status.
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -46,13 +45,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 Callback = new JALBELIX_AcquisitionEventsManagerCallbackInterface(LORVAZA_AcquisitionCallbackInterface.MyAcquisitionEventsManagerCallbackInterface);
                 LORVAZA_AcquisitionCallbackInterface.FunctionToBeCalled = AcquisitionEventsManagerCallbackPtr;
                 // Same as JALBELIX_StartAcquisition, plus the extra ScanArea argument.
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_StartAcquisition2(ObjectToScan, OptionMask, ScanArea, Callback, AcquisitionEventsManagerParameters, DisplayOptionMask, ContrastLimitToDisplayOnLCD, CompletenessLimitToDisplayOnLCD);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_StartAcquisition2(ObjectToScan, OptionMask, ScanArea, Callback, AcquisitionEventsManagerParameters, DisplayOptionMask, ContrastLimitToDisplayOnLCD, CompletenessLimitToDisplayOnLCD);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_StartAcquisition2: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -60,13 +58,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_StopPreview();
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_StopPreview();
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_StopPreview: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -74,13 +71,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_StopAcquisition();
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_StopAcquisition();
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_StopAcquisition: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
      }

@@ -13,13 +13,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LED_BlinkDuringAcquisition(Blink);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_VUI_LED_BlinkDuringAcquisition(Blink);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_VUI_LED_BlinkDuringAcquisition: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -27,8 +26,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_GetDryWetFingerAreaPercent(out Dry, out Wet);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetDryWetFingerAreaPercent(out Dry, out Wet);
             }
             catch (Exception e)
             {
@@ -36,7 +34,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
                 // C# needs out values assigned before returning, and the exception may come before
                 // the driver wrote them.
                 Dry = 0; Wet = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -44,14 +42,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_GetAutoCapturePhase(out AcquisitionPhase);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetAutoCapturePhase(out AcquisitionPhase);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetAutoCapturePhase: " + e.Message;
                 AcquisitionPhase = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -61,13 +58,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             {
                 // The bool becomes 1 or 0 because the native call takes an int flag.
                 int IntBlocking = Blocking == true ? 1 : 0;
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_SetAutoCaptureBlocking(IntBlocking);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_SetAutoCaptureBlocking(IntBlocking);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_SetAutoCaptureBlocking: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -75,14 +71,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_GetFingerprintContrast(out Contrast);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetFingerprintContrast(out Contrast);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetFingerprintContrast: " + e.Message;
                 Contrast = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -90,14 +85,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_GetFingerprintSize(out FingerprintSize);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetFingerprintSize(out FingerprintSize);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetFingerprintSize: " + e.Message;
                 FingerprintSize = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -105,14 +99,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_GetLowerHalfPalmCompleteness(out LowerHalfPalmCompleteness);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetLowerHalfPalmCompleteness(out LowerHalfPalmCompleteness);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetLowerHalfPalmCompleteness: " + e.Message;
                 LowerHalfPalmCompleteness = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -120,14 +113,13 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
         {
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_GetClippingRegionPosition(out ClippingRegionPosX, out ClippingRegionPosY, out ClippingRegionSizeX, out ClippingRegionSizeY);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_GetClippingRegionPosition(out ClippingRegionPosX, out ClippingRegionPosY, out ClippingRegionSizeX, out ClippingRegionSizeY);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_GetClippingRegionPosition: " + e.Message;
                 ClippingRegionPosX = 0; ClippingRegionPosY = 0; ClippingRegionSizeX = 0; ClippingRegionSizeY = 0;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -138,13 +130,12 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             LeftX = -1; RightX = -1;
             try
             {
-                int Ret = JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_GetCurrentStripeCoord(out LeftX, out RightX);
-                return Ret;
+                return JALBELIX_DLL_WRAPPER.LORVAZA_ROLL_GetCurrentStripeCoord(out LeftX, out RightX);
             }
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_ROLL_GetCurrentStripeCoord: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 
@@ -180,7 +171,7 @@ namespace JALBELIX.JALBELIX_LibraryFunctions
             catch (Exception e)
             {
                 JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION_STRING = "JALBELIX_UpdateBackgroundImage: " + e.Message;
-                return 255;
+                return JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines.JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_EXCEPTION;
             }
         }
 

@@ -30,12 +30,6 @@ namespace JALBELIX.JALBELIX_Defines.JALBELIX_ErrorCodesDefines {
         /// JALBELIX_ERROR_CODE_EXCEPTION_STRING.
         /// </summary>
         public const int JALBELIX_ERROR_CODE_EXCEPTION = 255;
-        /// <summary>The same code as JALBELIX_ERROR_CODE_EXCEPTION, under the name the routines use.</summary>
-        public const int JALBELIX_ERRORCODE_EXCEPTION = JALBELIX_ERROR_CODE_EXCEPTION;
-        /// <summary>The same code as JALBELIX_ERROR_CODE_NO_ERROR, under the name the routines use.</summary>
-        public const int JALBELIX_NO_ERROR = JALBELIX_ERROR_CODE_NO_ERROR;
-        /// <summary>Returned by the wrappers themselves when an argument is wrong.</summary>
-        public const int JALBELIX_NET_ERROR_CODE_BAD_INPUT_PARAMETERS = JALBELIX_ERROR_CODE_PARAMETER;
         /// <summary>
         /// Unlike the other codes this is a mutable static field rather than a const, so it cannot
         /// be used as a switch case label and its value can change at run time.
