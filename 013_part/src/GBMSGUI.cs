@@ -117,37 +117,33 @@ internal class Module1 {
 		byte[] array = null;
 		// A null ImageBuffer is allowed: Acquire then gets a null array and only the size and
 		// resolution outputs are filled.
-		bool flag = ImageBuffer != null;
-		if (flag)
+		bool hasImageBuffer = ImageBuffer != null;
+		if (hasImageBuffer)
 		{
 			// ImageBufferSize above int.MaxValue wraps negative here and the allocation throws.
 			array = new byte[(int)ImageBufferSize];
 		}
 		// The out arguments write straight into caller memory, so these pointers must be valid
 		// whether or not the call succeeds.
-		int num = GlobalObjects.MyGUI.Acquire(ScannedObjectID, Options, array, out *ImageSizeX, out *ImageSizeY, out *Dpi);
-		bool flag2 = num == 0 && flag;
-		if (flag2)
+		int result = GlobalObjects.MyGUI.Acquire(ScannedObjectID, Options, array, out *ImageSizeX, out *ImageSizeY, out *Dpi);
+		if (result == 0 && hasImageBuffer)
 		{
 			IntPtr ptr = new IntPtr(ImageBuffer);
 			// The whole ImageBufferSize is copied, not just ImageSizeX by ImageSizeY bytes, so the
 			// caller's buffer must hold at least ImageBufferSize bytes.
 			Marshal.Copy(array, 0, ptr, checked((int)ImageBufferSize));
 		}
-		return num;
+		return result;
 	}
 	internal unsafe static int GBMSGUI_GetIAFISQuality(uint ScannedObjectID, int QualityAlgorithm, int* Quality) {
-		int result = GlobalObjects.MyGUI.GetIAFISQuality(ScannedObjectID, QualityAlgorithm, out *Quality);
-		return result;
+		return GlobalObjects.MyGUI.GetIAFISQuality(ScannedObjectID, QualityAlgorithm, out *Quality);
 	}
 	internal unsafe static int GBMSGUI_GetUnavailabilityReason(uint ScannedObjectID, int* Reason) {
-		int result = GlobalObjects.MyGUI.GetUnavailabilityReason(ScannedObjectID, out *Reason);
-		return result;
+		return GlobalObjects.MyGUI.GetUnavailabilityReason(ScannedObjectID, out *Reason);
 	}
 	internal unsafe static int GBMSGUI_GetSegmentationResult(int Index, int QualityAlgorithmID, bool* SegmentAvailable, int* Left, int* Top, int* Right, int* Bottom, int* UnavailabilityReason, int* FingerprintQuality, byte* ImageBuffer, int ImageBufferSize, int* ImageSizeX, int* ImageSizeY, int* Dpi) {
 		byte[] array = null;
-		bool flag = ImageBuffer != null;
-		if (flag)
+		if (ImageBuffer != null)
 		{
 			// A negative ImageBufferSize makes this allocation throw before the managed call runs.
 			array = new byte[ImageBufferSize];
@@ -157,8 +153,7 @@ internal class Module1 {
 		int result = GlobalObjects.MyGUI.GetSegmentationResult(Index, QualityAlgorithmID, out *SegmentAvailable, out *Left, out *Top, out *Right, out *Bottom, out *UnavailabilityReason, out *FingerprintQuality, array, out *ImageSizeX, out *ImageSizeY, out *Dpi);
 		// The copy depends on SegmentAvailable, not on the result code, so image data may be
 		// written even when the call returned an error.
-		bool flag2 = ImageBuffer != null && *SegmentAvailable;
-		if (flag2)
+		if (ImageBuffer != null && *SegmentAvailable)
 		{
 			IntPtr ptr = new IntPtr(ImageBuffer);
 			// As with Acquire, exactly ImageBufferSize bytes are copied regardless of the

@@ -399,7 +399,7 @@ namespace GBMSGUI_NET
                 return Done(ERROR_SESSION_STARTED);
             if (string.IsNullOrEmpty(personId))
                 return Done(ERROR_PARAMETER);
-            JALBELIX_DeviceInfoStruct[] devices = new JALBELIX_DeviceInfoStruct[127];
+            JALBELIX_DeviceInfoStruct[] devices = new JALBELIX_DeviceInfoStruct[JALBELIX_DeviceInfoConstants.JALBELIX_MAX_PLUGGED_DEVICE_NUM];
             for (int i = 0; i < devices.Length; i++)
                 devices[i] = new JALBELIX_DeviceInfoStruct();
             int count;
