@@ -13,14 +13,14 @@ namespace QUATEDOR
         public static int LANBEVO_NET_Load()
         {
             // Starts as ERROR_EXCEPTION so any throw before the native call returns that code.
-            int retVal = (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
+            int retVal = Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
             try
             {
                 retVal = Lanbevo_Net_DllWrapper.LANBEVO_Load();
 
                 // A native ERROR_EXCEPTION is turned into a throw so ExceptionText gets filled the
                 // same way as a managed failure.
-                if (retVal == (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION)
+                if (retVal == Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION)
                 {
                     throw new Exception("Low level exception"); 
                 }
@@ -28,7 +28,7 @@ namespace QUATEDOR
             catch (Exception ex)
             {
                 ExceptionText = "Exception in LANBEVO_NET_Load: " + ex.Message;
-                retVal = (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
+                retVal = Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
             }
 
             return retVal;
@@ -44,15 +44,15 @@ namespace QUATEDOR
             IntPtr imgPtr = Marshal.AllocHGlobal(Img.Length);
 
             // Preset so callers see 255 on every early return or failure.
-            ImageQuality = (int)Lanbevo_Net_ImageQualityValues.Range_CannotBeCalculated;
+            ImageQuality = Lanbevo_Net_ImageQualityValues.Range_CannotBeCalculated;
 
             if (imgPtr == IntPtr.Zero)
             {
                 ExceptionText = "Exception in LANBEVO_NET_GetImageQuality: cannot alloc memory for imgPtr";
-                return (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
+                return Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
             }
 
-            int retVal = (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
+            int retVal = Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
 
             try
             {
@@ -66,7 +66,7 @@ namespace QUATEDOR
                     ImageHeight, 
                     out ImageQuality);
 
-                if (retVal == (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION)
+                if (retVal == Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION)
                 {
                     throw new Exception("Low level exception");
                 }
@@ -74,7 +74,7 @@ namespace QUATEDOR
             catch (Exception ex)
             {
                 ExceptionText = "Exception in LANBEVO_NET_GetImageQuality: " + ex.Message;
-                retVal = (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
+                retVal = Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
             }
 
             // Reached on success and after a caught exception, so the buffer is freed either way.
@@ -85,11 +85,11 @@ namespace QUATEDOR
 
         public static int LANBEVO_NET_Unload()
         {
-            int retVal = (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
+            int retVal = Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
             try
             {
                 retVal = Lanbevo_Net_DllWrapper.LANBEVO_Unload();
-                if (retVal == (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION)
+                if (retVal == Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION)
                 {
                     throw new Exception("Low level exception");
                 }
@@ -97,7 +97,7 @@ namespace QUATEDOR
             catch (Exception ex)
             {
                 ExceptionText = "Exception in LANBEVO_Unload: " + ex.Message;
-                retVal = (int)Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
+                retVal = Lanbevo_Net_ReturnCodes.ERROR_EXCEPTION;
             }
 
             return retVal;
