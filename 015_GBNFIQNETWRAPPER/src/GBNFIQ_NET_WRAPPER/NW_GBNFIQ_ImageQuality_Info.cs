@@ -23,8 +23,7 @@ namespace GBNFIQ_NET_WRAPPER
         {
             if (InputData == null)
             {
-                Exception e = new Exception("NW_GBNFIQ_ImageQuality_Info constructor: parameter InputData cannot be null");
-                throw e;
+                throw new Exception("NW_GBNFIQ_ImageQuality_Info constructor: parameter InputData cannot be null");
             }
             Inp = InputData;
         }
@@ -38,8 +37,7 @@ namespace GBNFIQ_NET_WRAPPER
         {
             if (InputData == null)
             {
-                Exception e = new Exception("NW_GBNFIQ_ImageQuality_Info constructor: parameter InputData cannot be null");
-                throw e;
+                throw new Exception("NW_GBNFIQ_ImageQuality_Info constructor: parameter InputData cannot be null");
             }
             Inp = InputData;
         }
@@ -54,8 +52,7 @@ namespace GBNFIQ_NET_WRAPPER
         {
             Byte MajorVersion, MinorVersion, VersionField1, VersionField2;
             Gbnfiqdll_NetWrapper.GBNFIQ_GetVersion(out MajorVersion, out MinorVersion, out VersionField1, out VersionField2);
-            String Result = MajorVersion + "." + MinorVersion + "." + VersionField1 + "." + VersionField2;
-            return Result;
+            return MajorVersion + "." + MinorVersion + "." + VersionField1 + "." + VersionField2;
         }
 
         /// <summary>
@@ -68,23 +65,20 @@ namespace GBNFIQ_NET_WRAPPER
         {
             if (Inp == null || Inp.Frame == null)
             {
-                Exception e = new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): input data is null, try setting it again");
-                throw e;
+                throw new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): input data is null, try setting it again");
             }
             // The product is computed in long so that large dimensions cannot overflow int and
             // slip past the size check, e.g. 50000 x 50000.
             if (Inp.Width < 0 || Inp.Height < 0 || (long)Inp.Width * (long)Inp.Height > Inp.Frame.LongLength)
             {
-                Exception e = new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): image size does not match the frame data");
-                throw e;
+                throw new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): image size does not match the frame data");
             }
             // The image is copied to unmanaged memory so the native call gets a fixed pointer that
             // the garbage collector cannot move.
             IntPtr Buffer = Marshal.AllocHGlobal(Inp.Frame.Length);
             if (Buffer == IntPtr.Zero)
             {
-                Exception e = new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): not enough memory");
-                throw e; 
+                throw new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): not enough memory");
             }
             Marshal.Copy(Inp.Frame, 0, Buffer, Inp.Frame.Length);
             int ImageQuality;
@@ -127,8 +121,7 @@ namespace GBNFIQ_NET_WRAPPER
                             NW_LFS_MINUTIA m = new NW_LFS_MINUTIA(MinutiaeInfo.MinutiaeList[i].x, MinutiaeInfo.MinutiaeList[i].y, MinutiaeInfo.MinutiaeList[i].direction, MinutiaeInfo.MinutiaeList[i].reliability, MinutiaeInfo.MinutiaeList[i].type);
                             if (m == null)
                             {
-                                Exception e = new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): not enough memory");
-                                throw e;
+                                throw new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): not enough memory");
                             }
                             Result.MinInfo.Add(m);
                         }
@@ -138,8 +131,7 @@ namespace GBNFIQ_NET_WRAPPER
                 // message.
                 default:
                     {
-                        Exception e = new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): low level function error " + ErrorCode);
-                        throw e;
+                        throw new Exception("NW_GBNFIQ_ImageQuality_Info NW_GBNFIQ_GetImageQuality(): low level function error " + ErrorCode);
                     }
             }
         }
