@@ -188,11 +188,11 @@ namespace BrilaTec
             {
                 pbLocation = pbOriginalPoint;
 
-                W = (double)imsx;
-                H = (double)imsy;
+                W = imsx;
+                H = imsy;
 
-                w = (double)pbOriginalSize.Width;
-                h = (double)pbOriginalSize.Height;
+                w = pbOriginalSize.Width;
+                h = pbOriginalSize.Height;
 
                 X = w;
 
@@ -204,14 +204,14 @@ namespace BrilaTec
                 return;
             }//end_if
 
-            W = (double)imsx;
-            H = (double)imsy;
+            W = imsx;
+            H = imsy;
 
-            w = (double)pbOriginalSize.Width;
-            h = (double)pbOriginalSize.Height;
+            w = pbOriginalSize.Width;
+            h = pbOriginalSize.Height;
 
-            x = (double)pbOriginalPoint.X;
-            y = (double)pbOriginalPoint.Y;
+            x = pbOriginalPoint.X;
+            y = pbOriginalPoint.Y;
 
             Y = h;
 
@@ -227,9 +227,9 @@ namespace BrilaTec
             pbLocation.Y = (int)Y;
         }//end-CalculatePaintBoxSizeAndLocation
 
-        private void SetupImagePbFromBitmap(Bitmap x)
+        private void SetupImagePbFromBitmap(Bitmap bmp)
         {
-            if ((x == null))
+            if ((bmp == null))
             {
                 return;
             }
@@ -238,7 +238,7 @@ namespace BrilaTec
             Point pbOrigPoint = new Point(12, 34);
             Size pbSize;
             Point pbLocation;
-            CalculatePaintBoxSizeAndLocation((uint)x.Width, (uint)x.Height, pbOrigSize, pbOrigPoint, out pbSize,
+            CalculatePaintBoxSizeAndLocation((uint)bmp.Width, (uint)bmp.Height, pbOrigSize, pbOrigPoint, out pbSize,
                                               out pbLocation);
 
 
@@ -246,7 +246,7 @@ namespace BrilaTec
             this.pbImageToShow.Size = pbSize;
 
             Image previous = this.pbImageToShow.Image;
-            this.pbImageToShow.Image = x;
+            this.pbImageToShow.Image = bmp;
             if ((previous != null))
             {
                 previous.Dispose();
@@ -366,9 +366,9 @@ namespace BrilaTec
                         return;
                     }//end_if
 
-                    WSQPACK_NET_WRAPPER.NW_WSQPACK_Compress W = new WSQPACK_NET_WRAPPER.NW_WSQPACK_Compress(pixelbuffer,bmp.Width,bmp.Height);
-                    byte[] d = W.Encoded;
-                    SaveToBinaryFile(d);
+                    WSQPACK_NET_WRAPPER.NW_WSQPACK_Compress compressor = new WSQPACK_NET_WRAPPER.NW_WSQPACK_Compress(pixelbuffer,bmp.Width,bmp.Height);
+                    byte[] encoded = compressor.Encoded;
+                    SaveToBinaryFile(encoded);
                 } else {
                     System.Windows.Forms.MessageBox.Show("bCompress_Click: Image Format Not valid");
                     this.lbLog.Items.Add("Image Format Not valid");
@@ -407,11 +407,11 @@ namespace BrilaTec
                 }
 
                 try {
-                    WSQPACK_NET_WRAPPER.NW_WSQPACK_Uncompress U = new WSQPACK_NET_WRAPPER.NW_WSQPACK_Uncompress(wsqBuffer);
+                    WSQPACK_NET_WRAPPER.NW_WSQPACK_Uncompress decompressor = new WSQPACK_NET_WRAPPER.NW_WSQPACK_Uncompress(wsqBuffer);
 
-                    byte[] bmpBuffer = U.ImageDecoded.RawImage;
+                    byte[] bmpBuffer = decompressor.ImageDecoded.RawImage;
 
-                    Bitmap bmp = LoadBmpFromByteArray(bmpBuffer, U.ImageDecoded.ImageWidth, U.ImageDecoded.ImageHeight);
+                    Bitmap bmp = LoadBmpFromByteArray(bmpBuffer, decompressor.ImageDecoded.ImageWidth, decompressor.ImageDecoded.ImageHeight);
                     SetupImagePbFromBitmap(bmp);
 
                     this.saveUncompressedImageToolStripMenuItem.Enabled = true;
@@ -431,7 +431,7 @@ namespace BrilaTec
 
         private System.Windows.Forms.ListBox lbLog;
         private MenuStrip menuStrip1;
-        private ToolStripMenuItem fIleToolStripMenuItem;
+        private ToolStripMenuItem fileToolStripMenuItem;
         private ToolStripMenuItem openImageForCompressToolStripMenuItem;
         private ToolStripMenuItem saveUncompressedImageToolStripMenuItem;
 
@@ -504,7 +504,7 @@ namespace BrilaTec
             this.bUncompress = new System.Windows.Forms.Button();
             this.lbLog = new System.Windows.Forms.ListBox();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
-            this.fIleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openImageForCompressToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveUncompressedImageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             ((System.ComponentModel.ISupportInitialize)(this.pbImageToShow)).BeginInit();
@@ -550,21 +550,21 @@ namespace BrilaTec
             // menuStrip1
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fIleToolStripMenuItem});
+            this.fileToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(732, 24);
             this.menuStrip1.TabIndex = 4;
             this.menuStrip1.Text = "menuStrip1";
             // 
-            // fIleToolStripMenuItem
+            // fileToolStripMenuItem
             // 
-            this.fIleToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.openImageForCompressToolStripMenuItem,
             this.saveUncompressedImageToolStripMenuItem});
-            this.fIleToolStripMenuItem.Name = "fIleToolStripMenuItem";
-            this.fIleToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
-            this.fIleToolStripMenuItem.Text = "FIle";
+            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+            this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
+            this.fileToolStripMenuItem.Text = "FIle";
             // 
             // openImageForCompressToolStripMenuItem
             // 
