@@ -9,7 +9,7 @@ using Xunit;
 
 namespace FingerprintTests
 {
-    /// <summary>007's ANSI/NIST-ITL 1-2011 job, and the typed and engine records it rests on.</summary>
+    /// <summary>007's ANSI/NIST-ITL 1-2011 transaction, and the typed and engine records it rests on.</summary>
     public class An2k2011Tests
     {
         [Fact]

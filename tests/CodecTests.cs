@@ -10,7 +10,7 @@ using Xunit;
 
 namespace FingerprintTests
 {
-    /// <summary>016's WSQ jobs through 017, and 003's JPEG 2000 / JPEG encoder and decoder.</summary>
+    /// <summary>016's WSQ compress and uncompress through 017, and 003's JPEG 2000 / JPEG encoder and decoder.</summary>
     public class CodecTests
     {
         static T Call<T>(object target, string method, params object[] args)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace FingerprintTests
 {
-    /// <summary>001's job: the EFTS file built from twelve sample scans.</summary>
+    /// <summary>001: the EFTS file built from twelve sample scans.</summary>
     public class EftsTests
     {
         const int FingerWidth = 280, FingerHeight = 420;

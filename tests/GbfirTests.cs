@@ -9,7 +9,7 @@ using Xunit;
 namespace FingerprintTests
 {
     /// <summary>
-    /// 002's two jobs, through 010 in the order Form1 calls it: Create FIR (create, add image,
+    /// 002's two buttons, through 010 in the order Form1 calls it: Create FIR (create, add image,
     /// write) and Read FIR (read, header, fingers, images).
     /// </summary>
     public class GbfirTests

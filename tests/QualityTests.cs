@@ -11,7 +11,7 @@ using Xunit;
 
 namespace FingerprintTests
 {
-    /// <summary>004's NFIQ job, and the minutiae, quality and matching wrappers it rests on.</summary>
+    /// <summary>004's NFIQ and NFIQ2 of a raw image, and the minutiae, quality and matching wrappers it rests on.</summary>
     public class QualityTests
     {
         static List<NW_LFS_MINUTIA> Minutiae(byte[] pixels, int width, int height)

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace FingerprintTests
 {
-    /// <summary>011's capture job, and each routine group of 012 on the scanner stand-in.</summary>
+    /// <summary>011's capture of every object, and each routine group of 012 on the scanner stand-in.</summary>
     public class ScannerTests
     {
         const int Parameter = JALBELIX_ErrorCodes.JALBELIX_ERROR_CODE_PARAMETER;

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace FingerprintTests
 {
-    /// <summary>006's segmentation on the IXMEZA stand-in, and 009's Process and Batch jobs.</summary>
+    /// <summary>006's segmentation on the IXMEZA stand-in, and 009's Process and Batch buttons.</summary>
     public class SegmentationTests
     {
         static NW_IXMEZA_OutputData Segment(byte[] image, int width, int height, uint type, uint options, bool fast = false)
