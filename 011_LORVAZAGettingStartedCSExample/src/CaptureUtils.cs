@@ -122,7 +122,7 @@ namespace LORVAZA_GettingStarted_CS_Example
                             // CaptureObject polls FrameNumber to stop non-rolled captures after 50
                             // frames, so this increment drives that limit.
                             CaptureGlobals.FrameNumber++;
-                            // The values 0 and the two roll direction flags are not printed. Every
+                            // The value 0 and the two roll direction flags are not printed. Every
                             // other diagnostic value is written out.
                             if ((GB_Diagnostic != 0) && (GB_Diagnostic != JALBELIX_DiagnosticMessages.JALBELIX_DM_VSROLL_ROLL_DIRECTION_LEFT) && (GB_Diagnostic != JALBELIX_DiagnosticMessages.JALBELIX_DM_VSROLL_ROLL_DIRECTION_RIGHT))
                             {
